@@ -1,0 +1,38 @@
+using torbera.logging;
+
+internal partial struct BorderCollapseState
+{
+	/// <summary>
+	/// owner is not copied.
+	/// </summary>
+	public void CopyFrom(BorderCollapseState other)
+	{
+		width = other.width;
+		style = other.style;
+		color = other.color;
+	}
+
+	public void SetBorder(BorderStyle value)
+	{
+		owner = value;
+	}
+
+	/// <summary>
+	/// Under separate borders, a row border is zeroed. The warning is logged once only if the
+	/// caller passes back the returned flag.
+	/// </summary>
+	public bool ApplySeparateRule(TableRow row, bool warned)
+	{
+		if (width > 0)
+		{
+			width = 0;
+			style = 0;
+			if (!warned)
+			{
+				warned = true;
+				Logger.getLogger().warning("fo:table row at " + row.cut() + " when border-collapse='separate' table row elements cannot have borders");
+			}
+		}
+		return warned;
+	}
+}

@@ -1,0 +1,7 @@
+class DirectImageFormat : ImageFormat
+{
+    public bool isSupported()
+    {
+        return true;
+    }
+}

@@ -1,0 +1,5 @@
+internal class EmptyFlowObject: FlowObject2
+{
+    public EmptyFlowObject() : base()
+    { }
+}

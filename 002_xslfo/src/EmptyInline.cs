@@ -1,0 +1,9 @@
+using torbera;
+using xslfo;
+/// <summary>
+/// An inline with no content of its own.
+/// </summary>
+internal class EmptyInline : Inline {
+	public EmptyInline() {
+	}
+}

@@ -1,0 +1,48 @@
+using System;
+
+internal abstract class JustifiedLineStacker : LineStackerBase
+{
+    public JustifiedLineStacker(RenderContext rc, Orientation ori) :base(rc, ori)
+    {
+    }
+}
+internal abstract class AlignedLineStacker : LineStackerBase
+{
+    public AlignedLineStacker(RenderContext rc, Orientation ori)
+        :base(rc, ori) {
+    }
+
+    public override void stackImpl(Block block, ObjectList lines) {
+        int i;
+        foreach(LineArea st in lines) {
+            i = getSpaceWidth(st);
+            // A zero measured width takes blockSpacing instead of leading.
+            if (i == 0) {
+                st.Spacing.Size = blockSpacing;
+            } else {
+                st.Spacing.Size = halfLeading*2 + i;
+                // A negative halfLeading can push the size below zero; such lines fall back to
+                // blockSpacing too.
+                if(st.Spacing.Size<0) {
+                    st.Spacing.Size = blockSpacing;
+                }
+            }
+        }
+    }
+}
+internal abstract class EndLineStacker : LineStackerBase
+{
+    public EndLineStacker(RenderContext rc, Orientation ori)
+        :base(rc, ori) {
+    }
+
+    public override void stackImpl(Block block, ObjectList lines) {
+        int i;
+        foreach (LineArea st in lines) {
+            i = getSpaceWidth(st);
+            // Leading is added on top of at least lineHeightMpt.
+            i = Math.Max(lineHeightMpt, i);
+            st.Spacing.Size = halfLeading*2 + i;
+        }
+    }
+}

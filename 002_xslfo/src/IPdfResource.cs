@@ -1,0 +1,7 @@
+using xslfo.collections;
+
+/// <summary>
+/// Marks objects that can be held as PDF resources.
+/// </summary>
+internal interface IPdfResource {
+ }

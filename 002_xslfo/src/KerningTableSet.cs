@@ -1,0 +1,5 @@
+internal class KerningTableSet
+{
+    public int TableCount;
+    public KerningTable[] KerningTables;
+}

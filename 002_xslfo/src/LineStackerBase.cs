@@ -1,0 +1,166 @@
+internal abstract partial class LineStackerBase
+{
+	/// <summary>
+	/// Base for stackers that place lines and words for one rotation; subclasses choose the line
+	/// and word placement.
+	/// </summary>
+	protected int blockSpacing;
+	protected int halfLeading;
+	protected int lineHeightMpt;
+	protected FontInfo fontInfo;
+	protected int ascent;
+	protected int descent;
+	protected RenderContext renderContext;
+
+	private static readonly int[] relatedPropertyIds = new int[] { 91, 92, 93, 95 };
+
+	public abstract void stackImpl(Block block, ObjectList lines);
+
+	public abstract void positionLine(
+		LineBlockArea lineSet,
+		LineArea line,
+		int startX,
+		int startY,
+		int cummulativeBlockProgressionDirectionDepth);
+
+	protected abstract int positionWord(AreaBox lineArea, InlineArea word, int cumulativeInlineDimension);
+
+	protected LineStackerBase(RenderContext rc, Orientation orientation)
+	{
+		renderContext = rc;
+		this.orientation = orientation;
+	}
+
+	public void stackBlockLines(Block block, ObjectList lines)
+	{
+		fontInfo = renderContext.getFontManager().getFont(block);
+		float fontSize = block.@get(66).getPts(block);
+		// Font size in points times 1000 gives millipoints; for example 12 points gives 12000.
+		lineHeightMpt = (int)(fontSize * 1000f);
+		ascent = (int)(fontInfo.getAscender() * fontSize);
+		descent = (int)(-(fontInfo.getDescender() * fontSize));
+		int contentHeight = ascent + descent;
+		LineHeight lineHeight = (LineHeight)block.@get(111);
+		SpaceOptimumProperty optimum = (SpaceOptimumProperty)lineHeight.@get(283);
+		blockSpacing = optimum.getMps((FlowObject2)block);
+		// Leading is line height minus ascent plus descent; for example 14000 minus 12000 gives
+		// 2000, so halfLeading is 1000.
+		int leading = blockSpacing - contentHeight;
+		// Negative leading is clamped to zero unless the user agent allows it.
+		if (leading < 0 && !xslfo.UserAgent.AllowNegativeLeading) {
+			leading = 0;
+		}
+		halfLeading = leading / 2;
+		stackImpl(block, lines);
+		FlowObject2 region = block.FindAncestorOfType(typeof(RegionArea));
+		if (region != null) {
+			foreach (LineArea line in lines) {
+				// No line may be deeper than the enclosing region's content height.
+				if (line.area.bpd > region.area.content.height) {
+					line.area.bpd = region.area.content.height;
+				}
+			}
+		}
+	}
+
+	protected void placeLineAtEnd(LineBlockArea lineSet, LineArea line, int startX, int startY, int cumulativeDepth)
+	{
+		// Each line moves down by the depth of the lines stacked before it.
+		line.area.content.y = line.area.y = startY - cumulativeDepth;
+		line.area.content.x = line.area.x = lineSet.area.content.x;
+	}
+
+	protected void placeLineAtStart(LineBlockArea lineSet, LineArea line, int startX, int startY, int cumulativeDepth)
+	{
+		line.area.content.x = line.area.x = startX + cumulativeDepth;
+		line.area.content.y = line.area.y = startY;
+	}
+
+	protected void placeLineCentered(LineBlockArea lineSet, LineArea line, int startX, int startY, int cumulativeDepth)
+	{
+		// Lines are placed from the far side of the block so that later lines sit nearer the
+		// start.
+		line.area.content.y = line.area.y = startY - lineSet.area.bpd + cumulativeDepth + line.area.bpd;
+		line.area.content.x = line.area.x = lineSet.area.content.x;
+	}
+
+	protected void placeLineReversed(LineBlockArea lineSet, LineArea line, int startX, int startY, int cumulativeDepth)
+	{
+		// Lines are placed from the far end of the block's depth moving back toward startX.
+		line.area.x = line.area.content.x = startX + lineSet.area.bpd - line.area.bpd - cumulativeDepth;
+		line.area.content.y = line.area.y = startY;
+	}
+
+	protected int placeWordForward(AreaBox lineArea, InlineArea word, int offset)
+	{
+		word.area.baselineY = lineArea.y - word.spacing.baselineOffset;
+		word.spacing.rotated = false;
+		word.area.y = word.area.baselineY + word.spacing.verticalOffset;
+		word.area.content.y = word.area.y;
+		word.area.content.x = lineArea.content.x + offset + word.spacing.startIndent;
+		word.area.x = word.area.content.x;
+		offset += word.GetEndOffset();
+		return offset;
+	}
+
+	protected int placeWordBackward(AreaBox lineArea, InlineArea word, int offset)
+	{
+		word.area.x = lineArea.x;
+		word.area.baselineX = word.area.x + word.spacing.baselineOffset;
+		word.spacing.rotated = true;
+		word.area.content.x = word.area.x;
+		word.area.y = word.area.content.y = lineArea.y - lineArea.ipd + offset;
+		offset += word.GetEndOffset();
+		return offset;
+	}
+
+	protected int placeWordUpward(AreaBox lineArea, InlineArea word, int offset)
+	{
+		word.area.baselineY = lineArea.y - lineArea.bpd + word.spacing.baselineOffset;
+		word.area.y = word.area.baselineY - word.spacing.verticalOffset;
+		word.spacing.rotated = false;
+		word.area.content.y = word.area.y;
+		word.area.content.x = lineArea.content.x + lineArea.content.width + word.spacing.startIndent - offset;
+		word.area.x = word.area.content.x;
+		offset += word.GetEndOffset();
+		return offset;
+	}
+
+	protected int placeWordDownward(AreaBox lineArea, InlineArea word, int offset)
+	{
+		word.area.x = lineArea.x;
+		word.spacing.rotated = true;
+		word.area.baselineX = word.area.x + lineArea.bpd - word.spacing.baselineOffset;
+		word.area.content.x = word.area.x;
+		word.area.y = word.area.content.y = lineArea.y - offset;
+		offset += word.GetEndOffset();
+		return offset;
+	}
+
+	public void positionWordsOfLine(LineArea line)
+	{
+		// Words start at the line's start offset, and each placement returns the offset for the
+		// next word.
+		int offset = line.getStartOffset();
+		foreach (InlineArea word in line.getInlineItems()) {
+			word.SetLayoutContext(orientation);
+			offset = positionWord(line.area, word, offset);
+		}
+	}
+
+	public void positionLines(LineBlockArea lineSet, int startX, int startY)
+	{
+		ObjectList lines = lineSet.getPendingLines();
+		if (lines == null || lines.Count == 0) {
+			return;
+		}
+		int cumulativeDepth = 0;
+		foreach (LineArea line in lines) {
+			positionLine(lineSet, line, startX, startY, cumulativeDepth);
+			// Every line takes the block's full inline width before its words are placed.
+			line.area.ipd = line.area.content.width = lineSet.area.ipd;
+			positionWordsOfLine(line);
+			cumulativeDepth += line.area.bpd;
+		}
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Empty base type.
+/// </summary>
+internal abstract class ObjectBase
+{
+}

@@ -1,0 +1,7 @@
+internal class OpaqueImageFormat : ImageFormat
+{
+    public bool isSupported()
+    {
+        return true;
+    }
+}

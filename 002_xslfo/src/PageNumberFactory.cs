@@ -1,0 +1,16 @@
+/// <summary>
+/// Creates page-number inlines and marks itself as having dynamic content.
+/// </summary>
+internal class PageNumberFactory : FixedTextNode, FlowableNode
+{
+    public PageNumberFactory() : base()
+    {
+        setHasDynamicContent(true);
+    }
+
+    public InlineArea CreateInline(float fontSize, RenderContext rc)
+    {
+        InlineArea inline = new PageNumberInline(fontSize, rc.dua());
+        return inline;
+    }
+}

@@ -1,0 +1,8 @@
+	class PlainBlockFactory : BlockElementHandler
+	{
+		override
+		protected Block makeBlock()
+		{
+			return new TableCaptionArea();
+		}
+	}

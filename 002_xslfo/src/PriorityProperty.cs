@@ -1,0 +1,17 @@
+using xslfo.properties;
+
+class PriorityProperty : Property {
+	public PriorityProperty() {
+		_type = 6;
+	}
+	public static string DefaultName() {
+		return "priority";
+	}
+	public override string getName() {
+		return DefaultName();
+	}
+	public override void initialise() {
+		// Default priority is "0".
+		setSpecified("0");
+	}
+}

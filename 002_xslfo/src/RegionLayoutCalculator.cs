@@ -1,0 +1,244 @@
+using torbera.logging;
+internal class RegionLayoutCalculator
+{
+    private RegionArea region;
+    private RenderContext _rc;
+
+    public RegionLayoutCalculator(RegionArea region, RenderContext rc)
+    {
+        _rc = rc;
+        this.region = region;
+    }
+
+    protected RegionArea GetRegion()
+    {
+        return region;
+    }
+
+    protected RenderContext GetRenderContext()
+    {
+        return _rc;
+    }
+
+    private static int ClampToRegion(PageContext2 page, int size, int paddingAndBorders)
+    {
+        // Without a page region or region body there is no limit, so the requested size is kept.
+        if (page.car == null)
+        {
+            return size;
+        }
+        RegionArea regionBody = page.car.GetRegionBody();
+        if (regionBody == null)
+        {
+            return size;
+        }
+        int limit = 0;
+        bool isWidth = true;
+        // When the block and body orientations match per AreaUtils._1, the body's _4 limits the
+        // size as a height; otherwise _3 limits it as a width.
+        if (AreaUtils._1(page.cav.dk.cuh, regionBody.dk.cuh))
+        {
+            limit = regionBody.area.an._4;
+            isWidth = false;
+        }
+        else
+        {
+            limit = regionBody.area.an._3;
+        }
+        // A zero limit means the body size is unknown, so nothing is clamped.
+        if (limit == 0)
+        {
+            return size;
+        }
+        // On overflow, the size shrinks so that size plus padding fits: for a 400pt limit with
+        // 20pt padding and borders, 500pt becomes 380pt.
+        if (size + paddingAndBorders > limit)
+        {
+            if (isWidth)
+            {
+                // Dividing by 1000 turns millipoints into whole points for the message.
+                Logger.getLogger().warning(page.cav.getBlockDescriptionForErrorMessages() + " at " + page.cav.GetLocationText() + " specified inline-progression-dimension(" + size / 1000 + "pts) + padding-and-borders(" + paddingAndBorders / 1000 + "pts) exceeds width of containing region (" + limit / 1000 + "pts)");
+            }
+            else
+            {
+                Logger.getLogger().warning(page.cav.getBlockDescriptionForErrorMessages() + " at " + page.cav.GetLocationText() + " specified height (+padding and borders) exceeds height of containing region");
+            }
+            return limit - paddingAndBorders;
+        }
+        return size;
+    }
+
+    private static void PositionForOrientation0(PageContext2 a)
+    {
+        int b = a.cas;
+        int c = -a._7;
+        a.cav.area.an._1 = a.car.area.an._1 + b;
+        a.cav.area._6 = a.cau.area.an._2 + c;
+        a.cav.area._6 -= a._4;
+        a.cav.area._6 -= a.cav.area._10;
+        if (a.caw.isAuto())
+        {
+            a.cav.area.an._3 = a.car.area.an._3 - a.cas - a._2;
+            a.cav.area.ao = a.cav.area.an._3 + a._11 + a._12;
+            // An auto width wider than the parent's _3 is cut back by the excess unless properties
+            // 86 or 87 are set on the block.
+            if (AreaUtils._2((FlowObject2)a.cav) && a.cau != null && a.cau.area.an._3 != 0 && a.cav.area.ao > a.cau.area.an._3)
+            {
+                bool d = true;
+                if (a.cav._2((short)86, (short)87))
+                {
+                    d = false;
+                }
+                if (d)
+                {
+                    // Both ao and an._3 drop by the same excess, so their gap of _11 plus _12 is
+                    // kept.
+                    int e = a.cav.area.ao - a.cau.area.an._3;
+                    a.cav.area.ao -= e;
+                    a.cav.area.an._3 -= e;
+                }
+            }
+        }
+        else
+        {
+            int f = a.caw.getMps((FlowObject2)a.cav);
+            int h = a.cav.GetTotalInlineSpace();
+            // A specified width is clamped only when AreaUtils._2 is false; unlike the rotated
+            // cases, ao here also gains the inline space.
+            if (!AreaUtils._2((FlowObject2)a.cav))
+            {
+                f = ClampToRegion(a, f, h);
+            }
+            a.cav.area.ao = f;
+            a.cav.area.ao += h;
+        }
+        int n = 0;
+        int o = 0;
+        n = -a._11;
+        o = -a._13;
+        a.cav.area._5 = a.cav.area.an._1 + n;
+        a.cav.area.an._2 = a.cav.area._6 + o;
+        a.cav.area.an._3 = a.cav.area.ao - a._11 - a._12;
+    }
+
+    private static void PositionForOrientation90(PageContext2 a)
+    {
+        int b = 0;
+        int c = 0;
+        a._5 = a._13;
+        a._6 = a._14;
+        b = a._5;
+        c = -a._2 + a._12;
+        a.cav.area.an._1 = a.cau.area.an._1 + b;
+        a.cav.area._6 = a.car.area.an._2 + c;
+        a.cav.area.an._1 += a._4;
+        a.cav.area.an._1 += a.cav.area._10;
+        if (a.caw.isAuto())
+        {
+            a.cav.area.an._3 = a.car.area.an._3 - a.cas - a._2;
+            a.cav.area.ao = a.cav.area.an._3 + a._11 + a._12;
+        }
+        else
+        {
+            int d = a.caw.getMps((FlowObject2)a.cav);
+            int e = a.cav.GetTotalInlineSpace();
+            d = ClampToRegion(a, d, e);
+            a.cav.area.ao = d;
+        }
+        int f = 0;
+        int h = 0;
+        f = -a._13;
+        h = -a._12;
+        a.cav.area._5 = a.cav.area.an._1 + f;
+        a.cav.area.an._2 = a.cav.area._6 + h;
+        // In every orientation an._3 is recomputed from ao at the end, so it is always ao minus
+        // _11 and _12.
+        a.cav.area.an._3 = a.cav.area.ao - a._11 - a._12;
+    }
+
+    private static void PositionForOrientation180(PageContext2 a)
+    {
+        int b = 0;
+        int c = 0;
+        a._5 = a._13;
+        a._6 = a._14;
+        b = a._2;
+        // If the parent has no _4 yet, it is filled from aq minus its inline space, and that
+        // written value is kept on the parent.
+        if (a.cau.area.an._4 == 0 && a.cau.area.aq > 0)
+        {
+            a.cau.area.an._4 = a.cau.area.aq - a.cau.GetTotalInlineSpace();
+        }
+        // The offset uses the parent's _4 when known and otherwise its aq, minus the block's own
+        // aq.
+        if (a.cau.area.an._4 != 0)
+        {
+            c = -a.cau.area.an._4 + a.cav.area.aq;
+        }
+        else
+        {
+            c = -a.cau.area.aq + a.cav.area.aq;
+        }
+        a.cav.area.an._1 = a.car.area.an._1 + b;
+        a.cav.area._6 = a.cau.area.an._2 + c;
+        a.cav.area._6 += a._4;
+        a.cav.area._6 += a.cav.area._10;
+        if (a.caw.isAuto())
+        {
+            a.cav.area.an._3 = a.car.area.an._3 - a.cas - a._2;
+            a.cav.area.ao = a.cav.area.an._3 + a._11 + a._12;
+        }
+        else
+        {
+            int d = a.caw.getMps((FlowObject2)a.cav);
+            int e = a.cav.GetTotalInlineSpace();
+            d = ClampToRegion(a, d, e);
+            a.cav.area.ao = d;
+        }
+        int f = 0;
+        int h = 0;
+        f = -a._12;
+        h = -a._14;
+        a.cav.area._5 = a.cav.area.an._1 + f;
+        a.cav.area.an._2 = a.cav.area._6 + h;
+        a.cav.area.an._3 = a.cav.area.ao - a._11 - a._12;
+    }
+
+    private static void PositionForOrientation270(PageContext2 a)
+    {
+        a._5 = a._13;
+        a._6 = a._14;
+        // Same parent _4 fill-in as at 180 degrees, so b stays valid when the parent's _4 was
+        // still zero.
+        if (a.cau.area.an._4 == 0 && a.cau.area.aq > 0)
+        {
+            a.cau.area.an._4 = a.cau.area.aq - a.cau.GetTotalInlineSpace();
+        }
+        int b = a._6 + a.cau.area.an._4 - a.cav.area.aq;
+        a.cav.area.an._1 = a.cau.area.an._1 + b;
+        a.cav.area._6 = a.car.area.an._2 + -a.cas + a._11;
+        // At 270 degrees the offsets _4 and _10 move _1 backward; at 90 degrees they move it
+        // forward.
+        a.cav.area.an._1 -= a._4;
+        a.cav.area.an._1 -= a.cav.area._10;
+        if (a.caw.isAuto())
+        {
+            a.cav.area.an._3 = a.car.area.an._3 - a.cas - a._2;
+            a.cav.area.ao = a.cav.area.an._3 + a._11 + a._12;
+        }
+        else
+        {
+            int c = a.caw.getMps((FlowObject2)a.cav);
+            int d = a.cav.GetTotalInlineSpace();
+            c = ClampToRegion(a, c, d);
+            a.cav.area.ao = c;
+        }
+        int e = 0;
+        int f = 0;
+        e = -a._14;
+        f = -a._11;
+        a.cav.area._5 = a.cav.area.an._1 + e;
+        a.cav.area.an._2 = a.cav.area._6 + f;
+        a.cav.area.an._3 = a.cav.area.ao - a._11 - a._12;
+    }
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// Both fields stay zero when the reader gives no line information.
+/// </summary>
+internal class SourcePosition
+{
+	public int LineNumber;
+	public int LinePosition;
+
+	public SourcePosition()
+	{
+	}
+}

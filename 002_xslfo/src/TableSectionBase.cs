@@ -1,0 +1,7 @@
+/// <summary>
+/// Holds no state.
+/// </summary>
+internal abstract class TableSectionBase{
+protected TableSectionBase(){
+}
+}

@@ -1,0 +1,11 @@
+using xslfo.properties;
+using xslfo.collections;
+using xslfo.utils;
+using torbera;
+
+internal class UtilityHolder
+{
+    public UtilityHolder(): base()
+    {
+    }
+}
