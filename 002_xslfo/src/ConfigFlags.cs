@@ -33,4 +33,9 @@ class ConfigFlags
         return true;
     }
 
+    public static Boolean _1(String value)
+    {
+        return IsBlank(value);
+    }
+
 }

@@ -8,7 +8,7 @@ using System.Text;
 /// <summary>
 /// Pulls nodes from an XmlReader and feeds them to the handler as start, end and character events.
 /// </summary>
-class ContentBuilder
+partial class ContentBuilder
 {
     /**
      * the XML input data

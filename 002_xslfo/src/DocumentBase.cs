@@ -8,7 +8,7 @@ using xslfo.collections;
 /**
  * base of a document being rendered: holds the rendering context, caches, base URIs and document options.
  */
-abstract class DocumentBase : FlowObject2 {
+abstract partial class DocumentBase : FlowObject2 {
 
     
     /** counts how many pages were rendered.

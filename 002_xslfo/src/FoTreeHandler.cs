@@ -12,7 +12,7 @@ using xslfo.properties;
 /// stack of open text destinations (blocks) and a stack of open flow objects, and turns character
 /// data into TextNodes that go to the innermost block.
 /// </summary>
-class FoTreeHandler : FoHandlerBase, ContentNode
+partial class FoTreeHandler : FoHandlerBase, ContentNode
 {
     private PageContext pageContext;
     public ContentBuilder Reader;
@@ -40,10 +40,10 @@ class FoTreeHandler : FoHandlerBase, ContentNode
         ceg["fo:begin-index-range"] = new _118();
         ceg["fo:conditional-page-master-reference"] = new _174();
         ceg["fo:character"] = new _687();
-        ceg["fo:color-profile"] = new _143();
+        ceg["fo:color-profile"] = new SkipContentHandler();
         ceg["fo:external-graphic"] = new _686();
         ceg["fo:end-index-range"] = new _119();
-        ceg["fo:declarations"] = new _200();
+        ceg["fo:declarations"] = new SkipContentHandler();
         ceg["fo:flow"] = new FlowElementHandler();
         // Footnote handlers are registered only when UserAgent.UseFootnotes is set. Otherwise
         // fo:footnote takes the unsupported-element path.
@@ -60,20 +60,20 @@ class FoTreeHandler : FoHandlerBase, ContentNode
         ceg["fo:layout-master-set"] = new EmptyFlowObjectHandler();
         ceg["fo:leader"] = new LeaderHandler();
         ceg["fo:list-block"] = new SimpleBlockHandler();
-        ceg["fo:list-item"] = new _761();
+        ceg["fo:list-item"] = new ChildAttachingBlockFactory();
         ceg["fo:list-item-body"] = new ListItemBodyHandler();
         ceg["fo:list-item-label"] = new ListItemLabelHandler();
-        ceg["fo:index-item"] = new _1215();
+        ceg["fo:index-item"] = new xslfo.transform.IndexItemHandler();
         ceg["fo:marker"] = new MarkerHandler();
-        ceg["fo:title"] = new _762();
-        ceg["fo:table-and-caption"] = new _764();
-        ceg["fo:table-caption"] = new _763();
-        ceg["fo:instream-foreign-object"] = new _760();
+        ceg["fo:title"] = new SkipContentHandler();
+        ceg["fo:table-and-caption"] = new PlainBlockFactory();
+        ceg["fo:table-caption"] = new ListBlockFactory();
+        ceg["fo:instream-foreign-object"] = new InstreamForeignObjectHandler();
         ceg["fo:page-sequence"] = new PageSequenceHandler();
         ceg["fo:page-sequence-master"] = new PageSequenceMasterHandler();
         ceg["fo:page-number"] = new _116();
         ceg["fo:page-number-citation"] = new PageNumberCitationHandler();
-        ceg["fo:page-index"] = new _1214();
+        ceg["fo:page-index"] = new xslfo.transform.fo.IndexPageHandler();
         ceg["fo:root"] = new _955();
         ceg["fo:region-body"] = new _931();
         ceg["fo:region-before"] = new _932();
@@ -94,7 +94,7 @@ class FoTreeHandler : FoHandlerBase, ContentNode
         ceg["fo:table-column"] = new TableColumnHandler();
         ceg["fo:table-cell"] = new TableCellHandler();
         ceg["fo:table-row"] = new _1178();
-        ceg["fo:wrapper"] = new _1213();
+        ceg["fo:wrapper"] = new xslfo.transform.fo.IndexRangeHandler();
 
         // Extension elements in the ibex prefix are dispatched the same way as fo elements.
         ceg["ibex:version"] = new _645();

@@ -1,6 +1,6 @@
 using System;
 
-	abstract class FontBase2 : FontBaseAbstract
+	abstract partial class FontBase2 : FontMetricsBase
 	{
 		private FontFile fontFile;
 		private String baseFont;

@@ -3,7 +3,7 @@ using xslfo.collections;
 using torbera.logging;
 
 
-	class FontMetricsSource : FontBase2
+	partial class FontMetricsSource : FontBase2
 	{
 		String windowsName;
 		GenericMap charToGlyph;

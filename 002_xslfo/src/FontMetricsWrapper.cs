@@ -1,6 +1,6 @@
 using System;
 
-	class FontMetricsWrapper : FontBaseAbstract
+	partial class FontMetricsWrapper : FontMetricsBase
 	{
 		FontMetricsSource metrics;
 		FontFile fontFile;

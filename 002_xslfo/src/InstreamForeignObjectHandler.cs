@@ -32,7 +32,7 @@ internal class InstreamForeignObjectHandler : FoNodeHandler
 		override
 		public void start(LayoutContext context, GenericMap attrs)
 		{
-			PropertyList fob = new PropertyList();
+			ImageNode fob = new ImageNode();
 			fob.InitializeFromAttributes(attrs, context);
 			
 			FlowObject2 b = context.cyu.FindAncestorOfType(typeof(CompositeBlock));
@@ -72,7 +72,7 @@ internal class InstreamForeignObjectHandler : FoNodeHandler
 		override
 		public void end(LayoutContext context)
 		{
-			if (context.eay() is PropertyList)
+			if (context.eay() is ImageNode)
 			{
 				context._2();
 			}

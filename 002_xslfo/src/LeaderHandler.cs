@@ -11,7 +11,7 @@ internal class LeaderHandler : FoNodeHandler
     public override void start(LayoutContext context, GenericMap attrs)
     {
         // create the current object
-        _286 leader = new _286();
+        LeaderNode leader = new LeaderNode();
         leader.InitializeFromAttributes(attrs, context);
 
         Property pattern = leader.get(149);//leaderpattern

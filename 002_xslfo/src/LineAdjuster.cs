@@ -2,7 +2,6 @@ using System;
 using xslfo.properties;
 using xslfo.fo;
 using torbera;
-using org.apache.fop.fo.properties;
 using xslfo.utils;
 using xslfo.properties.rs;
 

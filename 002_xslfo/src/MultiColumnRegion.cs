@@ -1,4 +1,4 @@
-class MultiColumnRegion : SingleColumnRegion {
+partial class MultiColumnRegion : SingleColumnRegion {
     
     private SubRegionArea shadowArea;
     private int columnCount;

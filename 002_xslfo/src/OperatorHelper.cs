@@ -3,7 +3,7 @@ using xslfo.properties;
 /// <summary>
 /// Holder for static helpers only; it cannot be constructed.
 /// </summary>
-class OperatorHelper {
+partial class OperatorHelper {
 	private OperatorHelper() {
 	}
 }

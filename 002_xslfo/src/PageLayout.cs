@@ -4,7 +4,7 @@ using xslfo.collections;
 using torbera;
 using torbera.exceptions;
 
-internal partial class PageLayout : FlowObject, IDisposable, IAreaSource
+internal partial class PageLayout : FlowObject2, IDisposable, IAreaSource
 {
 	private int marginLeft;
 	private int marginRight;
@@ -258,12 +258,12 @@ internal partial class PageLayout : FlowObject, IDisposable, IAreaSource
 		// The names passed here do not match the slots: the before region is given the start name,
 		// the after region the end name, and so on. FindRegion uses the same mapping when it falls
 		// back to default names, so the two must be changed together.
-		beforeRegion = CreateRegion(true, _264.RegionStart, fo_region_before, AreaType.Before);
-		afterRegion = CreateRegion(true, _264.RegionEnd, fo_region_after, AreaType.After);
+		beforeRegion = CreateRegion(true, RegionNames.RegionStart, fo_region_before, AreaType.Before);
+		afterRegion = CreateRegion(true, RegionNames.RegionEnd, fo_region_after, AreaType.After);
 
-		startRegion = CreateRegion(true, _264.RegionBefore, fo_region_start, AreaType.Start);
-		endRegion = CreateRegion(true, _264.RegionAfter, fo_region_end, AreaType.End);
-		bodyRegion = CreateRegion(false, _264.RegionBody, reg, AreaType.Body);
+		startRegion = CreateRegion(true, RegionNames.RegionBefore, fo_region_start, AreaType.Start);
+		endRegion = CreateRegion(true, RegionNames.RegionAfter, fo_region_end, AreaType.End);
+		bodyRegion = CreateRegion(false, RegionNames.RegionBody, reg, AreaType.Body);
 
 		// Reset on each call because a reused layout may keep the values from an earlier page
 		// master.
@@ -510,23 +510,23 @@ internal partial class PageLayout : FlowObject, IDisposable, IAreaSource
         
 		// Default names map across from the swapped construction names: the after name returns the
 		// end region, the start name returns the before region, and so on.
-		if ((_264.RegionBody.Equals(regionname)) && bodyRegion._4())
+		if ((RegionNames.RegionBody.Equals(regionname)) && bodyRegion._4())
 		{
 			return bodyRegion;
 		}
-		if ((_264.RegionAfter.Equals(regionname)) && endRegion._4())
+		if ((RegionNames.RegionAfter.Equals(regionname)) && endRegion._4())
 		{
 			return endRegion;
 		}
-		if ((_264.RegionBefore.Equals(regionname)) && startRegion._4())
+		if ((RegionNames.RegionBefore.Equals(regionname)) && startRegion._4())
 		{
 			return startRegion;
 		}
-		if ((_264.RegionEnd.Equals(regionname)) && afterRegion._4())
+		if ((RegionNames.RegionEnd.Equals(regionname)) && afterRegion._4())
 		{
 			return afterRegion;
 		}
-		if ((_264.RegionStart.Equals(regionname)) && beforeRegion._4())
+		if ((RegionNames.RegionStart.Equals(regionname)) && beforeRegion._4())
 		{
 			return beforeRegion;
 		}

@@ -27,6 +27,32 @@ class PathUtil
         return shortPath;
     }
 
+    public static String GetCurrentDirectory()
+    {
+        return GetCurrentDirectoryPath();
+    }
+
+    /**
+     * determines whether the name is an absolute URI with a scheme (http:, file:, ...) rather than a file path
+     */
+    public static Boolean IsURI(String name)
+    {
+        Uri uri;
+        if (name == null || !Uri.TryCreate(name, UriKind.Absolute, out uri))
+        {
+            return false;
+        }
+        return !uri.IsFile || name.StartsWith("file:");
+    }
+
+    /**
+     * converts a file path into a file: URI
+     */
+    public static String AsURI(String name)
+    {
+        return new Uri(Path.GetFullPath(name)).AbsoluteUri;
+    }
+
     /**
      * converts the given filename into a fully-qualified form of the filename
      */

@@ -8,7 +8,7 @@ using torbera;
 using torbera.env.extensions.graphics;
 
 
-internal class RegionArea : FlowObject2, IBorderedArea, IBlockArea, IDisposable, IPositionable, IAreaSource
+internal partial class RegionArea : FlowObject2, IBorderedArea, IBlockArea, IDisposable, IPositionable, IAreaSource
 {
     protected RenderContext RenderContext;
 

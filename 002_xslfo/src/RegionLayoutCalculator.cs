@@ -1,5 +1,5 @@
 using torbera.logging;
-internal class RegionLayoutCalculator
+internal partial class RegionLayoutCalculator
 {
     private RegionArea region;
     private RenderContext _rc;

@@ -1,7 +1,7 @@
 /// <summary>
 /// Both fields stay zero when the reader gives no line information.
 /// </summary>
-internal class SourcePosition
+internal partial class SourcePosition
 {
 	public int LineNumber;
 	public int LinePosition;

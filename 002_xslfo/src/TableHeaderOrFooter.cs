@@ -195,7 +195,7 @@ internal abstract class TableHeaderOrFooter : TableBody, System.ICloneable {
             LayoutContext cloneBuilder = new LayoutContext();
             PdfDocument anotherNode = (PdfDocument)rc.dtp();
             ContentBuilder newCtx = new ContentBuilder(anotherNode, null);
-            cloneBuilder.cyu = new _958(anotherNode, newCtx);
+            cloneBuilder.cyu = new FoTreeHandler(anotherNode, newCtx);
             cloneBuilder._1(this);
             cloneBuilder.cyw = rc;
             cloneBuilder.cyn = area.at;

@@ -5,13 +5,8 @@ using System.Text;
 using System.Xml;
 using System.Xml.XPath;
 using System.Drawing;
-using System.Windows.Forms;
 
-using SharpVectors.Converters;
-using SharpVectors.Xml;
 
-using SharpVectors.Dom;
-using SharpVectors.Net;
 
 
 using System.Reflection;
@@ -696,79 +691,6 @@ internal class PropertyMaker{
 	}
 }
 
-namespace SharpVectors.Net {
-    /// <summary>
-    /// Represents an implementation of ICacheManager that always return null for
-    /// every request. In effect, the users of this object have no caching of their
-    /// objects.
-    /// </summary>
-    public class NoCacheManager : ICacheManager
-    {
-        public NoCacheManager()
-        {
-        }
-        #region ICacheManager Members
-
-        public CacheInfo GetCacheInfo(Uri uri)
-        {
-            // Returning null means there is no cache entry, so every lookup misses.
-            return null;
-        }
-        /// <summary>
-        /// The stream is neither read nor closed here; disposing it stays with the caller.
-        /// </summary>
-        public void SetCacheInfo(Uri uri, CacheInfo cacheInfo, Stream stream)
-        {
-            //no-op
-        }
-        #endregion
-    }
-}
-
-namespace SharpVectors.Dom
-{
-
-	public class NodeListAdapter : INodeList
-        {
-		/// <summary>
-		/// The XmlNodeList that is being adapted to the INodeList
-		/// </summary>
-                private System.Xml.XmlNodeList nodeList;
-
-		/// <summary>
-		/// The adapter class sits on on top of a nodeList
-		/// </summary>
-		/// <param name="nodeList">the nodes</param>
-
-		public NodeListAdapter(XmlNodeList nodeList)
-		{
-			this.nodeList = nodeList;
-		}
-
-		/// <summary>
-		/// Provides the indexed node in the NodeList
-		/// when presented a valid 0 based index.
-		/// </summary>
-
-		public INode this[ulong index]
-		{
-			// The ulong index is narrowed to int. Each node returned must implement INode, or the
-			// cast throws InvalidCastException.
-			get { return (INode)(object)nodeList[(int)index]; }
-		}
-
-		/// <summary>
-		/// Provides the actual number of objects in
-		/// the NodeList
-		/// </summary>
-
-		public ulong Count
-		{
-			get { return (ulong)nodeList.Count; }
-		}
-	}
-}
-
 /// Used to represent a Reference in PDF document. I.e. an object which is located in the file by reference.
 internal class IndirectReference : IPdfEntry {
 	/// # of referenced object
@@ -1242,7 +1164,7 @@ internal class FootnoteLayouter
 
             if (psq != null)
             {
-                StaticContent footnoteSeparator = psq._1(RegionType.FootnoteSeparator);
+                StaticContent footnoteSeparator = psq._1(RegionNames.FootnoteSeparator);
 
                 RegionArea seperatorRegion = region.getFootnoteSeparatorRegion();
 

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks an inline area that is content of a line (a leader).
+/// </summary>
+internal partial interface IInlineContent
+{
+}

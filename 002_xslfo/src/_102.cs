@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks a text node that takes no character data: FoTreeHandler drops the text found inside it.
+/// </summary>
+internal partial interface _102
+{
+}
