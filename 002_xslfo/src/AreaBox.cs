@@ -62,6 +62,9 @@ internal partial struct AreaBox
 	/// <summary>the text shape type</summary>
 	public int style;
 	public int SourceLine;
+	/// <summary>offset of an image inside its block</summary>
+	public int offsetX;
+	public int offsetY;
 
 	public int X { get { return _5; } set { _5 = value; } }
 	public int x { get { return _5; } set { _5 = value; } }

@@ -1,7 +1,7 @@
 /// <summary>
 /// Static helpers only. Each Identity returns its argument itself, and no copy is made.
 /// </summary>
-class AreaCopier
+partial class AreaCopier
 {
 	private AreaCopier()
 	{
@@ -12,12 +12,7 @@ class AreaCopier
 		return pushme;
 	}
 
-	public static AreaContainer Identity(AreaContainer pushme)
-	{
-		return pushme;
-	}
-
-	public static AreaFragment Identity(AreaFragment pushme)
+	public static Traits Identity(Traits pushme)
 	{
 		return pushme;
 	}

@@ -583,13 +583,13 @@ internal abstract partial class Block : FlowObject2, IBorderedArea, IAreaNode, D
 		}
 		else
 		{
-			shift = container.Content.X - area.Content.X;
+			shift = container.an.X - area.an.X;
 		}
 		if (!xProperty.isAuto())
 		{
 			shift += xProperty.getMps(this);
 		}
-		area.Content.X = area.Content.X + shift;
+		area.an.X = area.an.X + shift;
 		area.X = area.X + shift;
 		SpaceResolver spacing = new SpaceResolver();
 		positionChildBlocks(pc, referenceArea, this.ResetCachedMetrics(), IsOverflowClipped(), spacing);
@@ -601,7 +601,7 @@ internal abstract partial class Block : FlowObject2, IBorderedArea, IAreaNode, D
 		{
 			area.Y = container.Y - yProperty.getMps(this);
 		}
-		area.Content.Y = area.Y - this.GetSpaceBeforeTotal();
+		area.an.Y = area.Y - this.GetSpaceBeforeTotal();
 		base.RecalcIfUnlocked(pc.RenderContext);
 	}
 
@@ -656,7 +656,7 @@ internal abstract partial class Block : FlowObject2, IBorderedArea, IAreaNode, D
 				{
 					RegionArea region = GetRegionBody();
 					bool tooLarge = false;
-					if (region != null && minimum > region.area.Content.Height)
+					if (region != null && minimum > region.area.an.Height)
 					{
 						Logger.getLogger().warning("minimum height specified on block at " + GetLocationText() + " is greater than region size, will be ignored");
 						tooLarge = true;
@@ -665,7 +665,7 @@ internal abstract partial class Block : FlowObject2, IBorderedArea, IAreaNode, D
 					{
 						int expansion = minimum - area.BlockSize;
 						area.BlockSize = minimum;
-						area.Content.Height = area.BlockSize - this.ErrorHandler();
+						area.an.Height = area.BlockSize - this.ErrorHandler();
 						// Only a table area grows its last row to fill the height it gained.
 						if (xslfo.UserAgent.ExpandLastCellOfFixedHeightTable && expansion > 0 && this is TableArea)
 						{
@@ -698,7 +698,7 @@ internal abstract partial class Block : FlowObject2, IBorderedArea, IAreaNode, D
 				{
 					RegionArea region = GetRegionBody();
 					bool tooLarge = false;
-					if (region != null && minimum > region.area.Content.Width)
+					if (region != null && minimum > region.area.an.Width)
 					{
 						// The message says height although this is the inline-size check.
 						Logger.getLogger().warning("minimum height specified on block at " + GetLocationText() + " is greater than region size, will be ignored");
@@ -707,7 +707,7 @@ internal abstract partial class Block : FlowObject2, IBorderedArea, IAreaNode, D
 					if (!tooLarge)
 					{
 						area.InlineSize = minimum;
-						area.Content.Width = area.InlineSize - this.GetTotalInlineSpaceBoth();
+						area.an.Width = area.InlineSize - this.GetTotalInlineSpaceBoth();
 					}
 				}
 			}

@@ -302,7 +302,7 @@ internal class BlockLayoutEngine
 			InlineArea area = flowable.make(fontSize, context);
 			if (area != null)
 			{
-				((FlowObject2)area).SetLastInPage(node.dk.cuh);
+				((FlowObject2)area).SetLayoutContext(node.dk.cuh);
 				area.AdoptProperties(node);
 				area.SetFont(font);
 				if (keepSpaces)
@@ -457,12 +457,12 @@ internal class BlockLayoutEngine
 					if (node as ReplacedNode != null)
 					{
 						ReplacedNode replacedNode = (ReplacedNode)node;
-						ImageBox image = new ImageBox(fontSize, page, replacedNode.GetBuilder());
+						xslfo.transform.fo.ImageBox image = new xslfo.transform.fo.ImageBox(fontSize, page, replacedNode.GetBuilder());
 						replacedArea = image;
 					}
 					else
 					{
-						ReplacedBox box = new ReplacedBox(fontSize, page);
+						xslfo.transform.fo.ReplacedBox box = new xslfo.transform.fo.ReplacedBox(fontSize, page);
 						replacedArea = box;
 					}
 					if (replacedArea != null)
@@ -805,7 +805,7 @@ internal class BlockLayoutEngine
 	{
 		if ((word as ContainerBox) != null)
 		{
-			((FlowObject2)word).SetFirstInPage(block.dk.cuh);
+			((FlowObject2)word).SetLayoutContext(block.dk.cuh);
 		}
 		if (word.getHasDynamicContent())
 		{

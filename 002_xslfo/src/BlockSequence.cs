@@ -7,7 +7,7 @@ using xslfo.properties;
 /// A group of blocks laid out together. includesAll tells spanning sequences apart from column
 /// ones.
 /// </summary>
-abstract class BlockSequence : Block, IBlockArea {
+abstract partial class BlockSequence : Block, IBlockArea {
 	protected ObjectList children = new ObjectList();
 	protected int limitIndex;
 	protected bool includesAll;

@@ -40,7 +40,7 @@ internal class BodyStartFunction : FunctionToken {
 		
 		int spaceBefore = 0;
 		int res = val + spaceBefore + spaceAfter;
-        ExpressionToken eexp = new ExpressionToken(0, 5, "", (float)res);
+        ExpressionToken eexp = new ExpressionToken(0, (UnitType)5, "", (float)res);
 		operands.Push(eexp);
 
 	}

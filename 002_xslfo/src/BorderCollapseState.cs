@@ -30,7 +30,7 @@ internal partial struct BorderCollapseState
 			if (!warned)
 			{
 				warned = true;
-				Logger.getLogger().warning("fo:table row at " + row.cut() + " when border-collapse='separate' table row elements cannot have borders");
+				Logger.getLogger().warning("fo:table row at " + row.GetLocationText() + " when border-collapse='separate' table row elements cannot have borders");
 			}
 		}
 		return warned;

@@ -2,7 +2,7 @@ using System;
 using xslfo;
 using xslfo.properties;
 
-class BorderUtil
+partial class BorderUtil
 {
     private BorderUtil()
     {
@@ -34,13 +34,13 @@ class BorderUtil
     public static int GetInlineBorderSpacing(FlowObject2 node)
     {
         BorderSeparation separation = (BorderSeparation)node.get(199);
-        return separation.get(260).getMps(node);
+        return separation.get(259).getMps(node);
     }
 
     public static int GetBlockBorderSpacing(FlowObject2 node)
     {
         BorderSeparation separation = (BorderSeparation) node.get(199);
-        xslfo.properties.Property spacing = separation.get(259);
+        xslfo.properties.Property spacing = separation.get(260);
         return spacing.getMps(node);
     }
 

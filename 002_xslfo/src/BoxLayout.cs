@@ -4,7 +4,7 @@ using System.Text;
 /**
  * Records the position and identity of a line used as a destination.
  */
-class BoxLayout {
+partial class BoxLayout {
     private int pageNumber = 0;
     private int order = 0;
     private String id;

@@ -1,7 +1,7 @@
 /**
  * Registers a line as a named destination on a page.
  */
-class BoxPlacement {
+partial class BoxPlacement {
 
     /** writes the destination for the line
     **/

@@ -1,4 +1,4 @@
-	class ChildList : IPdfEntry
+	partial class ChildList : IPdfEntry
 	{
 		public void AddDictionaryEntry(StreamResource bodyF)
 		{

@@ -4,7 +4,7 @@ using System;
 /// Named or hex colour with a relative lightness level; Darker and Lighter return new values and
 /// leave this one unchanged.
 /// </summary>
-internal class ColorValue : ICloneable {
+internal partial class ColorValue : ICloneable {
     public string Value;
     public short Level = 0;
 

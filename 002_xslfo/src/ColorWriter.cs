@@ -3,7 +3,7 @@ using xslfo.collections;
 using torbera.logging;
 using System.Text;
 
-class ColorWriter
+partial class ColorWriter
 {
  /// <summary>
  /// Lookup tables of named colours, filled once in the static constructor and only read afterwards.

@@ -417,7 +417,7 @@ internal partial class CompositeBlock : Block, ContainerNode, ICompositeArea, IT
 			// Reference areas apply their own rotation and pass it to children; other blocks pass
 			// the parent's orientation through.
 			if (this is IBlockArea) {
-				ApplyRotation(orientationOfParent);
+				SetParentOrientation(ApplyRotation(orientationOfParent));
 				child.calculateTraitsRecursively(rc, Position.orientation);
 			}
 			else {
@@ -672,7 +672,7 @@ internal partial class CompositeBlock : Block, ContainerNode, ICompositeArea, IT
 		area.blockSize = Math.Max(area.blockSize, maxMinsAndCurs);
 		base.ApplyMinimumBlockHeight(rc);
 		// Inner size excludes the block's own extent; a minimum height applied above raises both.
-		area.inner.blockSize = area.blockSize - startminSpace;
+		area.an.blockSize = area.blockSize - startminSpace;
 	}
 
 	public override void performPostLayoutExpansionAndAlignment(RenderContext rc) {
@@ -898,7 +898,7 @@ internal partial class CompositeBlock : Block, ContainerNode, ICompositeArea, IT
 					if (block is ReferenceAreaBlock && AreaUtils.IsUpright(d)) {
 						if (AreaUtils.IsRotated(block.Position.orientation)) {
 							block.area.blockSize = area.inlineSize;
-							block.area.inner.blockSize = block.area.blockSize - block.GetTotalInlineSpace();
+							block.area.an.blockSize = block.area.blockSize - block.GetTotalInlineSpace();
 							block.area.sizeFixed = true;
 						}
 					}
@@ -980,17 +980,17 @@ internal partial class CompositeBlock : Block, ContainerNode, ICompositeArea, IT
 					((FlowObject2)lineset).ResetCachedMetrics();
 					// Vertical flow moves down by decreasing y; horizontal flow moves along x.
 					if (AreaUtils.IsVerticalFlow(this)) {
-						lineset.area.x = area.inner.x;
-						lineset.area.y = lineset.area.inner.y = area.inner.y - lastMaxSpaceBefore;
+						lineset.area.x = area.an.x;
+						lineset.area.y = lineset.area.an.y = area.an.y - lastMaxSpaceBefore;
 					}
 					else {
-						lineset.area.x = area.inner.x + lastMaxSpaceBefore;
-						lineset.area.y = lineset.area.inner.y = area.inner.y;
+						lineset.area.x = area.an.x + lastMaxSpaceBefore;
+						lineset.area.y = lineset.area.an.y = area.an.y;
 					}
-					lineset.area.inner.x = lineset.area.x + lineset.area.startIndent;
+					lineset.area.an.x = lineset.area.x + lineset.area.startIndent;
 
-					lineset.area.inlineSize = area.inner.inlineSize - lineset.area.startIndent;
-					lineset.area.inner.inlineSize = lineset.area.inlineSize;
+					lineset.area.inlineSize = area.an.inlineSize - lineset.area.startIndent;
+					lineset.area.an.inlineSize = lineset.area.inlineSize;
 					lineset.layoutLines(pc.renderContext, d);
 					int tlsize = lineset.area.blockSize;
 

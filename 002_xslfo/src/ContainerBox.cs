@@ -6,7 +6,7 @@ using xslfo.utils;
 /// Inline box for an image that scales to the width and height properties and is then clamped to
 /// its page and region ancestors.
 /// </summary>
-class ContainerBox : InlineArea, ReducibleBox, System.ICloneable, IPositionable
+partial class ContainerBox : InlineArea, ReducibleBox, System.ICloneable, IPositionable
 {
     private ImageSource image;
     private System.Int32 scaledWidth;
@@ -28,9 +28,9 @@ class ContainerBox : InlineArea, ReducibleBox, System.ICloneable, IPositionable
         return false;
     }
 
-    public override _293 getHeightSource()
+    public override HeightSource getHeightSource()
     {
-        return _293.image;
+        return HeightSource.image;
     }
 
     public override bool isReferenceArea()
@@ -96,7 +96,7 @@ class ContainerBox : InlineArea, ReducibleBox, System.ICloneable, IPositionable
         } else {
          // Without an explicit value, the inline extent follows the writing direction: the width
          // in one case, the height in the other.
-         if ( AreaUtils.dvy(PositionType.cuh))
+         if ( AreaUtils.dvy(dk.cuh))
   {
    area.ao = scaledWidth;
   }
@@ -136,7 +136,7 @@ class ContainerBox : InlineArea, ReducibleBox, System.ICloneable, IPositionable
         if(!h.isAuto()) {
          area.aq = h.getMps(this);
         } else {
-         if ( AreaUtils.dvy(PositionType.cuh))
+         if ( AreaUtils.dvy(dk.cuh))
   {
    area.aq = scaledHeight;
   }

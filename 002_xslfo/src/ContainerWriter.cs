@@ -136,7 +136,7 @@ class ColorInheritanceWriter : ContainerWriter
 	private static ColorInheritanceWriter instance = new ColorInheritanceWriter();
 
 }
-class SimpleAreaWriter : InlineAreaWriter
+partial class SimpleAreaWriter : InlineAreaWriter
 {
 }
 
@@ -201,7 +201,7 @@ class TableRowWriter : DestinationWriterBase, AreaWriter
 		WriteAttributes(page, (FlowObject2)area);
 
 		PropertyWriter.WriteProperties(page, area, BorderModelHelper.UsesCollapsedBorders(area));
-		WriterRegistry.WriteChildren(page, area.GetRowGroup().GetRows());
+		WriterRegistry.WriteChildren(page, area.GetRowGroup().ToList());
 	}
 }
 class BorderModelHelper
@@ -281,7 +281,7 @@ class TableCaptionWriter : DestinationWriterBase, AreaWriter
 
 		WriteAttributes(page, (FlowObject2)area);
 
-		TableCaptionContent content = area.GetContent();
+		TableCaptionContent content = area.IsPlacedInFlow();
 		TableArea reference = area.GetTable();
 		if (content != null)
 		{
@@ -575,7 +575,7 @@ class NamedResourceCollection : IPdfDocumentObject
 
 			addEntry(PdfNames.Names, redSeq);
 
-			foreach (System.Collections.DictionaryEntry entry in patterns)
+			foreach (System.Collections.DictionaryEntry entry in new System.Collections.SortedList(patterns, System.StringComparer.Ordinal))
 			{
 				String tag_name = (String)entry.Key;
 				IPdfDocumentObject tag = (IPdfDocumentObject)entry.Value;

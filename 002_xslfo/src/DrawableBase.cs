@@ -1,7 +1,7 @@
 /// <summary>
 /// A drawable with a priority; the page writes drawables in priority order.
 /// </summary>
-internal abstract partial class DrawableBase
+internal abstract partial class DrawableBase : RenderBase
 {
 	private int priority;
 

@@ -48,7 +48,7 @@ internal class DrawingCommandBuilder : LayoutObject, IPositionable {
           b--;
         }
         if ( c != null ) {
-          operations.Add( new PointOperation( c._1(), c._2() ) );
+          operations.Add( new PointOperation( c.GetX(), c.GetY() ) );
         }
       }
       operations.Add( new StrokeColorOperation( a ) );
@@ -72,7 +72,7 @@ internal class DrawingCommandBuilder : LayoutObject, IPositionable {
           b--;
         }
         if ( c != null ) {
-          operations.Add( new PointOperation( c._1(), c._2() ) );
+          operations.Add( new PointOperation( c.GetX(), c.GetY() ) );
         }
       }
       operations.Add( new FillColorOperation( a ) );

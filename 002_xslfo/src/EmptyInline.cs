@@ -3,7 +3,7 @@ using xslfo;
 /// <summary>
 /// An inline with no content of its own.
 /// </summary>
-internal class EmptyInline : Inline {
+internal class EmptyInline : TextNode {
 	public EmptyInline() {
 	}
 }

@@ -5,11 +5,30 @@ internal abstract class JustifiedLineStacker : LineStackerBase
     public JustifiedLineStacker(RenderContext rc, Orientation ori) :base(rc, ori)
     {
     }
+
+    public JustifiedLineStacker(RenderContext rc, int degrees) : base(rc, (Orientation)degrees)
+    {
+    }
+
+    /// <summary>
+    /// Every line gets the line-height of the block; a line whose content is taller gets the
+    /// content height with the leading.
+    /// </summary>
+    public override void stackImpl(Block block, ObjectList lines) {
+        foreach (LineArea st in lines) {
+            int i = getSpaceWidth(st);
+            st.Spacing.Size = Math.Max(blockSpacing, i);
+        }
+    }
 }
 internal abstract class AlignedLineStacker : LineStackerBase
 {
     public AlignedLineStacker(RenderContext rc, Orientation ori)
         :base(rc, ori) {
+    }
+
+    public AlignedLineStacker(RenderContext rc, int degrees)
+        :base(rc, (Orientation)degrees) {
     }
 
     public override void stackImpl(Block block, ObjectList lines) {
@@ -34,6 +53,10 @@ internal abstract class EndLineStacker : LineStackerBase
 {
     public EndLineStacker(RenderContext rc, Orientation ori)
         :base(rc, ori) {
+    }
+
+    public EndLineStacker(RenderContext rc, int degrees)
+        :base(rc, (Orientation)degrees) {
     }
 
     public override void stackImpl(Block block, ObjectList lines) {

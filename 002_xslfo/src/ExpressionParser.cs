@@ -17,16 +17,16 @@ partial class ExpressionParser
     
         // Literal texts that map straight to prebuilt properties, keyed by their exact source
         // text.
-        predefined["0"] = new GenericProperty(1, "0");
-        predefined["1"] = new GenericProperty(1, "1");
-        predefined["0pt"] = new GenericProperty(14, "0");
-        predefined["2pt"] = new GenericProperty(14, "2");
-        predefined["0%"] = new GenericProperty(7, "0");
+        predefined["0"] = new GenericProperty((PropertyType)1, "0");
+        predefined["1"] = new GenericProperty((PropertyType)1, "1");
+        predefined["0pt"] = new GenericProperty((PropertyType)14, "0");
+        predefined["2pt"] = new GenericProperty((PropertyType)14, "2");
+        predefined["0%"] = new GenericProperty((PropertyType)7, "0");
     }
 
     public ExpressionToken ParseValue()
     {
-        return null;
+        return ParseExpression();
     }
 
     /// <summary>

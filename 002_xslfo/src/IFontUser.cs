@@ -1,5 +1,5 @@
 /// <summary>
 /// Marks objects that take part in font collection.
 /// </summary>
-internal interface IFontUser {
+internal partial interface IFontUser {
 }

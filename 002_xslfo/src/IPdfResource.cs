@@ -3,5 +3,5 @@ using xslfo.collections;
 /// <summary>
 /// Marks objects that can be held as PDF resources.
 /// </summary>
-internal interface IPdfResource {
+internal partial interface IPdfResource {
  }

@@ -6,7 +6,7 @@ using xslfo.properties;
 /// <summary>
 /// Holds raw PNG chunks and data, plus width and height as unit strings.
 /// </summary>
-internal class ImageBox : ImageObject
+internal partial class PngImage : ImageObject
 {
 	private GenericList pngChunks=null;
 	private byte[] pngData=null;
@@ -48,50 +48,7 @@ internal class ImageBox : ImageObject
 		this.width = Convert.ToString(width)+"px";
 	}
 
-	/// <summary>
-	/// A missing size becomes "100%". "px" is appended when UnitHelper._2 accepts the last
-	/// character.
-	/// </summary>
-	public override void computeDimensions(WordBox word )
-	{
-		if (width==null || width.Length==0)
-			width="100%";
-
-		if (height==null || height.Length==0)
-			height="100%";
-
-
-		var pc = width[width.Length-1];
-
-		if (UnitHelper._2(pc))
-			width = width+"px";
-
-
-		pc = height[height.Length-1];
-
-		if (UnitHelper._2(pc))
-			height = height+"px";
-
-
-		// Without a word box the strings are normalised but no size is set.
-		if (word!=null)
-		{
-			Property _ph = new WidthSpecifier();
-			_ph.setReadOnly(false);
-			_ph.setSpecified(width);
-			int pw = _ph.getMps(word);
-
-			_ph = new HeightSpecifier();
-			_ph.setReadOnly(false);
-			_ph.setSpecified(height);
-			int ph = _ph.getMps(word);
-			base._1(ph);
-			_2(pw);
-		}
-
-	}
-
-    public  ImageBox()
+    public  PngImage()
     {
     }
 

@@ -18,7 +18,7 @@ class ImageNode : FixedTextNode, FlowableNode
     /// <summary>
     /// Wraps the image in a ContainerBox for inline layout.
     /// </summary>
-    public InlineArea CreateArea(float fontSize, RenderContext rc)
+    public InlineArea make(float fontSize, RenderContext rc)
     {
         ContainerBox g = new ContainerBox(fontSize, image, rc.dua());
         return g;

@@ -27,7 +27,7 @@ internal class InheritedPropertyValueFunction : FunctionToken {
 		if (name.Symbol == null) {
 			Logger.getLogger().warning( "cannot parse inherited property name '"
 										+ name.Symbol + "' - parent property nameis null" );
-			ret = new ExpressionToken( 0, 5, "", 12);
+			ret = new ExpressionToken( 0, (UnitType)5, "", 12);
 
 		} else {
             // At most one leading quote and one trailing quote are removed, each checked on its
@@ -43,14 +43,14 @@ internal class InheritedPropertyValueFunction : FunctionToken {
             // Zero means the name maps to no known property.
             if (pn == 0) {
                 Logger.getLogger().warning("cannot parse inherited property name '" + name.Value + "'");
-                ret = new ExpressionToken(0, 5, "", 12);
+                ret = new ExpressionToken(0, (UnitType)5, "", 12);
             } else {
                 FlowObject2 p1 = parser.GetContainer();
 
                 if (p1 == null) {
                     Logger.getLogger().warning("cannot parse inherited property name '"
                                                + name.Symbol + "' - container is null");
-                    ret = new ExpressionToken(0, 5, "", 12);
+                    ret = new ExpressionToken(0, (UnitType)5, "", 12);
                 } else {
                     FlowObject2 p2 = p1;
                     // Walks up from the container to the nearest ancestor that specifies the
@@ -74,13 +74,13 @@ internal class InheritedPropertyValueFunction : FunctionToken {
                     if (par == null) {
                         Logger.getLogger().warning("cannot parse inherited property name '"
                                                    + name.Symbol + "' - parent is null");
-                        ret = new ExpressionToken(0, 5, "", 12);
+                        ret = new ExpressionToken(0, (UnitType)5, "", 12);
                     } else {
                         // The value is read from the parent of the specifying node, so the result
                         // is what that node inherits.
                         Property pr = par.get(pn);
                         float mps = pr.getMps(par);
-                        ret = new ExpressionToken(0, 5, "", (float)mps);
+                        ret = new ExpressionToken(0, (UnitType)5, "", (float)mps);
                     }
                 }
             }

@@ -5,7 +5,7 @@ using System;
 /// A run of laid-out characters with per-character width data. The font, spacing and URL are cached
 /// on the instance.
 /// </summary>
-internal class InlineArea : DynamicContentNode, ICloneable, IBorderedArea, IPositionable, IAreaSource
+internal partial class InlineArea : DynamicContentNode, ICloneable, IBorderedArea, IPositionable, IAreaSource
 {
     private bool suppressBorderPadding = false;
     private int booleanPropertyState = 0;
@@ -30,7 +30,7 @@ internal class InlineArea : DynamicContentNode, ICloneable, IBorderedArea, IPosi
         fontSize = fs;
     }
 
-    public virtual _293 getHeightSource()
+    public virtual HeightSource getHeightSource()
     {
         return 0;
     }

@@ -115,10 +115,10 @@ internal class InlineAreaWriter : DestinationWriterBase, AreaWriter
             font = context.dtw().getFont(inline);
         }
         PdfPageWriter writer = (PdfPageWriter)(object)context;
-        _130 resource = writer._1((_188)font);
-        if (resource != null && resource is _161)
+        PdfObjectBase resource = writer._1(font);
+        if (resource != null && resource is PdfFont)
         {
-            shape._1((_161)resource);
+            shape._1((PdfFont)resource);
         }
 
         // The spacing flag chooses between two area coordinate pairs for the text origin.

@@ -41,7 +41,7 @@ internal class LabelEndFunction : FunctionToken
 		if (!(ref_area is IBlockArea))
 			Logger.getLogger().severe("refarea is not a reference area");
 
-		int colstartmap = ref_area.area.dimension.width;
+		int colstartmap = ref_area.area.an.width;
 		// A width of zero or less falls back to a fixed width, so the result still has a usable
 		// value.
 		if (colstartmap <= 0) {
@@ -56,7 +56,7 @@ internal class LabelEndFunction : FunctionToken
 		int result = colstartmap - siblings - lhw - labelWidth
 					 + widest;
 
-		ExpressionToken expr = new ExpressionToken(0, 5, "", (float)result);
+		ExpressionToken expr = new ExpressionToken(0, (UnitType)5, "", (float)result);
 		operands.Push(expr);
 	}
 }

@@ -105,9 +105,12 @@ internal partial class LayoutContext
 		set { cyx = value; }
 	}
 
+	/// <summary>
+	/// the document's markers, kept by the render context so fo:retrieve-marker can find them
+	/// </summary>
 	public MarkerTable Markers
 	{
-		get { return markers; }
+		get { return cyw != null ? cyw.GetMarkers() : markers; }
 	}
 
 	public MasterSetAccess MasterSet
@@ -341,6 +344,8 @@ internal partial class LayoutContext
 	/// </summary>
 	public void ebe()
 	{
+		// after the attributes are read the reader sits on an attribute; go back to the element
+		cyt.MoveToElement();
 		cyt.ReadOuterXml();
 		cyy = true;
 	}

@@ -224,18 +224,18 @@ internal class Leader : InlineArea, IInlineContent, ReducibleBox, IPositionable 
             } else {
                 var reference = GetReferenceAncestor();
                 if (reference != null) {
-                    position = reference.area.ContentRect.X;
+                    position = reference.area.an.X;
                 }
             }
         } else if ("page".Equals(alignment)) {
             var pageBody = GetRegionBody();
             if (pageBody != null) {
-                position = pageBody.area.ContentRect.X;
+                position = pageBody.area.an.X;
             }
         } else if ("none".Equals(alignment)) {
             var regionBody = GetRegionBody();
             if (regionBody != null) {
-                position = regionBody.area.ContentRect.X;
+                position = regionBody.area.an.X;
             }
         }
         var font = GetFont();
@@ -254,13 +254,13 @@ internal class Leader : InlineArea, IInlineContent, ReducibleBox, IPositionable 
             while (position + widthOf < end) {
                 var dot = new InlineArea(lds, page);
                 dot.area.Shift = area.Shift;
-                dot.area.X1 = dot.area.ContentRect.X = position;
-                dot.area.Y1 = dot.area.ContentRect.Y = start.Y;
+                dot.area.X1 = dot.area.an.X = position;
+                dot.area.Y1 = dot.area.an.Y = start.Y;
                 dot.area.X2 = area.X2;
                 dot.area.Y2 = area.Y2;
                 dot.spacing = spacing;
                 dot.setParent(parent);
-                dot.area.Width = dot.area.ContentRect.Width = area.Width;
+                dot.area.Width = dot.area.an.Width = area.Width;
                 dot.AdoptProperties(this);
                 dot.AddChar(xslfo.UserAgent.LeaderDot);
                 dot.SetFont(font);
@@ -342,7 +342,7 @@ internal class Leader : InlineArea, IInlineContent, ReducibleBox, IPositionable 
     /// force flag has no effect here.
     /// </summary>
     public void reduceWidthTo(int mps, bool force) {
-        area.ContentRect.Width =
+        area.an.Width =
             area.Width = mps;
         reducedWidth = mps;
     }

@@ -3,10 +3,10 @@
 /// </summary>
 class LeaderNode : TextNode, FlowableNode, _102
 {
-    public InlineArea CreateArea(float fontSize, RenderContext rc)
+    public InlineArea make(float fontSize, RenderContext rc)
     {
         Leader space = new Leader(fontSize, rc.dua());
-        space._2((FlowObject2)this);
+        space.AdoptProperties((FlowObject2)this);
         return space;
     }
 

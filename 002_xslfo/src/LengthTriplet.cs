@@ -3,7 +3,7 @@ using System;
 /// <summary>
 /// Holds a space's minimum, optimum and maximum as integer lengths.
 /// </summary>
-class LengthTriplet {
+partial class LengthTriplet {
 	private int minimum;    private int optimum;    private int maximum;
 	public int GetMinimum() {
 		return minimum;

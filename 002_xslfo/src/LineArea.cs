@@ -4,7 +4,7 @@ using System;
 /// A single line of a block, holding text nodes and inline areas whose inline widths are summed
 /// into area.ipd as they are added or removed.
 /// </summary>
-internal class LineArea : DynamicContentNode, IAreaNode, DepthEstimatedNode, ICloneable, IPositionable, IAreaSource
+internal partial class LineArea : DynamicContentNode, IAreaNode, DepthEstimatedNode, ICloneable, IPositionable, IAreaSource
 {
 	private int startOffset;
 	private bool trailingSpace;
@@ -349,7 +349,7 @@ internal class LineArea : DynamicContentNode, IAreaNode, DepthEstimatedNode, ICl
 			foreach (InlineArea inline in inlineItems) {
 				if (inline is Leader) {
 					Leader leader = (Leader)inline;
-					leader.ShouldKeepTogether(owner.area.content.x);
+					leader.ShouldKeepTogether(owner.area.an.x);
 				}
 			}
 		}
@@ -405,9 +405,9 @@ internal class LineArea : DynamicContentNode, IAreaNode, DepthEstimatedNode, ICl
 	{
 		if (inlineItems != null) {
 			foreach (InlineArea inline in inlineItems) {
-				if (inline is ImageBox) {
-					ImageBox image = (ImageBox)inline;
-					images.addItem(image.getImage());
+				if (inline is xslfo.transform.fo.ImageBox) {
+					xslfo.transform.fo.ImageBox image = (xslfo.transform.fo.ImageBox)inline;
+					images.addItem(image.IsHidden());
 				}
 			}
 		}

@@ -122,7 +122,7 @@ internal class LineBlockArea : FlowObject2, IAreaNode, DepthEstimatedNode, IClon
 		}
 		// Keep-together applies only when not forced and the available depth exceeds the content
 		// height.
-		if (((FlowObject2)block).ShouldKeepTogether(available) && !force && available > area.content.height) {
+		if (((FlowObject2)block).ShouldKeepTogether(available) && !force && available > area.an.height) {
 			return true;
 		}
 		return false;
@@ -280,7 +280,7 @@ internal class LineBlockArea : FlowObject2, IAreaNode, DepthEstimatedNode, IClon
 		}
 		FlowObject2 parent = GetParent();
 		BlockLayoutEngine engine = rc.getLayoutEngine();
-		engine.LayoutBlock(rc, area.content.width, this);
+		engine.LayoutBlock(rc, area.an.width, this);
 		if (pendingLines.Count < 1) {
 			base.RecalcIfUnlocked(rc);
 			return;
@@ -288,7 +288,7 @@ internal class LineBlockArea : FlowObject2, IAreaNode, DepthEstimatedNode, IClon
 		// The stacker uses the parent's orientation, not the orientation argument.
 		LineStackerBase stacker = LineStackerFactory.createStacker(rc, this, parent.position.orientation);
 		stacker.stackBlockLines((Block)parent, getPendingLines());
-		stacker.positionLines(this, area.content.x, area.content.y);
+		stacker.positionLines(this, area.an.x, area.an.y);
 		base.RecalcIfUnlocked(rc);
 	}
 
@@ -425,12 +425,12 @@ internal class LineBlockArea : FlowObject2, IAreaNode, DepthEstimatedNode, IClon
 	{
 		area.indent = indent;
 		base.ResetCachedMetrics();
-		area.x = parent.area.content.x;
-		area.content.x = area.x + area.indent;
+		area.x = parent.area.an.x;
+		area.an.x = area.x + area.indent;
 		// The block's top sits offset below the parent's content top, with y decreasing downward.
-		area.y = area.content.y = parent.area.content.y - offset;
-		area.ipd = parent.area.content.width - area.indent;
-		area.content.width = area.ipd;
+		area.y = area.an.y = parent.area.an.y - offset;
+		area.ipd = parent.area.an.width - area.indent;
+		area.an.width = area.ipd;
 		layoutLines(page.renderContext, orientation);
 	}
 

@@ -56,8 +56,8 @@ internal abstract partial class LineStackerBase
 		if (region != null) {
 			foreach (LineArea line in lines) {
 				// No line may be deeper than the enclosing region's content height.
-				if (line.area.bpd > region.area.content.height) {
-					line.area.bpd = region.area.content.height;
+				if (line.area.bpd > region.area.an.height) {
+					line.area.bpd = region.area.an.height;
 				}
 			}
 		}
@@ -66,29 +66,29 @@ internal abstract partial class LineStackerBase
 	protected void placeLineAtEnd(LineBlockArea lineSet, LineArea line, int startX, int startY, int cumulativeDepth)
 	{
 		// Each line moves down by the depth of the lines stacked before it.
-		line.area.content.y = line.area.y = startY - cumulativeDepth;
-		line.area.content.x = line.area.x = lineSet.area.content.x;
+		line.area.an.y = line.area.y = startY - cumulativeDepth;
+		line.area.an.x = line.area.x = lineSet.area.an.x;
 	}
 
 	protected void placeLineAtStart(LineBlockArea lineSet, LineArea line, int startX, int startY, int cumulativeDepth)
 	{
-		line.area.content.x = line.area.x = startX + cumulativeDepth;
-		line.area.content.y = line.area.y = startY;
+		line.area.an.x = line.area.x = startX + cumulativeDepth;
+		line.area.an.y = line.area.y = startY;
 	}
 
 	protected void placeLineCentered(LineBlockArea lineSet, LineArea line, int startX, int startY, int cumulativeDepth)
 	{
 		// Lines are placed from the far side of the block so that later lines sit nearer the
 		// start.
-		line.area.content.y = line.area.y = startY - lineSet.area.bpd + cumulativeDepth + line.area.bpd;
-		line.area.content.x = line.area.x = lineSet.area.content.x;
+		line.area.an.y = line.area.y = startY - lineSet.area.bpd + cumulativeDepth + line.area.bpd;
+		line.area.an.x = line.area.x = lineSet.area.an.x;
 	}
 
 	protected void placeLineReversed(LineBlockArea lineSet, LineArea line, int startX, int startY, int cumulativeDepth)
 	{
 		// Lines are placed from the far end of the block's depth moving back toward startX.
-		line.area.x = line.area.content.x = startX + lineSet.area.bpd - line.area.bpd - cumulativeDepth;
-		line.area.content.y = line.area.y = startY;
+		line.area.x = line.area.an.x = startX + lineSet.area.bpd - line.area.bpd - cumulativeDepth;
+		line.area.an.y = line.area.y = startY;
 	}
 
 	protected int placeWordForward(AreaBox lineArea, InlineArea word, int offset)
@@ -96,9 +96,9 @@ internal abstract partial class LineStackerBase
 		word.area.baselineY = lineArea.y - word.spacing.baselineOffset;
 		word.spacing.rotated = false;
 		word.area.y = word.area.baselineY + word.spacing.verticalOffset;
-		word.area.content.y = word.area.y;
-		word.area.content.x = lineArea.content.x + offset + word.spacing.startIndent;
-		word.area.x = word.area.content.x;
+		word.area.an.y = word.area.y;
+		word.area.an.x = lineArea.an.x + offset + word.spacing.startIndent;
+		word.area.x = word.area.an.x;
 		offset += word.GetEndOffset();
 		return offset;
 	}
@@ -108,8 +108,8 @@ internal abstract partial class LineStackerBase
 		word.area.x = lineArea.x;
 		word.area.baselineX = word.area.x + word.spacing.baselineOffset;
 		word.spacing.rotated = true;
-		word.area.content.x = word.area.x;
-		word.area.y = word.area.content.y = lineArea.y - lineArea.ipd + offset;
+		word.area.an.x = word.area.x;
+		word.area.y = word.area.an.y = lineArea.y - lineArea.ipd + offset;
 		offset += word.GetEndOffset();
 		return offset;
 	}
@@ -119,9 +119,9 @@ internal abstract partial class LineStackerBase
 		word.area.baselineY = lineArea.y - lineArea.bpd + word.spacing.baselineOffset;
 		word.area.y = word.area.baselineY - word.spacing.verticalOffset;
 		word.spacing.rotated = false;
-		word.area.content.y = word.area.y;
-		word.area.content.x = lineArea.content.x + lineArea.content.width + word.spacing.startIndent - offset;
-		word.area.x = word.area.content.x;
+		word.area.an.y = word.area.y;
+		word.area.an.x = lineArea.an.x + lineArea.an.width + word.spacing.startIndent - offset;
+		word.area.x = word.area.an.x;
 		offset += word.GetEndOffset();
 		return offset;
 	}
@@ -131,8 +131,8 @@ internal abstract partial class LineStackerBase
 		word.area.x = lineArea.x;
 		word.spacing.rotated = true;
 		word.area.baselineX = word.area.x + lineArea.bpd - word.spacing.baselineOffset;
-		word.area.content.x = word.area.x;
-		word.area.y = word.area.content.y = lineArea.y - offset;
+		word.area.an.x = word.area.x;
+		word.area.y = word.area.an.y = lineArea.y - offset;
 		offset += word.GetEndOffset();
 		return offset;
 	}
@@ -158,7 +158,7 @@ internal abstract partial class LineStackerBase
 		foreach (LineArea line in lines) {
 			positionLine(lineSet, line, startX, startY, cumulativeDepth);
 			// Every line takes the block's full inline width before its words are placed.
-			line.area.ipd = line.area.content.width = lineSet.area.ipd;
+			line.area.ipd = line.area.an.width = lineSet.area.ipd;
 			positionWordsOfLine(line);
 			cumulativeDepth += line.area.bpd;
 		}

@@ -1,7 +1,7 @@
 /// <summary>
 /// Cannot be instantiated; only the static createStacker is used.
 /// </summary>
-internal class LineStackerFactory
+internal partial class LineStackerFactory
 {
 	private LineStackerFactory()
 	{

@@ -95,9 +95,9 @@ internal class ListBlock : Block, IContainerArea, System.ICloneable, IPositionab
     /// </summary>
     private void EnsurePositiveWidth() {
         if (area.Width <= 0 ||
-            area.ContentRect.Width <= 0) {
+            area.an.Width <= 0) {
             area.Width =
-                area.ContentRect.Width = 5000;
+                area.an.Width = 5000;
             Logger.getLogger().warning("A fo:list-block has width < 0 ");
             var property = @get(225);
             var separation = @get(224);
@@ -134,7 +134,7 @@ internal class ListBlock : Block, IContainerArea, System.ICloneable, IPositionab
                 spacing.Resolve(p2nd_to_last, item);
                 var spaceBefore = spacing.Resolved;
                 item.area.SpaceBefore = spaceBefore;
-                RegionLayoutCalculator.PlaceChild(pc, PositionType.Static, controllingReferenceArea, this, item, consumed, 1);
+                RegionLayoutCalculator.PlaceChild(pc, dk.cuh, controllingReferenceArea, this, item, consumed, 1);
                 SpaceResolver child_list_item_spacing = spacing.Fork(item);
                 item.positionChildBlocks(pc, controllingReferenceArea, item.ResetCachedMetrics(), item.IsOverflowClipped(), child_list_item_spacing);
                 spacing.ApplySpaceAfter(pc.RenderContext, child_list_item_spacing, item);
@@ -181,7 +181,7 @@ internal class ListBlock : Block, IContainerArea, System.ICloneable, IPositionab
                 }
             }
         }
-        RecalcIfUnlocked(pc.RenderContext);
+        ((FlowObject2)this).RecalcIfUnlocked(pc.RenderContext);
     }
 
     public override void offsetChildren(int x, int y) {

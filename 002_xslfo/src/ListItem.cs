@@ -119,15 +119,15 @@ internal class ListItem : Block, System.ICloneable, IPositionable, IAreaSource {
         SpaceResolver listItemLabelSpacing = spacing.Fork(label);
         SpaceResolver listItemBodySpacing = bodySpacingSource.Fork(body);
         if (label != null) {
-            RegionLayoutCalculator.PlaceChild(pc, PositionType.Static, controllingReferenceArea, this, label, startIP, 1);
+            RegionLayoutCalculator.PlaceChild(pc, dk.cuh, controllingReferenceArea, this, label, startIP, 1);
             label.positionChildBlocks(pc, controllingReferenceArea, label.ResetCachedMetrics(), label.IsOverflowClipped(), listItemLabelSpacing);
         }
         if (body != null) {
-            RegionLayoutCalculator.PlaceChild(pc, PositionType.Static, controllingReferenceArea, this, body, startIP, 1);
+            RegionLayoutCalculator.PlaceChild(pc, dk.cuh, controllingReferenceArea, this, body, startIP, 1);
             body.positionChildBlocks(pc, controllingReferenceArea, body.ResetCachedMetrics(), body.IsOverflowClipped(), listItemBodySpacing);
         }
         spacing.ApplyLargerSpaceAfter(pc.RenderContext, listItemLabelSpacing, listItemBodySpacing, label, body);
-        RecalcIfUnlocked(pc.RenderContext);
+        ((FlowObject2)this).RecalcIfUnlocked(pc.RenderContext);
     }
 
     public override void offsetChildren(int x, int y) {

@@ -1,7 +1,7 @@
 /// <summary>
 /// Holds a marker's number, text and the logical page it falls on; the page is 0 until set.
 /// </summary>
-internal class MarkerArea : CompositeBlock, IMarker, IPositionable {
+internal partial class MarkerArea : CompositeBlock, IMarker, IPositionable {
   private int number;
   private string text;
   private int logicalPage;

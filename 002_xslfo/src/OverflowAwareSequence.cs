@@ -5,7 +5,7 @@ using torbera.logging;
 /// <summary>
 /// Column sequence that logs overflow warnings when a block asks for them.
 /// </summary>
-class OverflowAwareSequence : BlockSequence {
+partial class OverflowAwareSequence : BlockSequence {
 	private int columnCount;
 	public OverflowAwareSequence(RenderContext rc) {
 		context = rc;

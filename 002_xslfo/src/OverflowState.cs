@@ -1,5 +1,5 @@
 // the overflow layout flags of a block sequence
-class OverflowState {
+partial class OverflowState {
     /// <summary>
     /// One instance is shared by every block sequence a MultiColumnLayout formats.
     /// </summary>

@@ -4,7 +4,8 @@
 internal partial class PageMaster : NamedElement
 {
 	/// <summary>
-	/// slot 0 region-start, 1 region-end, 2 region-before, 3 region-after, 4 region-body
+	/// slot 0 region-before, 1 region-after, 2 region-start, 3 region-end, 4 region-body (PageLayout
+	/// names its variables after its own rotated naming)
 	/// </summary>
 	private PropertyNode[] regions = new PropertyNode[5];
 

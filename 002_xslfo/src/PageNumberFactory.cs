@@ -8,7 +8,7 @@ internal class PageNumberFactory : FixedTextNode, FlowableNode
         setHasDynamicContent(true);
     }
 
-    public InlineArea CreateInline(float fontSize, RenderContext rc)
+    public InlineArea make(float fontSize, RenderContext rc)
     {
         InlineArea inline = new PageNumberInline(fontSize, rc.dua());
         return inline;

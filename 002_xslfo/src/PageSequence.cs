@@ -1,6 +1,6 @@
 using System;
 
-class PageSequence : FlowObject2
+partial class PageSequence : FlowObject2
 {
     /**
     ** the page master referenced by this page sequence.

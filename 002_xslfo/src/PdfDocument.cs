@@ -9,7 +9,7 @@ using xslfo.collections;
 using System.Collections;
 using System.Security.Policy;
 
-class PdfDocument : DocumentBase, IRenderableDocument
+partial class PdfDocument : DocumentBase, IRenderableDocument
 {
 	/**
 	 * maps lower-cased image names to the image bytes registered through the API

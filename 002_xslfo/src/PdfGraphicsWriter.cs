@@ -2,7 +2,7 @@
 /// Writes PDF content-stream operators. It tracks colour, line width and font so it does not write
 /// the same values twice, and it leaves and re-enters text blocks around graphics.
 /// </summary>
-internal abstract class PdfGraphicsWriter
+internal abstract partial class PdfGraphicsWriter
 {
     private ObjectList strokingColorStack = new ObjectList();
     private ObjectList nonStrokingColorStack = new ObjectList();
@@ -658,7 +658,7 @@ internal abstract class PdfGraphicsWriter
         {
             wasInText = this.BeginStateScope(context);
         }
-        foreach (DrawingOperation operation in operations)
+        foreach (PdfOperation operation in operations)
         {
             operation.execute(context, this);
         }

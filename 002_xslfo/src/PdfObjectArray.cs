@@ -1,6 +1,6 @@
 using torbera.logging;
 
-internal class PdfObjectArray : PdfElement
+internal class PdfObjectArray : IPdfEntry
 {
     public PdfObjectArray(object[] values)
     {
@@ -8,20 +8,20 @@ internal class PdfObjectArray : PdfElement
     }
 
     /// <summary>
-    /// Items that are not IPdfObject, nulls included, are skipped. No separator is written between
+    /// Items that are not IPdfElement, nulls included, are skipped. No separator is written between
     /// items.
     /// </summary>
     public override void writeAsPDF(RenderContext rc)
     {
-        rc._8();
+        rc._9();
         for (int i = 0; i < this.items.Length; i++)
         {
-            if (items[i] is IPdfObject)
+            if (items[i] is IPdfElement)
             {
-                ((IPdfObject) items[i]).writeAsPDF(rc);
+                ((IPdfElement) items[i]).writeAsPDF(rc);
             }
         }
-        rc._9();
+        rc._10();
     }
 
     private object[] items;

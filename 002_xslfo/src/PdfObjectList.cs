@@ -1,7 +1,7 @@
 using System;
 using torbera.logging;
 
-internal class PdfObjectList : PdfElement
+internal partial class PdfArray : IPdfEntry
 {
     private torbera.collections.GenericList entries = new torbera.collections.GenericList();
 
@@ -12,24 +12,24 @@ internal class PdfObjectList : PdfElement
         {
             return;
         }
-        rc._8();
+        rc._9();
         for (int i = 0; i < entries.Count; i++)
         {
-            if (entries[i] is IPdfObject)
+            if (entries[i] is IPdfElement)
             {
-                ((IPdfObject) entries[i]).writeAsPDF(rc);
-                // The separator depends on the index, not on what follows. A non-IPdfObject last
+                ((IPdfElement) entries[i]).writeAsPDF(rc);
+                // The separator depends on the index, not on what follows. A non-IPdfElement last
                 // entry leaves a trailing separator.
                 if (i + 1 < entries.Count)
                 {
-                    rc.djh();
+                    rc._2();
                 }
             }
         }
-        rc._9();
+        rc._10();
     }
 
-    public void Add(IPdfObject entry)
+    public void Add(IPdfElement entry)
     {
         entries.Add(entry);
     }

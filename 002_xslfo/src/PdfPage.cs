@@ -36,13 +36,13 @@ internal class PdfPage : PdfContentObject, IFontUser, IPdfResource {
   public override ObjectList getRenderedObjects(RenderContext rc) {
     ObjectList a = new ObjectList();
     // Number 0 means unassigned; a number is taken only then, so repeated calls keep the same one.
-    if ( getNumber()==0 ) setNumber( rc.dtn()._1() );
+    if ( getNumber()==0 ) setNumber( rc.dtn().NextId() );
     if ( renderedChildren!=null ) {
       foreach ( object o in renderedChildren ) {
         // Only children that are indirect objects are rendered; others are skipped without notice.
         if (o is IPdfIndirectObject) {
           var b = (IPdfIndirectObject) o;
-          if ( b.getNumber()==0 ) b.setNumber( rc.dtn()._1() );
+          if ( b.getNumber()==0 ) b.setNumber( rc.dtn().NextId() );
           a.AddRange( b.getRenderedObjects( rc ) );
         }
       }

@@ -6,7 +6,7 @@ using xslfo.collections;
 
 // This is the base for all PDF objects which are stored in files
 
-internal abstract class PdfResourceObject : PdfObjectBase {
+internal abstract partial class PdfResourceObject : PdfObjectBase {
   private string name;
   private PdfName identifier;
   /// <summary>

@@ -8,9 +8,9 @@ using System;
 
 
 /// <summary>
-/// Parses PNG chunks from bw, with bx as the read position.
+/// Parses PNG chunks from data, with position as the read position.
 /// </summary>
-internal class PngLoader : ImageFile
+internal class PngLoader : ImageLoader
 {
     private int dpiX;
 
@@ -28,7 +28,7 @@ internal class PngLoader : ImageFile
     /// \return true if the PNG has a valid header.
     public static bool IsPng(byte[] h)
     {
-        return ImageFile._1(signature, h);
+        return PrefixMatches(signature, h);
     }
 
     /// <summary>
@@ -43,19 +43,19 @@ internal class PngLoader : ImageFile
         bool iend = false;
         while (!iend)
         {
-            int startPos = bx;
-            int len = ctv();
+            int startPos = position;
+            int len = ReadInt32();
             // A file with fewer than two bytes left after the length ends quietly, without an IEND
             // chunk.
-            if (bx >= bw.Length - 1)
+            if (position >= data.Length - 1)
             {
                 return;
             }
             // The data must fit between the type field and the end of the buffer. Example: a
-            // 100-byte buffer with bx 40 allows at most 56.
-            if (len < 0 || len > bw.Length - bx - typeBytes)
+            // 100-byte buffer with position 40 allows at most 56.
+            if (len < 0 || len > data.Length - position - typeBytes)
             {
-                throw new torbera.exceptions.PNGFormatException(base._1(), "PNG file has a chunk length which exceeds the file size");
+                throw new torbera.exceptions.PNGFormatException(GetFileName(), "PNG file has a chunk length which exceeds the file size");
             }
             // Computed from startPos, so handlers need not consume exactly len bytes. Example:
             // start 33 and len 13 gives 58.
@@ -63,13 +63,13 @@ internal class PngLoader : ImageFile
 
             var ch = new[]
                          {
-                             (char) bw[bx++],
-                             (char) bw[bx++],
-                             (char) bw[bx++],
-                             (char) bw[bx++]
+                             (char) data[position++],
+                             (char) data[position++],
+                             (char) data[position++],
+                             (char) data[position++]
                          };
             String type = new String(ch);
-            // bx now points at the chunk data for each handler.
+            // position now points at the chunk data for each handler.
             if ("IHDR".Equals(type))
             {
                 ReadHeader();
@@ -91,7 +91,7 @@ internal class PngLoader : ImageFile
                 ReadPhysicalDimensions(len);
             }
             // Unknown chunks are skipped by this jump.
-            bx = endPos;
+            position = endPos;
         }
     }
 
@@ -100,15 +100,15 @@ internal class PngLoader : ImageFile
         // The channel count is set to the chunk's byte length, not its entry count.
         png.SetColourChannels(length);
         var paletteBytes = new byte[length];
-        Array.Copy(bw, bx, paletteBytes, 0, length);
+        Array.Copy(data, position, paletteBytes, 0, length);
         png.SetPalette(paletteBytes);
     }
 
     private void ReadPhysicalDimensions(int length)
     {
-        double pixelsPerUnitX = (int)ctu();
-        double pixelsPerUnitY = (int)ctu();
-        int unit = base._2();
+        double pixelsPerUnitX = (int)ReadUInt32();
+        double pixelsPerUnitY = (int)ReadUInt32();
+        int unit = ReadByte();
         // Unit 1 means per metre, and 0.0254 converts to per inch. Example: 2835 gives 72.
         // Otherwise the dpi stays 0.
         if (unit == 1)
@@ -119,7 +119,7 @@ internal class PngLoader : ImageFile
         }
         else
         {
-            Logger.getLogger().info("png file '" + base._1() + "' does not contain a dpi value");
+            Logger.getLogger().info("png file '" + GetFileName() + "' does not contain a dpi value");
         }
     }
 
@@ -127,7 +127,7 @@ internal class PngLoader : ImageFile
     {
         // IDAT chunks are appended in file order. data is never reset, so every ReadChunks adds to
         // it.
-        this.data.Write(bw, bx, length);
+        this.idat.Write(data, position, length);
     }
 
     /// <summary>
@@ -136,63 +136,63 @@ internal class PngLoader : ImageFile
     /// </summary>
     private void ReadHeader()
     {
-        png._4(ctv());
+        png._4(ReadInt32());
         if (png.cyq() == 0)
         {
-            throw new torbera.exceptions.PNGFormatException(base._1(), "PNG file cannot have zero width in IHDR section");
+            throw new torbera.exceptions.PNGFormatException(GetFileName(), "PNG file cannot have zero width in IHDR section");
         }
-        png._5(ctv());
+        png._5(ReadInt32());
         if (png._6() == 0)
         {
-            throw new torbera.exceptions.PNGFormatException(base._1(), "PNG file cannot have zero height in IHDR section");
+            throw new torbera.exceptions.PNGFormatException(GetFileName(), "PNG file cannot have zero height in IHDR section");
         }
-        png._3((int)base._2());
+        png._3((int)ReadByte());
         int bitDepth = png.getBitsPerComponent();
         if (bitDepth != 1 && bitDepth != 2 && bitDepth != 4 && bitDepth != 8 && bitDepth != 16)
         {
-            throw new torbera.exceptions.PNGFormatException(base._1(), "PNG file cannot have bit depth not one of( 1,2,4,8,16) in IHDR section");
+            throw new torbera.exceptions.PNGFormatException(GetFileName(), "PNG file cannot have bit depth not one of( 1,2,4,8,16) in IHDR section");
         }
-        int colourType = base._2();
+        int colourType = ReadByte();
         // Colour type bit 1 means palette, bit 2 colour and bit 4 alpha, as in the PNG standard.
         png.SetHasPalette((colourType & 1) != 0);
         png._1((colourType & 2) != 0);
         png.SetHasAlpha((colourType & 4) != 0);
-        int compressionMethod = base._2();
+        int compressionMethod = ReadByte();
         if (compressionMethod != 0)
         {
-            throw new torbera.exceptions.PNGFormatException(base._1(), "PNG file cannot compression method which is not 0");
+            throw new torbera.exceptions.PNGFormatException(GetFileName(), "PNG file cannot compression method which is not 0");
         }
-        int filterMethod = base._2();
+        int filterMethod = ReadByte();
         if (filterMethod != 0)
         {
-            throw new torbera.exceptions.PNGFormatException(base._1(), "PNG file cannot filter method which is not 0");
+            throw new torbera.exceptions.PNGFormatException(GetFileName(), "PNG file cannot filter method which is not 0");
         }
-        int interlaceMethod = base._2();
+        int interlaceMethod = ReadByte();
         if (interlaceMethod != 0)
         {
-            throw new torbera.exceptions.PNGFormatException(base._1(), "PNG files which are interlaced are not supported");
+            throw new torbera.exceptions.PNGFormatException(GetFileName(), "PNG files which are interlaced are not supported");
         }
     }
 
-    public override ImageObject Load(RenderContext rc, bool convertPNGToJPEG)
+    public override ImageSource Load(RenderContext rc, bool convertPNGToJPEG)
     {
         this.renderContext = rc;
-        bx = 0;
+        position = 0;
         // The signature is skipped, not checked; IsPng does the check.
-        bx = signature.Length;
+        position = signature.Length;
         ReadChunks();
         png._1(png._6(), (float)dpiY);
         png._2(png.cyq(), (float)dpiX);
         png._3(png.getBitsPerComponent());
-        png._1(data.ToArray());
-        png._1(2);
+        png._1(idat.ToArray());
+        png.SetImageType(2);
         // Re-encodes the whole file as JPEG at quality 75 through System.Drawing and parses the
         // result with JpegLoader. Returns null if the decoded image is not a Bitmap or any step
         // throws.
         if (convertPNGToJPEG)
         {
 
-            int oldBufSize = bw.Length;
+            int oldBufSize = data.Length;
             // if the png is transparent we should log a message first
             if (png.HasAlpha())
             {
@@ -201,10 +201,10 @@ internal class PngLoader : ImageFile
             }
 
 
-            Logger.getLogger().info("converting PNG '" + base._1() + "' to JPEG to reduce image size");
+            Logger.getLogger().info("converting PNG '" + GetFileName() + "' to JPEG to reduce image size");
             try
             {
-                var is1 = new MemoryStream(bw, 0, bw.Length);
+                var is1 = new MemoryStream(data, 0, data.Length);
                 var img = Image.FromStream(is1, true);
                 var pf = img.PixelFormat;
                 if (img is Bitmap)
@@ -233,18 +233,18 @@ internal class PngLoader : ImageFile
                     var eps = new EncoderParameters(1);
                     eps.Param[0] = new EncoderParameter(Encoder.Quality, 75L);
 
-                    var ice = base._1("image/jpeg");
-                    // From here bw holds the JPEG bytes. If Save throws, bw stays null.
-                    bw = null;
+                    var ice = SetFileName("image/jpeg");
+                    // From here data holds the JPEG bytes. If Save throws, data stays null.
+                    data = null;
                     var ms = new MemoryStream();
                     bitmap.Save(ms, ice, eps);
-                    this.bw = ms.ToArray();
+                    this.data = ms.ToArray();
 
                     //Determine colour components..
-                    var jpeg = new JpegLoader(bw, "");
+                    var jpeg = new JpegLoader(data, "");
 
                     var retVal = jpeg.Load(rc, UserAgent.ConvertPNGToJPEG);
-                    Logger.getLogger().info("PNG was " + oldBufSize + " bytes, JPEG is " + this.bw.Length + " bytes");
+                    Logger.getLogger().info("PNG was " + oldBufSize + " bytes, JPEG is " + this.data.Length + " bytes");
                     return retVal;
                 }
             }
@@ -278,7 +278,7 @@ internal class PngLoader : ImageFile
     }
 
     /// <summary>
-    /// Does not parse chunks. The whole of bw becomes the data, with dpi values left from an
+    /// Does not parse chunks. The whole of data becomes the data, with dpi values left from an
     /// earlier Load or 0.
     /// </summary>
     public ImageObject LoadSized(RenderContext rc, int width, int height)
@@ -287,8 +287,8 @@ internal class PngLoader : ImageFile
         png._1(height, (float)dpiY);
         png._2(width, (float)dpiX);
         png._3(1);
-        png._1(bw);
-        png._1(3);
+        png._1(data);
+        png.SetImageType(3);
         png._4(false);
         png._5(false);
         png._3(true);
@@ -311,5 +311,5 @@ internal class PngLoader : ImageFile
 
     private PngHeader png = new PngHeader();
 
-    private MemoryStream data = new MemoryStream();
+    private MemoryStream idat = new MemoryStream();
 }

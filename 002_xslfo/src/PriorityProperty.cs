@@ -2,7 +2,7 @@ using xslfo.properties;
 
 class PriorityProperty : Property {
 	public PriorityProperty() {
-		_type = 6;
+		_type = (PropertyType)6;
 	}
 	public static string DefaultName() {
 		return "priority";

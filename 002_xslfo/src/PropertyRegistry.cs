@@ -1169,7 +1169,7 @@ internal class PropertyRegistry {
             PropertyConstructors[111] = new LineHeight().GetType().GetConstructor(type);
             PropertyConstructors[112] = new LineHeightShiftAdjustment().GetType().GetConstructor(type);
             PropertyConstructors[113] = new LineStackingStrategy().GetType().GetConstructor(type);
-            PropertyConstructors[114] = new LinefeedTreatment().GetType().GetConstructor(type);
+            PropertyConstructors[114] = new LinefeedTreatmentProperty().GetType().GetConstructor(type);
             PropertyConstructors[115] = new WhiteSpaceTreatment().GetType().GetConstructor(type);
             PropertyConstructors[116] = new TextAlign().GetType().GetConstructor(type);
             PropertyConstructors[117] = new TextAlignLast().GetType().GetConstructor(type);
@@ -1186,7 +1186,7 @@ internal class PropertyRegistry {
             PropertyConstructors[128] = new TextTransform().GetType().GetConstructor(type);
             PropertyConstructors[129] = new TreatAsWordSpace().GetType().GetConstructor(type);
             PropertyConstructors[130] = new WordSpacing().GetType().GetConstructor(type);
-            PropertyConstructors[131] = new Color().GetType().GetConstructor(type);
+            PropertyConstructors[131] = new xslfo.properties.Color().GetType().GetConstructor(type);
             PropertyConstructors[132] = new ColorProfileName().GetType().GetConstructor(type);
             PropertyConstructors[133] = new RenderingIntent().GetType().GetConstructor(type);
             PropertyConstructors[134] = new Clear2().GetType().GetConstructor(type);

@@ -25,14 +25,17 @@ internal enum PropertyType
 /// <summary>
 /// What a percentage of a length property refers to when no content size is given.
 /// RES_STRUT: the inline size (width) of the container, RES_BEFORE_TOP: its block size (height),
-/// LineHeight: the line height of the container.
+/// LineHeight: the line height of the container; ParentWidth and ParentHeight: the size of the
+/// parent of the container.
 /// </summary>
 internal enum RefersToValue
 {
     RES_NONE = 0,
     RES_STRUT = 1,
     RES_BEFORE_TOP = 2,
-    LineHeight = 3
+    LineHeight = 3,
+    ParentWidth = 4,
+    ParentHeight = 5
 }
 
 /// <summary>

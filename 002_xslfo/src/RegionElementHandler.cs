@@ -8,7 +8,7 @@ using xslfo.collections;
 internal abstract class RegionElementHandler : FoNodeHandler
 {
 	/// <summary>
-	/// the slot in PageMaster._1(): 0 start, 1 end, 2 before, 3 after, 4 body
+	/// the slot in PageMaster._1(): 0 region-before, 1 region-after, 2 region-start, 3 region-end, 4 region-body
 	/// </summary>
 	private int slot;
 	private string elementName;
@@ -45,7 +45,7 @@ internal class _931 : RegionElementHandler
 /// <summary>fo:region-before</summary>
 internal class _932 : RegionElementHandler
 {
-	public _932() : base(2, "region-before")
+	public _932() : base(0, "region-before")
 	{
 	}
 }
@@ -53,7 +53,7 @@ internal class _932 : RegionElementHandler
 /// <summary>fo:region-after</summary>
 internal class _933 : RegionElementHandler
 {
-	public _933() : base(3, "region-after")
+	public _933() : base(1, "region-after")
 	{
 	}
 }
@@ -61,7 +61,7 @@ internal class _933 : RegionElementHandler
 /// <summary>fo:region-start</summary>
 internal class _934 : RegionElementHandler
 {
-	public _934() : base(0, "region-start")
+	public _934() : base(2, "region-start")
 	{
 	}
 }
@@ -69,7 +69,7 @@ internal class _934 : RegionElementHandler
 /// <summary>fo:region-end</summary>
 internal class _935 : RegionElementHandler
 {
-	public _935() : base(1, "region-end")
+	public _935() : base(3, "region-end")
 	{
 	}
 }

@@ -85,7 +85,7 @@ internal partial class RegionLayoutCalculator
             if (AreaUtils._2((FlowObject2)a.cav) && a.cau != null && a.cau.area.an._3 != 0 && a.cav.area.ao > a.cau.area.an._3)
             {
                 bool d = true;
-                if (a.cav._2((short)86, (short)87))
+                if (a.cav.HasEitherProperty((short)86, (short)87))
                 {
                     d = false;
                 }

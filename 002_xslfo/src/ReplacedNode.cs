@@ -19,9 +19,9 @@ class ReplacedNode : TextNode, DynamicText
     {
         return number;
     }
-    public InlineArea CreateArea(float fontSize, RenderContext rc)
+    public InlineArea make(float fontSize, RenderContext rc)
     {
-        InlineArea @char = new ImageBox(fontSize, rc.dua(), number);
+        InlineArea @char = new xslfo.transform.fo.ImageBox(fontSize, rc.dua(), number);
         return @char;
     }
     public void SetLastInPage(System.Boolean f)

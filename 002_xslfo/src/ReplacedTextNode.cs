@@ -12,9 +12,9 @@ class ReplacedTextNode : TextNode, DynamicText
     public ReplacedTextNode(System.String str) : base(str)
     {
     }
-    public InlineArea CreateArea(float fontSize, RenderContext rc)
+    public InlineArea make(float fontSize, RenderContext rc)
     {
-        InlineArea @char = new ReplacedBox(fontSize, rc.dua());
+        InlineArea @char = new xslfo.transform.fo.ReplacedBox(fontSize, rc.dua());
         return @char;
     }
     public void SetLastInPage(System.Boolean f)

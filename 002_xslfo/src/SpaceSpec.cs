@@ -55,7 +55,7 @@ class SpaceSpec : ICloneable {
 			FlowObject2 parent = block.GetParent();
 			if (parent != null && parent is TableCell) {
 				TableCell cell = (TableCell)parent;
-				if (cell.CellData.Padding.Before > 0) {
+				if (cell.GetPaddingBefore() > 0) {
 					spec.specified = true;
 				}
 			}

@@ -14,7 +14,7 @@ sealed class SymbolFontMetrics : FontMetricsBase {
     /// Ascender and descender are returned unchanged, not scaled by size as widths are.
     /// </summary>
     static int ascender = 600;
-    static int descender = 200;
+    static int descender = -200;
     public override int getAscender() {
         return ascender;
     }

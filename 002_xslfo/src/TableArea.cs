@@ -689,7 +689,7 @@ internal class TableArea : Block, IBlockArea, IContainerArea, DepthEstimatedNode
         if (tableHeader != null)
         {
             tableHeader.RecalcIfUnlocked(pc._1);
-            RegionLayoutCalculator._1(pc, PositionType.cuh, controllingReferenceArea, (FlowObject2)this, (Block)tableHeader, flowIPD, 1);
+            RegionLayoutCalculator._1(pc, dk.cuh, controllingReferenceArea, (FlowObject2)this, (Block)tableHeader, flowIPD, 1);
             childSpaceTraits = spacing.Fork((Block)tableHeader);
             tableHeader.positionChildBlocks(pc, controllingReferenceArea, ((Block)tableHeader).ResetCachedMetrics(), tableHeader.IsOverflowClipped(), childSpaceTraits);
             // flowIPD adds up the block-direction offset of each part. Header, bodies and footer
@@ -700,7 +700,7 @@ internal class TableArea : Block, IBlockArea, IContainerArea, DepthEstimatedNode
         // position bodies, using the controllingReferenceArea
         foreach (TableBody body in bodies)
         {
-            RegionLayoutCalculator._1(pc, PositionType.cuh, controllingReferenceArea, (FlowObject2)this, (Block)body, flowIPD, 1);
+            RegionLayoutCalculator._1(pc, dk.cuh, controllingReferenceArea, (FlowObject2)this, (Block)body, flowIPD, 1);
             childSpaceTraits = spacing.Fork((Block)body);
             body.positionChildBlocks(pc, controllingReferenceArea, ((Block)body).ResetCachedMetrics(), body.IsOverflowClipped(), childSpaceTraits);
             spacing.ApplySpaceAfter(pc._1, childSpaceTraits, (Block)body);
@@ -710,7 +710,7 @@ internal class TableArea : Block, IBlockArea, IContainerArea, DepthEstimatedNode
         if (tableFooter != null)
         {
             tableFooter.RecalcIfUnlocked(pc._1);
-            RegionLayoutCalculator._1(pc, PositionType.cuh, controllingReferenceArea, (FlowObject2)this, (Block)tableFooter, flowIPD, 1);
+            RegionLayoutCalculator._1(pc, dk.cuh, controllingReferenceArea, (FlowObject2)this, (Block)tableFooter, flowIPD, 1);
             childSpaceTraits = spacing.Fork((Block)tableFooter);
             tableFooter.positionChildBlocks(pc, controllingReferenceArea, ((Block)tableFooter).ResetCachedMetrics(), tableFooter.IsOverflowClipped(), childSpaceTraits);
             spacing.ApplySpaceAfter(pc._1, childSpaceTraits, (Block)tableFooter);
@@ -847,7 +847,7 @@ internal class TableArea : Block, IBlockArea, IContainerArea, DepthEstimatedNode
         if (bodies.dmj() > 0)
         {
             TableArea clone = (TableArea)this.SetPageBoundaries(false, false);
-            ((Block)clone).AttachTo(this);
+            clone.AttachTo(this);
             clone.setParent(GetParent());
 
             TableBody removedBody = (TableBody)bodies._2();
@@ -860,7 +860,7 @@ internal class TableArea : Block, IBlockArea, IContainerArea, DepthEstimatedNode
     {
         foreach (TableBody body in bodies)
         {
-            for (RowNode node = body.GetRowGroup().djx(); node != null; node = node.Next)
+            for (RowNode node = body.GetRowGroup().GetHeadNode(); node != null; node = node.Next)
             {
                 TableRow keepWithNextWithinPage = node.Row;
                 if (!keepWithNextWithinPage.keepWithNextWithinPage())

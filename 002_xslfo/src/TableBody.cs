@@ -221,7 +221,7 @@ internal class TableBody : Block, IBorderedArea, System.ICloneable, IPositionabl
             TableRow b = cc.Row;
             BreakType bb = b.GetBreakAfterType();
             bool force_break = b.IsPageBreakBefore();
-            if (force_break || _967._1(bb) && !currentlyAtTopOfPage)
+            if (force_break || BreakTypeHelper.IsPageBreak(bb) && !currentlyAtTopOfPage)
             {
                 return true;
             }
@@ -273,7 +273,7 @@ internal class TableBody : Block, IBorderedArea, System.ICloneable, IPositionabl
 
     public ObjectList GetTableRows()
     {
-        TableArea table = _963._1(this);
+        TableArea table = ContainingTableFinder.GetContainingTable(this);
         if (table != null)
         {
             return table.GetPageAncestor();
@@ -799,7 +799,7 @@ internal class TableBody : Block, IBorderedArea, System.ICloneable, IPositionabl
             BreakType bb = row.GetBreakAfterType();
             bool force_break = row.IsPageBreakBefore();
             // A break after a row ends the page unless the context is at the top of the page.
-            if (_967._1(bb) && ! c._2)
+            if (BreakTypeHelper.IsPageBreak(bb) && ! c._2)
             {
                 r1 = true;
                 break;

@@ -44,7 +44,7 @@ class TableBorderResolver : BorderResolver
     private void ResolveBody(TableBody body)
     {
         // The four calls per row are chained: each receives the flag returned by the previous one.
-        for (RowNode node = body.GetRowGroup().djx(); node != null; node = node.Next)
+        for (RowNode node = body.GetRowGroup().GetHeadNode(); node != null; node = node.Next)
         {
             TableRow row = node.Row;
             borderFlag = row.dk._2._1(row, borderFlag);

@@ -264,7 +264,7 @@ class TableCaptionArea : Block, IContainerArea, System.ICloneable, IPositionable
         spacing.Resolve(null, child);
         child.area._10 = spacing.Resolved;
 
-        RegionLayoutCalculator._1(rc, PositionType.cuh, controllingReferenceArea, this, child, offset, 1);
+        RegionLayoutCalculator._1(rc, dk.cuh, controllingReferenceArea, this, child, offset, 1);
         SpaceResolver spacing2 = spacing.Fork(child);
         child.positionChildBlocks(rc, controllingReferenceArea, child.ResetCachedMetrics(), child.IsOverflowClipped(), spacing2);
         spacing.ApplySpaceAfter(rc._1, spacing2, child);
@@ -293,7 +293,7 @@ class TableCaptionArea : Block, IContainerArea, System.ICloneable, IPositionable
                 PositionChild(pc, caption, controllingReferenceArea, blockProgressionDimensionLimit, discardOverflow, spacing, offset);
             }
         }
-        RecalcIfUnlocked(pc._1);
+        ((FlowObject2)this).RecalcIfUnlocked(pc._1);
     }
 
     public Block tearOffLastChildren() {
@@ -312,6 +312,7 @@ class TableCaptionArea : Block, IContainerArea, System.ICloneable, IPositionable
                 toReturn.SetCaption(caption);
                 caption = null;
             }
+            toReturn.SetTable(tearTable);
             return toReturn;
         }
         return null;

@@ -127,7 +127,7 @@ internal class TableCell : ReferenceAreaBlock, System.ICloneable, IBlockArea, IP
         if (rowSpan == 0)
         {
             rowSpan = @get(207).getShort();
-            rowSpan = _710._1(1, rowSpan);
+            rowSpan = System.Math.Max((short)1, rowSpan);
         }
         return rowSpan;
     }
@@ -155,7 +155,7 @@ internal class TableCell : ReferenceAreaBlock, System.ICloneable, IBlockArea, IP
         if (columnSpan == 0)
         {
             columnSpan = @get(209).getShort();
-            columnSpan = _710._1(1, columnSpan);
+            columnSpan = System.Math.Max((short)1, columnSpan);
         }
         return columnSpan;
     }

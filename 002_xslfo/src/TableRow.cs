@@ -3,7 +3,7 @@
 /// appended, and keeps the cells spanning several rows so row heights and page splits can account
 /// for them.
 /// </summary>
-internal class TableRow : Block, System.ICloneable, HorizontalContainer, IPositionable, IAreaSource
+internal partial class TableRow : Block, System.ICloneable, HorizontalContainer, IPositionable, IAreaSource
 {
     public TableRow()
     {
@@ -180,7 +180,7 @@ internal class TableRow : Block, System.ICloneable, HorizontalContainer, IPositi
         System.Int32 cellHeight = area.height - borderHeight - this.GetTotalBlockExtent();
         foreach (TableCell cell in this.cells)
         {
-            cell.ExpandDimension(PositionType.BlockProgression, cellHeight);
+            cell.ExpandDimension(dk.cuh, cellHeight);
         }
         return;
     }
@@ -367,7 +367,7 @@ internal class TableRow : Block, System.ICloneable, HorizontalContainer, IPositi
             if (difference > 0)
             {
                 area.height = area.height + difference;
-                area.extent.bottom = area.extent.bottom + difference;
+                area.an._4 = area.an._4 + difference;
                 // The cells are laid out again so they fill the taller row.
                 LayoutCells();
             }
@@ -380,9 +380,9 @@ internal class TableRow : Block, System.ICloneable, HorizontalContainer, IPositi
                     // stored so it can be undone the next time this runs.
                     cell.SetBpdAdjustment(-difference);
                     cell.area.height = cell.area.height - adjustment;
-                    cell.area.extent.bottom = cell.area.extent.bottom - adjustment;
+                    cell.area.an._4 = cell.area.an._4 - adjustment;
                     cell.area.height = cell.area.height - difference;
-                    cell.area.extent.bottom = cell.area.extent.bottom - difference;
+                    cell.area.an._4 = cell.area.an._4 - difference;
                 }
             }
         }
@@ -500,7 +500,7 @@ internal class TableRow : Block, System.ICloneable, HorizontalContainer, IPositi
     public override void recalcOwnBPDAfterLockCheck(RenderContext rc)
     {
         // A row with no content height keeps the height it already has.
-        if (area.contentHeight == 0)
+        if (area.ao == 0)
         {
             return;
         }
@@ -552,7 +552,7 @@ internal class TableRow : Block, System.ICloneable, HorizontalContainer, IPositi
                 }
                 else
                 {
-                    cellHeight = cell.area.contentHeight - cell.GetBpdAdjustment();
+                    cellHeight = cell.area.ao - cell.GetBpdAdjustment();
                 }
                 // Cells that span rows count here only when every cell in the row spans rows.
                 if (cell.GetColumnSpan() == 1 || allSpanning)

@@ -28,6 +28,8 @@ internal partial struct Traits
 
 	public Orientation orientation { get { return cuh; } set { cuh = value; } }
 	public Orientation Orientation { get { return cuh; } set { cuh = value; } }
+	public Orientation Static { get { return cuh; } set { cuh = value; } }
+	public Orientation BlockProgression { get { return cuh; } set { cuh = value; } }
 
 	internal struct Sides
 	{

@@ -284,7 +284,7 @@ internal class TextAltitudeProperty : ContainerLengthProperty {
     /// properties (0, 1 or 2, or none). Keep each one's own value when copying a class as a
     /// template.
     /// </summary>
-    public TextAltitudeProperty() : base(2) {
+    public TextAltitudeProperty() : base((RefersToValue)2) {
     }
 }
 internal class TextDepthProperty : ContainerLengthProperty {
@@ -307,7 +307,7 @@ internal class TextDepthProperty : ContainerLengthProperty {
     /// Passes 2 to the base constructor, the same value as text-altitude. The two properties share
     /// the default "use-font-metrics".
     /// </summary>
-    public TextDepthProperty() : base(2) {
+    public TextDepthProperty() : base((RefersToValue)2) {
     }
 }
 internal class UnicodeBidiProperty : xslfo.properties.Property {
@@ -480,7 +480,7 @@ internal class ProvisionalDistanceBetweenStartsProperty : ContainerLengthPropert
     /// Passes 1 to the base constructor. The default of 24.0pt is four times the 6.0pt label
     /// separation default.
     /// </summary>
-    public ProvisionalDistanceBetweenStartsProperty() : base(1) {
+    public ProvisionalDistanceBetweenStartsProperty() : base((RefersToValue)1) {
     }
 }
 internal class RefIdProperty : xslfo.properties.Property {

@@ -1,4 +1,4 @@
-internal class FontSet2 {
+internal partial class FontSet2 {
     public FontEntry Regular;
     public FontEntry Bold;
     public FontEntry Italic;
@@ -9,7 +9,7 @@ internal class FontSet2 {
 /// One font face and its flags. The constructor that takes a logical font marks the entry as built
 /// in. Both constructors set the same generic name.
 /// </summary>
-internal class FontEntry {
+internal partial class FontEntry {
     public string family;
     public string genericName;
     public string displayName;

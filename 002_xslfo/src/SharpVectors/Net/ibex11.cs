@@ -14,7 +14,7 @@ using System.Reflection;
 /// <summary>
 /// Names used in pdf documents. No attempt has been made to support all possible values
 /// </summary>
-internal class PdfNames {
+internal partial class PdfNames {
 	/// A
 	public static readonly PdfName ActionShort = new PdfName("A");
 	/// AA
@@ -454,7 +454,7 @@ class PdfStringValue
     public String Value = null;
 }
 
-internal class PropertyMaker{
+internal partial class PropertyMaker{
 	
 	private static readonly object[] _emptyPropertyArray = new object[] {};
 	
@@ -949,7 +949,7 @@ internal class OutlineRoot : IPdfDocumentObject {
         {
             // The open argument given to the constructor is replaced by the value from the render
             // context, on both this path and the child path.
-            newOutline.SetOpen(renderContext.dtn());
+            newOutline.SetOpen(renderContext.AreBookmarksOpen());
 
             this.items.Add(newOutline);
             itemsByKey[newkey] = newOutline;
@@ -965,7 +965,7 @@ internal class OutlineRoot : IPdfDocumentObject {
             return;
         }
 
-        newOutline.SetOpen(renderContext.dtn());
+        newOutline.SetOpen(renderContext.AreBookmarksOpen());
 
         parent.AddChild(newOutline);
         itemsByKey[newkey] = newOutline;

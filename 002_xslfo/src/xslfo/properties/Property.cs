@@ -137,11 +137,19 @@ namespace xslfo.properties
                         return 0f;
                     }
                     return container.get(111).get(283).getMps(container);
+                case RefersToValue.ParentWidth:
+                    return container == null ? 0f : getPercentageOfWidthOfParent(container).value;
+                case RefersToValue.ParentHeight:
+                    return container == null ? 0f : getPercentageOfHeightOfParent(container).value;
             }
             PercentLength reference = getPercentageOf(container);
             if (reference.which == PercentLength.FONT_SIZE)
             {
-                // font sizes are held in points
+                // font sizes are held in points; the root has no parent font and uses the default
+                if (reference.value == 0f)
+                {
+                    return DefaultFontSizeMps;
+                }
                 return reference.value * MpsPerPoint;
             }
             return reference.value;

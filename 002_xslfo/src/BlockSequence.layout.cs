@@ -1,0 +1,70 @@
+/// <summary>
+/// How a sequence takes its blocks from the flow.
+/// </summary>
+abstract partial class BlockSequence {
+	public RenderContext GetRenderContext() {
+		return context;
+	}
+
+	/// <summary>
+	/// Takes the blocks of this sequence from the front of the flow: the first block, and for a
+	/// column sequence the blocks after it up to a spanning block. A block cut at a forced page
+	/// break leaves its rest at the front of the flow. Returns true when a forced page break ends
+	/// the sequence, so the rest of the flow starts a new page.
+	/// </summary>
+	public new bool ApplyAncestorList(ObjectList flow) {
+		if (flow.Size() == 0) {
+			return false;
+		}
+		Block first = (Block)flow.RemoveFirst();
+		if (TakeBlock(first, flow)) {
+			return true;
+		}
+		if (includesAll) {
+			return false;
+		}
+		while (flow.Size() > 0) {
+			Block next = (Block)flow.First();
+			if (next.IsSpanAll()) {
+				return false;
+			}
+			if (StartsWithPageBreak(next)) {
+				return true;
+			}
+			flow.RemoveFirst();
+			if (TakeBlock(next, flow)) {
+				return true;
+			}
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// Adds the block, cut at its forced page breaks; true when a break ends the sequence after it.
+	/// </summary>
+	private bool TakeBlock(Block block, ObjectList flow) {
+		Block rest = SplitAtPageBreaks(block);
+		if (rest != null) {
+			flow.Prepend(rest);
+			return true;
+		}
+		return BreakTypeHelper.IsPageBreak(block.GetBreakAfterType());
+	}
+
+	/// <summary>
+	/// A page break before the block itself or before its first descendant.
+	/// </summary>
+	private static bool StartsWithPageBreak(Block block) {
+		for (Block current = block; current != null; ) {
+			if (current.IsPageBreakBefore()) {
+				return true;
+			}
+			CompositeBlock composite = current as CompositeBlock;
+			if (composite == null || composite.GetChildren() == null || composite.GetChildren().Size() == 0) {
+				return false;
+			}
+			current = composite.GetChildren().First() as Block;
+		}
+		return false;
+	}
+}

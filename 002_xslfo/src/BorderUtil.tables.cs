@@ -1,0 +1,46 @@
+/// <summary>
+/// The border-model tests under the names the table code uses, and the border height a row adds
+/// under collapsed borders.
+/// </summary>
+partial class BorderUtil
+{
+    public static bool _1(FlowObject2 node)
+    {
+        return IsCollapsedBorders(node);
+    }
+
+    public static bool IsCollapsed(FlowObject2 node)
+    {
+        return IsCollapsedBorders(node);
+    }
+
+    public static bool Resolve(FlowObject2 node)
+    {
+        return IsCollapsedBorders(node);
+    }
+
+    public static bool _2(FlowObject2 node)
+    {
+        return IsSeparateBorders(node);
+    }
+
+    /// <summary>
+    /// Under collapsed borders a row adds its own before and after border widths to its height
+    /// in place of its whole block extent. The collapsed resolver moves row borders into the
+    /// cells, so after resolution this is 0.
+    /// </summary>
+    public static int GetCollapsedBorderHeight(FlowObject2 row)
+    {
+        return row.dk.cuj.width + row.dk._2.width;
+    }
+
+    public static int dwt(FlowObject2 row)
+    {
+        return GetCollapsedBorderHeight(row);
+    }
+
+    public static int GetBorderAllowance(FlowObject2 row)
+    {
+        return GetCollapsedBorderHeight(row);
+    }
+}

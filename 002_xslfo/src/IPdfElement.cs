@@ -1,0 +1,6 @@
+/**
+ * anything that can write itself in PDF syntax.
+ */
+internal partial interface IPdfElement {
+	void writeAsPDF(RenderContext rc);
+}

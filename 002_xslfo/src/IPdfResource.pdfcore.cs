@@ -1,0 +1,5 @@
+internal partial interface IPdfResource {
+	bool hasBeenWrittenToFile();
+	void setWrittenToFile(bool b);
+	void freeSpace();
+}

@@ -1,0 +1,8 @@
+partial class LengthTriplet {
+	/// <summary>
+	/// The optimum (GetOptimum).
+	/// </summary>
+	public int _3() {
+		return GetOptimum();
+	}
+}

@@ -1,0 +1,71 @@
+/// <summary>
+/// The layout side of the render context: the line breaker and its helpers, and the numbering
+/// state of dynamic inlines.
+/// </summary>
+internal partial class RenderContext {
+
+	private ObjectList scratchWords = new ObjectList();
+	private LineBreakClassifier lineBreakClassifier = new LineBreakClassifier();
+	private KerningContext kerningContext = new KerningContext();
+	private BlockLayoutEngine layoutEngine = new BlockLayoutEngine();
+	private SequenceState sequenceState;
+	/// <summary>lines holding images are written like any other line</summary>
+	private bool imageLayoutDisabled = true;
+
+	/// <summary>
+	/// The scratch list the line breaker collects words in; it is emptied before it is handed out.
+	/// </summary>
+	public ObjectList dva() {
+		scratchWords.Clear();
+		return scratchWords;
+	}
+
+	public LineBreakClassifier duc() {
+		return lineBreakClassifier;
+	}
+
+	public KerningContext dul() {
+		return kerningContext;
+	}
+
+	public BlockLayoutEngine getLayoutEngine() {
+		return layoutEngine;
+	}
+
+	/// <summary>
+	/// No post-layout handler is registered for line sets.
+	/// </summary>
+	public AreaHandler getHandler(LineBlockArea lineSet) {
+		return null;
+	}
+
+	/// <summary>
+	/// No page layout manager is registered for reference areas.
+	/// </summary>
+	public PageLayoutManager GetPageLayoutManager(CompositeBlock block) {
+		return null;
+	}
+
+	public bool IsImageLayoutDisabled() {
+		return imageLayoutDisabled;
+	}
+
+	public void SetImageLayoutDisabled(bool value) {
+		imageLayoutDisabled = value;
+	}
+
+	/// <summary>
+	/// The numbering state that dynamic number inlines read, or null when none is set.
+	/// </summary>
+	public SequenceState GetSequenceState(FlowObject2 node) {
+		return sequenceState;
+	}
+
+	public SequenceState _1(FlowObject2 node) {
+		return GetSequenceState(node);
+	}
+
+	public void SetSequenceState(SequenceState state) {
+		sequenceState = state;
+	}
+}

@@ -1,0 +1,167 @@
+using torbera.logging;
+
+/// <summary>
+/// Flow layout of a region with one column: the top-level blocks are stacked from the top of the
+/// region. For the body (an overflow list is given) a block that does not fit is split, its
+/// remainder and the blocks after it go to overflow, and forced page breaks end the page. Static
+/// regions, footnote regions and separators (no overflow list) take all their blocks.
+/// </summary>
+internal partial class SingleColumnLayout : RegionLayoutCalculator, ILayoutable
+{
+	public SingleColumnLayout(RegionArea region, RenderContext rc) : base(region, rc)
+	{
+	}
+
+	public void layout(LayoutContext context, ObjectList overflow)
+	{
+		RegionArea region = GetRegion();
+		ObjectList children = region.getTopLevelBlocks();
+		if (children.Count == 0)
+		{
+			return;
+		}
+		RenderContext rc = GetRenderContext();
+		bool canOverflow = overflow != null && !region.isLimited();
+		// footnotes met in the blocks are collected into the footnote region of the body
+		PageContext2 pc;
+		if (canOverflow)
+		{
+			pc = new PageContext2(rc, region.getFootnoteRegion());
+		}
+		else
+		{
+			pc = new PageContext2(rc);
+		}
+		pc.Page = region.GetParentPage();
+		Orientation wm = region.dk.cuh;
+		int limit = region.GetRegionAncestor();
+
+		// the blocks are taken from a copy of the list; the region's list is refilled with the
+		// blocks (and block parts) placed on this page
+		ObjectList flow = new ObjectList(children);
+		children.Clear();
+		SpaceResolver spacing = new SpaceResolver();
+		spacing.CollapseMode = true;
+		spacing.Collapsible = true;
+		spacing.Depth = 1;
+		Block previous = null;
+		int used = 0;
+		while (flow.Count > 0)
+		{
+			Block block = (Block)flow[0];
+			flow.RemoveAt(0);
+			bool atTop = children.Count == 0;
+
+			// a forced break before a block that is not the first on the page starts a new page
+			if (canOverflow && !atTop && block.IsPageBreakBefore())
+			{
+				flow.Insert(0, block);
+				break;
+			}
+
+			// forced breaks inside the block: the part before the first break is laid out here,
+			// the block keeps the rest for the next page
+			bool breakAfter = false;
+			if (canOverflow && block.containsChildrenWithPageBreaks(atTop))
+			{
+				BreakContext breaks = new BreakContext();
+				breaks.AvailableHeight = int.MaxValue;
+				breaks.Force = true;
+				breaks.Context = rc;
+				breaks.SplitAtBreaks = true;
+				Block head = block.SplitBlock(breaks);
+				if (head != null)
+				{
+					flow.Insert(0, block);
+					block = head;
+					breakAfter = true;
+				}
+			}
+
+			PrepareBlock(rc, block, wm);
+			spacing.Resolve(previous, block);
+			block.area._10 = spacing.Resolved;
+			RegionLayoutCalculator._1(pc, wm, region, region, block, used, 1);
+			SpaceResolver childSpacing = spacing.Fork(block);
+			block.positionChildBlocks(pc, region, block.ResetCachedMetrics(), block.IsOverflowClipped(), childSpacing);
+			spacing.ApplySpaceAfter(rc, childSpacing, block);
+
+			int extent = block.area._10 + GetExtent(wm, block) + block.area._11;
+			if (canOverflow && used + extent > limit)
+			{
+				BreakContext fit = new BreakContext();
+				fit.AvailableSpace = limit - used;
+				fit.AtTopOfPage = atTop;
+				fit.IgnoreKeeps = false;
+				fit.FinalPass = false;
+				fit.RenderContext = rc;
+				Block part = block.SplitBlock(fit);
+				if (part != null)
+				{
+					// the part that fits stays at the place computed above; the block keeps the
+					// rest, which is laid out again on the next page
+					children.Add(part);
+					flow.Insert(0, block);
+					break;
+				}
+				if (!atTop)
+				{
+					flow.Insert(0, block);
+					// blocks kept with the next one go with it to the next page
+					while (children.Count > 1)
+					{
+						Block last = (Block)children[children.Count - 1];
+						if (!last.keepWithNextWithinPage())
+						{
+							break;
+						}
+						children.RemoveAt(children.Count - 1);
+						flow.Insert(0, last);
+					}
+					break;
+				}
+				// nothing fits and the page is empty: the block is placed whole and overflows
+				Logger.getLogger().warning(block.getBlockDescriptionForErrorMessages() + " at " + block.GetLocationText() + " does not fit in region " + region.GetRegionName() + " and cannot be split, it overflows the page");
+			}
+
+			children.Add(block);
+			used += extent;
+			previous = block;
+			if (canOverflow && flow.Count > 0 && (breakAfter || BreakTypeHelper.IsPageBreak(block.GetBreakAfterType())))
+			{
+				break;
+			}
+		}
+		if (overflow != null)
+		{
+			overflow.AddRange(flow);
+		}
+		else if (flow.Count > 0)
+		{
+			children.AddRange(flow);
+		}
+	}
+
+	/// <summary>
+	/// Readies a top-level block for layout in a region of orientation wm: the work a block does
+	/// before its indents are known (tables), then its traits and orientation, recursively (this
+	/// also groups its lines into line sets).
+	/// </summary>
+	public static void PrepareBlock(RenderContext rc, Block block, Orientation wm)
+	{
+		block.processBeforeCalculatingIndents(rc);
+		block.calculateTraitsRecursively(rc, wm);
+	}
+
+	/// <summary>
+	/// the block progression size of a block in a region of orientation wm
+	/// </summary>
+	private static int GetExtent(Orientation wm, Block block)
+	{
+		if (AreaUtils._2(wm, block.dk.cuh))
+		{
+			return block.area.aq;
+		}
+		return block.area.ao;
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks a placement that draws an image XObject.
+/// </summary>
+internal partial interface _282
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks a placement that draws a form XObject.
+/// </summary>
+internal partial interface _284
+{
+}
