@@ -829,6 +829,8 @@ internal class BlockLayoutEngine
 
 	private LineArea CommitLine(LineBlockArea block, LineArea line)
 	{
+		// A line ended by a forced break is aligned as a last line (text-align-last).
+		line.SetLastInPage(true);
 		block.addPendingLine(line);
 		line = CreateLine(block, block);
 		return line;

@@ -41,10 +41,11 @@ abstract partial class BlockSequence {
 
 	/// <summary>
 	/// Adds the block, cut at its forced page breaks; true when a break ends the sequence after it.
+	/// An empty rest (the break was at the very start of the block) is dropped.
 	/// </summary>
 	private bool TakeBlock(Block block, ObjectList flow) {
 		Block rest = SplitAtPageBreaks(block);
-		if (rest != null) {
+		if (rest != null && !rest.isEmpty()) {
 			flow.Prepend(rest);
 			return true;
 		}

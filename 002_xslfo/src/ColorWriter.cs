@@ -253,6 +253,19 @@ partial class ColorWriter
   {
    return;
   }
+  // "#rgb" stands for "#rrggbb"; rgb-icc() is written by its sRGB fallback.
+  if (C.Length == 4 && C[0] == '#')
+  {
+   C = new String(new char[] { '#', C[1], C[1], C[2], C[2], C[3], C[3] });
+  }
+  else if (C.StartsWith("rgb-icc("))
+  {
+   String[] f = C.Split(',', '(');
+   if (f.Length >= 4)
+   {
+    C = "rgb(" + f[1].Trim() + "," + f[2].Trim() + "," + f[3].Trim() + ")";
+   }
+  }
   // Only the first seven characters are read; any characters after "#rrggbb" are ignored.
   if ((C[0] == '#') && (C.Length >= 7))
   {

@@ -270,27 +270,30 @@ internal partial class ColumnWidthCalculator
 		}
 		// A table with a width of its own is filled; otherwise it is as wide as its content.
 		bool fill = table.HasSpecifiedProperty(101) || table.HasSpecifiedProperty(108);
-		for (int i = 0; i < count; i++)
+		if (minTotal < available && maxTotal > available)
 		{
-			if (!open[i])
+			ShareByContent(widths, open, minimum, maximum, available);
+		}
+		else
+		{
+			for (int i = 0; i < count; i++)
 			{
-				continue;
-			}
-			if (maxTotal <= available)
-			{
-				widths[i] = maximum[i];
-				if (fill && maxTotal > 0)
+				if (!open[i])
 				{
-					widths[i] += (int)((long)(available - maxTotal) * maximum[i] / maxTotal);
+					continue;
 				}
-			}
-			else if (minTotal >= available)
-			{
-				widths[i] = minimum[i];
-			}
-			else
-			{
-				widths[i] = minimum[i] + (int)((long)(available - minTotal) * (maximum[i] - minimum[i]) / (maxTotal - minTotal));
+				if (maxTotal <= available)
+				{
+					widths[i] = maximum[i];
+					if (fill && maxTotal > 0)
+					{
+						widths[i] += (int)((long)(available - maxTotal) * maximum[i] / maxTotal);
+					}
+				}
+				else
+				{
+					widths[i] = minimum[i];
+				}
 			}
 		}
 		int openCount = 0;
@@ -314,6 +317,87 @@ internal partial class ColumnWidthCalculator
 				}
 			}
 		}
+	}
+
+	/// <summary>
+	/// The longest lines do not all fit. A column whose longest line is within its share of the
+	/// space keeps it whole, so short columns are not squeezed; the other columns share what is
+	/// left between their longest words and their longest lines.
+	/// </summary>
+	private static void ShareByContent(int[] widths, bool[] open, int[] minimum, int[] maximum, int available)
+	{
+		int count = widths.Length;
+		bool[] pending = new bool[count];
+		for (int i = 0; i < count; i++)
+		{
+			pending[i] = open[i];
+		}
+		int remaining = available;
+		bool changed = true;
+		while (changed)
+		{
+			changed = false;
+			long maxPending = 0;
+			for (int i = 0; i < count; i++)
+			{
+				if (pending[i])
+				{
+					maxPending += maximum[i];
+				}
+			}
+			if (maxPending == 0)
+			{
+				break;
+			}
+			for (int i = 0; i < count; i++)
+			{
+				if (pending[i] && maximum[i] <= remaining / CountPending(pending))
+				{
+					widths[i] = maximum[i];
+					remaining -= maximum[i];
+					pending[i] = false;
+					changed = true;
+				}
+			}
+		}
+		int minPending = 0;
+		int maxRest = 0;
+		for (int i = 0; i < count; i++)
+		{
+			if (pending[i])
+			{
+				minPending += minimum[i];
+				maxRest += maximum[i];
+			}
+		}
+		for (int i = 0; i < count; i++)
+		{
+			if (!pending[i])
+			{
+				continue;
+			}
+			if (maxRest - minPending > 0 && remaining > minPending)
+			{
+				widths[i] = minimum[i] + (int)((long)(remaining - minPending) * (maximum[i] - minimum[i]) / (maxRest - minPending));
+			}
+			else
+			{
+				widths[i] = minimum[i];
+			}
+		}
+	}
+
+	private static int CountPending(bool[] pending)
+	{
+		int n = 0;
+		for (int i = 0; i < pending.Length; i++)
+		{
+			if (pending[i])
+			{
+				n++;
+			}
+		}
+		return System.Math.Max(1, n);
 	}
 
 	/// <summary>

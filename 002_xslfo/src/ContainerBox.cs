@@ -116,6 +116,8 @@ partial class ContainerBox : InlineArea, ReducibleBox, System.ICloneable, IPosit
          float ratio = (float)area.ao / (float)dimX;
          scaledHeight = (int)(ratio*scaledHeight);
         }
+        // the line stacker reads the image's height from area.aq
+        recalculateBlockProgressionDimension();
     }
 
     public override int recalculateWidth()

@@ -24,6 +24,9 @@ partial class ContainerBox
 		block.area.an._2 = block.area._6;
 		block.area.an._3 = scaledWidth;
 		block.area.an._4 = scaledHeight;
+		// the writers draw the image with its top-left corner here
+		block.area.offsetX = block.area._5;
+		block.area.offsetY = block.area._6;
 		return block;
 	}
 

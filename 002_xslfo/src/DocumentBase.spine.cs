@@ -13,9 +13,11 @@ abstract partial class DocumentBase
         SetXmlBaseUri(value);
     }
 
+    // A stream's file name gives its folder, as the stack holds folders (images and the resolver
+    // append relative names to them).
     public void SetBaseURI(string value, bool logme)
     {
-        AddXmlBaseUri(value, logme);
+        AddXmlBaseUri(PathUtil.GetDirectoryPath(value), logme);
     }
 
     public void SetCSBaseURI(string value, bool logme)

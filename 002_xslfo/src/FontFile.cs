@@ -39,9 +39,17 @@ internal partial class FontFile : BinaryDataBuffer
 	private Hashtable kerningPairs = new Hashtable();
 
 	public FontFile(byte[] data, string fileName)
+		: this(data, fileName, 0)
+	{
+	}
+
+	/// <summary>
+	/// The font of the given index in a TrueType collection (.ttc); 0 for a single font file.
+	/// </summary>
+	public FontFile(byte[] data, string fileName, int index)
 		: base(data, fileName)
 	{
-		readTables();
+		readTables(index);
 	}
 
 	/// <summary>
@@ -49,7 +57,12 @@ internal partial class FontFile : BinaryDataBuffer
 	/// </summary>
 	public static FontFile Load(string path)
 	{
-		return new FontFile(File.ReadAllBytes(path), path);
+		return Load(path, 0);
+	}
+
+	public static FontFile Load(string path, int index)
+	{
+		return new FontFile(File.ReadAllBytes(path), path, index);
 	}
 
 	/// <summary>
@@ -152,17 +165,23 @@ internal partial class FontFile : BinaryDataBuffer
 		return o == null ? -1 : (int)o;
 	}
 
-	private void readTables()
+	private void readTables(int index)
 	{
-		long version = u32(0);
+		int directory = 0;
+		if (u32(0) == 0x74746366)
+		{
+			// 'ttcf': a collection, with the offsets of its fonts' table directories
+			directory = (int)u32(12 + 4 * index);
+		}
+		long version = u32(directory);
 		if (version != 0x00010000 && version != 0x74727565)
 		{
 			throw new torbera.exceptions.TORBERAException("not a TrueType font file: " + GetFileName());
 		}
-		int numTables = u16(4);
+		int numTables = u16(directory + 4);
 		for (int i = 0; i < numTables; i++)
 		{
-			int entry = 12 + i * 16;
+			int entry = directory + 12 + i * 16;
 			string tag = Encoding.ASCII.GetString(data, entry, 4);
 			tableOffsets[tag] = (int)u32(entry + 8);
 			tableLengths[tag] = (int)u32(entry + 12);
@@ -534,11 +553,13 @@ internal partial class FontFile : BinaryDataBuffer
 	}
 
 	/// <summary>
-	/// Reads the family name and the style of a font file without reading the whole file; null if
-	/// the file is no TrueType font. Result: family, bold, italic.
+	/// Reads the family names and styles of the fonts in a font file (one, or several for a
+	/// collection) without reading the whole file. Each entry: family, bold, italic, index. Empty
+	/// when the file holds no TrueType font.
 	/// </summary>
-	public static Object[] ReadFaceName(string path)
+	public static ArrayList ReadFaceNames(string path)
 	{
+		ArrayList faces = new ArrayList();
 		try
 		{
 			using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read))
@@ -546,60 +567,100 @@ internal partial class FontFile : BinaryDataBuffer
 				byte[] header = new byte[12];
 				if (fs.Read(header, 0, 12) < 12)
 				{
-					return null;
+					return faces;
 				}
-				long version = ((long)header[0] << 24) | ((long)header[1] << 16) | ((long)header[2] << 8) | header[3];
-				if (version != 0x00010000 && version != 0x74727565)
+				if (header[0] == 't' && header[1] == 't' && header[2] == 'c' && header[3] == 'f')
 				{
-					return null;
-				}
-				int numTables = (header[4] << 8) | header[5];
-				byte[] dir = new byte[numTables * 16];
-				fs.Read(dir, 0, dir.Length);
-				string family = null;
-				string subfamily = null;
-				int style = -1;
-				for (int i = 0; i < numTables; i++)
-				{
-					string tag = Encoding.ASCII.GetString(dir, i * 16, 4);
-					int offset = (int)(((long)dir[i * 16 + 8] << 24) | ((long)dir[i * 16 + 9] << 16) | ((long)dir[i * 16 + 10] << 8) | dir[i * 16 + 11]);
-					int length = (int)(((long)dir[i * 16 + 12] << 24) | ((long)dir[i * 16 + 13] << 16) | ((long)dir[i * 16 + 14] << 8) | dir[i * 16 + 15]);
-					if (tag == "name" || tag == "OS/2")
+					int count = (int)(((long)header[8] << 24) | ((long)header[9] << 16) | ((long)header[10] << 8) | header[11]);
+					byte[] offsets = new byte[count * 4];
+					fs.Read(offsets, 0, offsets.Length);
+					for (int i = 0; i < count; i++)
 					{
-						byte[] buf = new byte[length];
-						fs.Seek(offset, SeekOrigin.Begin);
-						fs.Read(buf, 0, length);
-						if (tag == "OS/2" && length > 63)
+						long offset = ((long)offsets[i * 4] << 24) | ((long)offsets[i * 4 + 1] << 16) | ((long)offsets[i * 4 + 2] << 8) | offsets[i * 4 + 3];
+						Object[] face = ReadFace(fs, offset, i);
+						if (face != null)
 						{
-							style = (buf[62] << 8) | buf[63];
-						}
-						else if (tag == "name")
-						{
-							FontFile names = new FontFile(buf);
-							names.readNameAt(0);
-							family = names.familyName;
-							subfamily = names.subfamilyName;
+							faces.Add(face);
 						}
 					}
 				}
-				if (family == null)
-				{
-					return null;
-				}
-				bool bold, italic;
-				if (style >= 0)
-				{
-					bold = (style & 0x20) != 0;
-					italic = (style & 0x01) != 0;
-				}
 				else
 				{
-					string s = subfamily == null ? "" : subfamily.ToLower();
-					bold = s.IndexOf("bold") >= 0;
-					italic = s.IndexOf("italic") >= 0 || s.IndexOf("oblique") >= 0;
+					Object[] face = ReadFace(fs, 0, 0);
+					if (face != null)
+					{
+						faces.Add(face);
+					}
 				}
-				return new Object[] { family, bold, italic };
 			}
+		}
+		catch (Exception)
+		{
+		}
+		return faces;
+	}
+
+	private static Object[] ReadFace(FileStream fs, long directory, int index)
+	{
+		try
+		{
+			byte[] header = new byte[12];
+			fs.Seek(directory, SeekOrigin.Begin);
+			if (fs.Read(header, 0, 12) < 12)
+			{
+				return null;
+			}
+			long version = ((long)header[0] << 24) | ((long)header[1] << 16) | ((long)header[2] << 8) | header[3];
+			if (version != 0x00010000 && version != 0x74727565)
+			{
+				return null;
+			}
+			int numTables = (header[4] << 8) | header[5];
+			byte[] dir = new byte[numTables * 16];
+			fs.Read(dir, 0, dir.Length);
+			string family = null;
+			string subfamily = null;
+			int style = -1;
+			for (int i = 0; i < numTables; i++)
+			{
+				string tag = Encoding.ASCII.GetString(dir, i * 16, 4);
+				int offset = (int)(((long)dir[i * 16 + 8] << 24) | ((long)dir[i * 16 + 9] << 16) | ((long)dir[i * 16 + 10] << 8) | dir[i * 16 + 11]);
+				int length = (int)(((long)dir[i * 16 + 12] << 24) | ((long)dir[i * 16 + 13] << 16) | ((long)dir[i * 16 + 14] << 8) | dir[i * 16 + 15]);
+				if (tag == "name" || tag == "OS/2")
+				{
+					byte[] buf = new byte[length];
+					fs.Seek(offset, SeekOrigin.Begin);
+					fs.Read(buf, 0, length);
+					if (tag == "OS/2" && length > 63)
+					{
+						style = (buf[62] << 8) | buf[63];
+					}
+					else if (tag == "name")
+					{
+						FontFile names = new FontFile(buf);
+						names.readNameAt(0);
+						family = names.familyName;
+						subfamily = names.subfamilyName;
+					}
+				}
+			}
+			if (family == null)
+			{
+				return null;
+			}
+			bool bold, italic;
+			if (style >= 0)
+			{
+				bold = (style & 0x20) != 0;
+				italic = (style & 0x01) != 0;
+			}
+			else
+			{
+				string s = subfamily == null ? "" : subfamily.ToLower();
+				bold = s.IndexOf("bold") >= 0;
+				italic = s.IndexOf("italic") >= 0 || s.IndexOf("oblique") >= 0;
+			}
+			return new Object[] { family, bold, italic, index };
 		}
 		catch (Exception)
 		{

@@ -328,6 +328,11 @@ internal partial class LayoutContext
 		{
 			return null;
 		}
+		// after the attributes are read the reader sits on an attribute
+		if (cyt.NodeType == XmlNodeType.Attribute)
+		{
+			cyt.MoveToElement();
+		}
 		return cyt.Name;
 	}
 

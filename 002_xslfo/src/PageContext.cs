@@ -191,6 +191,12 @@ internal partial class PageContext
 			Logger.getLogger().warning(block.GetLocationText() + " block outside of a fo:page-sequence is ignored");
 			return;
 		}
+		// the text read last is still pending in a finished block; committed, it counts in the
+		// block's estimated depth
+		if (!open && block is CompositeBlock)
+		{
+			((CompositeBlock)block).FlushPendingText();
+		}
 		PageLayout page = GetOrStartPage();
 		RegionArea region = page.GetRegionOrThrow(GetFlowRegionName(block));
 		region.AddBlockIfMissing(block);
@@ -402,6 +408,11 @@ internal partial class PageContext
 		PageLayout page = new PageLayout(renderContext, logicalPageNumber, physicalPageNumber, false);
 		page.SetPageSequence(sequence);
 		page.LoadPageSequence(masterName);
+		// the regions hang under the content area, which hangs under the page, which hangs under
+		// the page sequence: areas laid out in a region find their page and their region by
+		// walking up their parents
+		page.setParent(sequence);
+		page.GetContentArea().setParent(page);
 		currentPage = page;
 
 		if (carriedFootnotes.Count > 0)
@@ -454,8 +465,8 @@ internal partial class PageContext
 	/// <summary>
 	/// Lays out the current page and hands it to the page destination. The blocks that did not fit
 	/// and the deferred footnotes are kept for the next page. Returns false when the flow made no
-	/// progress: blocks were waiting and none was placed, or what is left is not smaller (by
-	/// estimated depth) than what the page started with.
+	/// progress: blocks were waiting and none was placed, or what is left is neither fewer blocks
+	/// nor less deep (estimated depth) than what the page started with.
 	/// </summary>
 	private bool FinishPage(LayoutContext ctx)
 	{
@@ -468,19 +479,55 @@ internal partial class PageContext
 		ObjectList deferredFootnotes = new ObjectList();
 		RegionArea body = page.GetBodyRegionOrNull();
 		bool hadBlocks = body != null && !body.IsEmpty();
+		int countBefore = hadBlocks ? body.getTopLevelBlocks().Count : 0;
 		int depthBefore = hadBlocks ? GetEstimatedDepth(body.getTopLevelBlocks()) : 0;
-		// MultiColumnLayout does not ready the blocks itself (SingleColumnLayout does)
+		// MultiColumnLayout does not ready the blocks nor collect their footnotes itself
+		// (SingleColumnLayout does)
 		if (hadBlocks && body is MultiColumnRegion && body.getColumnCount() > 1)
 		{
+			ObjectList footnotes = new ObjectList();
 			foreach (Block block in body.getTopLevelBlocks())
 			{
 				SingleColumnLayout.PrepareBlock(renderContext, block, body.dk.cuh);
+				block.getNestedFootnotes(footnotes);
+			}
+			// the footnotes of the blocks; FootnoteLayouter keeps those cited on the page
+			if (footnotes.Count > 0)
+			{
+				SingleColumnLayout.AddFootnotes(body.getFootnoteRegion(), footnotes);
 			}
 		}
 
-		footnoteLayouter.LayoutFlow(ctx, page, overflow, deferredFootnotes);
+		// while the body is laid out, the flow hangs under the body region
+		Flow flow = null;
+		FlowObject2 flowParent = null;
+		if (hadBlocks)
+		{
+			FlowObject2 ancestor = ((FlowObject2)body.getTopLevelBlocks()[0]).GetParent();
+			while (ancestor != null && !(ancestor is Flow))
+			{
+				ancestor = ancestor.GetParent();
+			}
+			flow = (Flow)ancestor;
+			if (flow != null)
+			{
+				flowParent = flow.GetParent();
+				flow.setParent(body);
+			}
+		}
+		try
+		{
+			footnoteLayouter.LayoutFlow(ctx, page, overflow, deferredFootnotes);
+		}
+		finally
+		{
+			if (flow != null)
+			{
+				flow.setParent(flowParent);
+			}
+		}
 		bool placed = !hadBlocks || !body.IsEmpty();
-		if (placed && overflow.Count > 0 && depthBefore > 0 && GetEstimatedDepth(overflow) >= depthBefore)
+		if (placed && overflow.Count >= countBefore && GetEstimatedDepth(overflow) >= depthBefore)
 		{
 			placed = false;
 		}
@@ -548,7 +595,23 @@ internal partial class PageContext
 			{
 				continue;
 			}
-			staticContent.LayoutStaticContent(region, ctx);
+			// FindRegion also matches a default name (xsl-region-before, ...) to a region that has
+			// a region-name of its own; such a region does not take the default name's content
+			string declared = region.GetRegionName();
+			if (declared != null && declared.Length > 0 && !declared.Equals(flowName))
+			{
+				continue;
+			}
+			// the static content takes the current object of ctx as its parent: the region
+			ctx.Push(region);
+			try
+			{
+				staticContent.LayoutStaticContent(region, ctx);
+			}
+			finally
+			{
+				ctx.Pop();
+			}
 		}
 	}
 

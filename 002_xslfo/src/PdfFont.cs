@@ -14,9 +14,9 @@ using System.Text;
 internal partial class PdfFont : PdfObjectBase, IPdfResource
 {
 	/// <summary>
-	/// Embed subsets of the TrueType fonts. Needs PdfFile to call WriteDeferred at the end.
+	/// Embed subsets of the TrueType fonts (PdfFile.endPDFFile calls WriteDeferred at the end).
 	/// </summary>
-	public static bool SubsetFonts = false;
+	public static bool SubsetFonts = true;
 
 	private FontInfo font;
 	private PdfName resourceName;

@@ -101,7 +101,7 @@ internal partial class RegionLayoutCalculator
         }
         else
         {
-            int f = a.caw.getMps((FlowObject2)a.cav);
+            int f = a.caw.getMps((FlowObject2)a.cav, a.car.area.an._3);
             int h = a.cav.GetTotalInlineSpace();
             // A specified width is clamped only when AreaUtils._2 is false; unlike the rotated
             // cases, ao here also gains the inline space.
@@ -140,7 +140,7 @@ internal partial class RegionLayoutCalculator
         }
         else
         {
-            int d = a.caw.getMps((FlowObject2)a.cav);
+            int d = a.caw.getMps((FlowObject2)a.cav, a.car.area.an._3);
             int e = a.cav.GetTotalInlineSpace();
             d = ClampToRegion(a, d, e);
             a.cav.area.ao = d;
@@ -190,7 +190,7 @@ internal partial class RegionLayoutCalculator
         }
         else
         {
-            int d = a.caw.getMps((FlowObject2)a.cav);
+            int d = a.caw.getMps((FlowObject2)a.cav, a.car.area.an._3);
             int e = a.cav.GetTotalInlineSpace();
             d = ClampToRegion(a, d, e);
             a.cav.area.ao = d;
@@ -228,7 +228,7 @@ internal partial class RegionLayoutCalculator
         }
         else
         {
-            int c = a.caw.getMps((FlowObject2)a.cav);
+            int c = a.caw.getMps((FlowObject2)a.cav, a.car.area.an._3);
             int d = a.cav.GetTotalInlineSpace();
             c = ClampToRegion(a, c, d);
             a.cav.area.ao = c;

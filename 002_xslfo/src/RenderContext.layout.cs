@@ -4,7 +4,6 @@
 /// </summary>
 internal partial class RenderContext {
 
-	private ObjectList scratchWords = new ObjectList();
 	private LineBreakClassifier lineBreakClassifier = new LineBreakClassifier();
 	private KerningContext kerningContext = new KerningContext();
 	private BlockLayoutEngine layoutEngine = new BlockLayoutEngine();
@@ -13,11 +12,10 @@ internal partial class RenderContext {
 	private bool imageLayoutDisabled = true;
 
 	/// <summary>
-	/// The scratch list the line breaker collects words in; it is emptied before it is handed out.
+	/// A new, empty list for the line breaker to collect the words of a line set in.
 	/// </summary>
 	public ObjectList dva() {
-		scratchWords.Clear();
-		return scratchWords;
+		return new ObjectList();
 	}
 
 	public LineBreakClassifier duc() {

@@ -214,7 +214,7 @@ internal partial class RenderingFactory : FontProvider
 		}
 		try
 		{
-			FontMetricsSource metrics = FontFile.Load(entry.fileName).createMetrics();
+			FontMetricsSource metrics = FontFile.Load(entry.fileName, entry.fileIndex).createMetrics();
 			trueTypeCount++;
 			metrics.setUniqueName("TT" + trueTypeCount);
 			entry.logicalFont = metrics;
@@ -228,8 +228,8 @@ internal partial class RenderingFactory : FontProvider
 	}
 
 	/// <summary>
-	/// Family name (lower case) to FontSet2 of the TrueType files in the system font folder, read
-	/// once on first use.
+	/// Family name (lower case) to FontSet2 of the TrueType files and collections in the system
+	/// font folder, read once on first use.
 	/// </summary>
 	private static Hashtable GetInstalledFamilies()
 	{
@@ -258,10 +258,11 @@ internal partial class RenderingFactory : FontProvider
 		{
 			return installedFamilies;
 		}
-		string[] files;
+		ArrayList files = new ArrayList();
 		try
 		{
-			files = Directory.GetFiles(folder, "*.ttf");
+			files.AddRange(Directory.GetFiles(folder, "*.ttf"));
+			files.AddRange(Directory.GetFiles(folder, "*.ttc"));
 		}
 		catch (Exception)
 		{
@@ -269,43 +270,51 @@ internal partial class RenderingFactory : FontProvider
 		}
 		foreach (string file in files)
 		{
-			Object[] face = FontFile.ReadFaceName(file);
-			if (face == null)
+			foreach (Object[] face in FontFile.ReadFaceNames(file))
 			{
-				continue;
-			}
-			string family = (string)face[0];
-			bool bold = (bool)face[1];
-			bool italic = (bool)face[2];
-			FontSet2 set = (FontSet2)installedFamilies[family.ToLower()];
-			if (set == null)
-			{
-				set = new FontSet2();
-				installedFamilies[family.ToLower()] = set;
-			}
-			FontEntry entry = new FontEntry();
-			entry.family = family;
-			entry.displayName = Path.GetFileNameWithoutExtension(file);
-			entry.fileName = file;
-			entry.isBold = bold;
-			entry.isItalic = italic;
-			if (bold && italic)
-			{
-				if (set.BoldItalic == null) set.BoldItalic = entry;
-			}
-			else if (bold)
-			{
-				if (set.Bold == null) set.Bold = entry;
-			}
-			else if (italic)
-			{
-				if (set.Italic == null) set.Italic = entry;
-			}
-			else if (set.Regular == null)
-			{
-				set.Regular = entry;
+				AddFace(installedFamilies, file, face);
 			}
 		}
 		return installedFamilies;
+	}
+
+	/// <summary>
+	/// Adds a face (family, bold, italic, index) of a font file to its family; the first file met
+	/// for a style is kept.
+	/// </summary>
+	private static void AddFace(Hashtable installedFamilies, string file, Object[] face)
+	{
+		string family = (string)face[0];
+		bool bold = (bool)face[1];
+		bool italic = (bool)face[2];
+		FontSet2 set = (FontSet2)installedFamilies[family.ToLower()];
+		if (set == null)
+		{
+			set = new FontSet2();
+			installedFamilies[family.ToLower()] = set;
+		}
+		FontEntry entry = new FontEntry();
+		entry.family = family;
+		entry.displayName = Path.GetFileNameWithoutExtension(file);
+		entry.fileName = file;
+		entry.fileIndex = (int)face[3];
+		entry.isBold = bold;
+		entry.isItalic = italic;
+		if (bold && italic)
+		{
+			if (set.BoldItalic == null) set.BoldItalic = entry;
+		}
+		else if (bold)
+		{
+			if (set.Bold == null) set.Bold = entry;
+		}
+		else if (italic)
+		{
+			if (set.Italic == null) set.Italic = entry;
+		}
+		else if (set.Regular == null)
+		{
+			set.Regular = entry;
+		}
 	}
 }

@@ -45,6 +45,7 @@ internal partial class SingleColumnLayout : RegionLayoutCalculator, ILayoutable
 		spacing.Collapsible = true;
 		spacing.Depth = 1;
 		Block previous = null;
+		Block splitRemainder = null;
 		int used = 0;
 		while (flow.Count > 0)
 		{
@@ -53,7 +54,7 @@ internal partial class SingleColumnLayout : RegionLayoutCalculator, ILayoutable
 			bool atTop = children.Count == 0;
 
 			// a forced break before a block that is not the first on the page starts a new page
-			if (canOverflow && !atTop && block.IsPageBreakBefore())
+			if (canOverflow && !atTop && StartsWithPageBreak(block))
 			{
 				flow.Insert(0, block);
 				break;
@@ -72,9 +73,12 @@ internal partial class SingleColumnLayout : RegionLayoutCalculator, ILayoutable
 				Block head = block.SplitBlock(breaks);
 				if (head != null)
 				{
-					flow.Insert(0, block);
+					if (!block.isEmpty())
+					{
+						flow.Insert(0, block);
+						breakAfter = true;
+					}
 					block = head;
-					breakAfter = true;
 				}
 			}
 
@@ -101,7 +105,11 @@ internal partial class SingleColumnLayout : RegionLayoutCalculator, ILayoutable
 					// the part that fits stays at the place computed above; the block keeps the
 					// rest, which is laid out again on the next page
 					children.Add(part);
-					flow.Insert(0, block);
+					if (!block.isEmpty())
+					{
+						flow.Insert(0, block);
+						splitRemainder = block;
+					}
 					break;
 				}
 				if (!atTop)
@@ -132,6 +140,21 @@ internal partial class SingleColumnLayout : RegionLayoutCalculator, ILayoutable
 				break;
 			}
 		}
+		if (canOverflow && pc.footnoteRegion != null)
+		{
+			// the footnotes cited in the blocks laid out here (a block split here may keep them
+			// in its remainder); FootnoteLayouter keeps those whose citation is on the page
+			ObjectList footnotes = new ObjectList();
+			foreach (Block placed in children)
+			{
+				placed.getNestedFootnotes(footnotes);
+			}
+			if (splitRemainder != null)
+			{
+				splitRemainder.getNestedFootnotes(footnotes);
+			}
+			AddFootnotes(pc.footnoteRegion, footnotes);
+		}
 		if (overflow != null)
 		{
 			overflow.AddRange(flow);
@@ -140,6 +163,43 @@ internal partial class SingleColumnLayout : RegionLayoutCalculator, ILayoutable
 		{
 			children.AddRange(flow);
 		}
+	}
+
+	/// <summary>
+	/// adds footnotes (FootnoteBlock) to the footnote region of a body, each once
+	/// </summary>
+	public static void AddFootnotes(RegionArea footnoteRegion, ObjectList footnotes)
+	{
+		foreach (object footnote in footnotes)
+		{
+			Block block = footnote as Block;
+			if (block != null)
+			{
+				footnoteRegion.AddBlockIfMissing(block);
+			}
+		}
+	}
+
+	/// <summary>
+	/// True when the block starts with a forced page break: its own break-before, or one on the
+	/// child it begins with (the rest of a block cut at a forced break begins with that child).
+	/// </summary>
+	private static bool StartsWithPageBreak(Block block)
+	{
+		while (block != null)
+		{
+			if (block.IsPageBreakBefore())
+			{
+				return true;
+			}
+			CompositeBlock composite = block as CompositeBlock;
+			if (composite == null || composite.GetChildren() == null || composite.GetChildren().Count == 0)
+			{
+				return false;
+			}
+			block = composite.GetChildren()[0] as Block;
+		}
+		return false;
 	}
 
 	/// <summary>

@@ -76,7 +76,7 @@ internal partial class SvgConverter
 		content.Append("q\n");
 		if (!outer)
 		{
-			Cm(1, 0, 0, 1, Length(e.GetAttribute("x"), 0, width) , Length(e.GetAttribute("y"), 0, height));
+			Cm(1, 0, 0, 1, Length(e.GetAttribute("x"), 0, 0) / pxToPt, Length(e.GetAttribute("y"), 0, 0) / pxToPt);
 		}
 		if (viewBox.Length == 4 && viewBox[2] > 0 && viewBox[3] > 0)
 		{
@@ -91,7 +91,7 @@ internal partial class SvgConverter
 			}
 			Cm(sx, 0, 0, sy, -viewBox[0] * sx, -viewBox[1] * sy);
 		}
-		else
+		else if (outer)
 		{
 			// user units are px
 			Cm(pxToPt, 0, 0, pxToPt, 0, 0);
@@ -123,7 +123,6 @@ internal partial class SvgConverter
 		}
 		if (name == "svg")
 		{
-			Style own = parent.Derive(e);
 			float[] viewBox = ParseNumbers(e.GetAttribute("viewBox"));
 			float w = Length(e.GetAttribute("width"), viewBox.Length == 4 ? viewBox[2] : 100, 0);
 			float h = Length(e.GetAttribute("height"), viewBox.Length == 4 ? viewBox[3] : 100, 0);

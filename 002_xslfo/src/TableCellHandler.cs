@@ -36,6 +36,7 @@ class TableCellHandler : FoNodeHandler {
         // When property 208 is set and the row was found rather than created, a fresh row replaces
         // it on the context. Property 205 is checked only when that branch is not taken.
         if (specAtts.get(208).getBool() && !hasNonRowParent) {
+            forAreaContainer.IsPlacedInFlow();
             row = CreateRow(context, forAreaContainer);
             context._2();
             context._1(row);

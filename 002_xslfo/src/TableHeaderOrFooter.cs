@@ -264,7 +264,7 @@ internal abstract class TableHeaderOrFooter : TableBody, System.ICloneable {
                 layoutContext = null;
                 return;
             }
-            positionChildBlocks(layoutContext, layoutContext.car, layoutContext._15, layoutContext.cax, new SpaceResolver());
+            positionChildBlocks(layoutContext, table, layoutContext._15, layoutContext.cax, new SpaceResolver());
         }
     }
 }

@@ -44,7 +44,6 @@ internal partial class TableRow
 			}
 			SpaceResolver cellSpacing = ((SpaceResolver)spacing.Clone()).Fork(cell);
 			cell.positionChildBlocks(pc, controllingReferenceArea, cell.ResetCachedMetrics(), cell.IsOverflowClipped(), cellSpacing);
-			cell.SetLaidOut(true);
 		}
 		((FlowObject2)this).RecalcIfUnlocked(pc._1);
 	}

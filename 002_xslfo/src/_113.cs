@@ -18,4 +18,29 @@ internal partial class _113 : BlockElementHandler
 		table.AddBody((TableBody)block);
 		return true;
 	}
+
+	public override void end(LayoutContext context)
+	{
+		CloseImplicitRow(context);
+		base.end(context);
+	}
+
+	/// <summary>
+	/// A row made for cells placed directly in a body, header or footer stays open when its last
+	/// cell has no ends-row. It is closed here, with its row spans, before the body itself.
+	/// </summary>
+	internal static void CloseImplicitRow(LayoutContext context)
+	{
+		TableRow row = context.eay() as TableRow;
+		if (row == null)
+		{
+			return;
+		}
+		context._2();
+		TableBody body = row.GetParent() as TableBody;
+		if (body != null)
+		{
+			body.IsPlacedInFlow();
+		}
+	}
 }

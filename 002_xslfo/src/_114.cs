@@ -18,4 +18,10 @@ internal partial class _114 : BlockElementHandler
 		table.SetHeader((TableHeader)block);
 		return true;
 	}
+
+	public override void end(LayoutContext context)
+	{
+		_113.CloseImplicitRow(context);
+		base.end(context);
+	}
 }

@@ -18,4 +18,10 @@ internal partial class _115 : BlockElementHandler
 		table.SetFooter((TableFooter)block);
 		return true;
 	}
+
+	public override void end(LayoutContext context)
+	{
+		_113.CloseImplicitRow(context);
+		base.end(context);
+	}
 }

@@ -4,4 +4,8 @@
 partial class FontEntry
 {
 	public string fileName;
+	/// <summary>
+	/// The index of the face in a font collection (.ttc); 0 for a single font file.
+	/// </summary>
+	public int fileIndex;
 }

@@ -496,7 +496,7 @@ internal abstract class LengthProperty : Property
     {
         // '-' counts as an operator, so a negative length such as "-2pt" is stored as an
         // expression rather than as points. So is any value containing "div".
-        if (value.IndexOfAny(operators) > -1 || value.IndexOf("div") > -1)
+        if (value.IndexOfAny(operators) > -1 || value.IndexOf("div") > -1 || value.IndexOf("mod") > -1)
         {
             property.set(PropertyType.EXPRESSION_TYPE, value);
             return true;
@@ -1060,7 +1060,7 @@ internal abstract class FontSizeProperty2 : Property
     public override void setSpecified(String s)
     {
         // The keywords are stored first, then replaced by their point or em values. An
-        // unrecognised value keeps its raw text with only a warning.
+        // unrecognised value is logged and the initial value is used.
         base.setSpecified(s);
         if ("xx-small".Equals(s))
         {
@@ -1145,6 +1145,7 @@ internal abstract class FontSizeProperty2 : Property
         else
         {
             torbera.logging.Logger.getLogger().warning("Cannot set property '" + getName() + "' to value '" + s + "'");
+            initialise();
             return;
         }
     }

@@ -142,6 +142,11 @@ namespace xslfo.properties
                 case RefersToValue.ParentHeight:
                     return container == null ? 0f : getPercentageOfHeightOfParent(container).value;
             }
+            if (this is FontSizeProperty)
+            {
+                // the parent font size, skipping ancestors that share this inherited instance
+                return getEmMps(container);
+            }
             PercentLength reference = getPercentageOf(container);
             if (reference.which == PercentLength.FONT_SIZE)
             {
