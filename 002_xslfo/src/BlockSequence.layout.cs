@@ -49,7 +49,8 @@ abstract partial class BlockSequence {
 			flow.Prepend(rest);
 			return true;
 		}
-		return BreakTypeHelper.IsPageBreak(block.GetBreakAfterType());
+		// IsPageBreakBefore reads break-after (137), GetBreakAfterType break-before (138)
+		return block.IsPageBreakBefore();
 	}
 
 	/// <summary>
@@ -57,7 +58,7 @@ abstract partial class BlockSequence {
 	/// </summary>
 	private static bool StartsWithPageBreak(Block block) {
 		for (Block current = block; current != null; ) {
-			if (current.IsPageBreakBefore()) {
+			if (BreakTypeHelper.IsPageBreak(current.GetBreakAfterType())) {
 				return true;
 			}
 			CompositeBlock composite = current as CompositeBlock;

@@ -27,8 +27,9 @@ internal static partial class ColumnWidthCalculatorFactory
 /// Computes the widths of a table's columns (in millipoints) from the table's content width.
 /// Fixed layout: column-width lengths and percentages are taken as given, and what is left is
 /// shared by the proportional-column-width factors; a column without a width counts as factor 1.
-/// Automatic layout: columns without a width (or with a proportional one) get a width between the
-/// longest word and the longest line of their cells.
+/// Automatic layout: columns without a width (or with a proportional one) share the rest by the
+/// longest lines of their cells; when those do not fit, short columns keep their longest line and
+/// the others get at least their longest word.
 /// </summary>
 internal partial class ColumnWidthCalculator
 {
@@ -268,8 +269,9 @@ internal partial class ColumnWidthCalculator
 				maxTotal += maximum[i];
 			}
 		}
-		// A table with a width of its own is filled; otherwise it is as wide as its content.
-		bool fill = table.HasSpecifiedProperty(101) || table.HasSpecifiedProperty(108);
+		// The line lengths are estimates (a character counts one em), so they are used as
+		// proportions: the columns always fill the table.
+		bool fill = true;
 		if (minTotal < available && maxTotal > available)
 		{
 			ShareByContent(widths, open, minimum, maximum, available);

@@ -90,8 +90,9 @@ internal partial class CompositeBlock
 			if (child is Block) {
 				Block block = (Block)child;
 				depth += block.area._10;
-				breakBefore = block.IsPageBreakBefore();
-				breakAfter = BreakTypeHelper.IsPageBreak(block.GetBreakAfterType());
+				// the names of these two are swapped: GetBreakAfterType reads break-before (138)
+				breakBefore = BreakTypeHelper.IsPageBreak(block.GetBreakAfterType());
+				breakAfter = block.IsPageBreakBefore();
 			}
 			// A break-before is honoured only away from the page top, so a page is never left
 			// empty. When the block is cut at its forced breaks only, a break-before on its first

@@ -4,7 +4,7 @@ using System.Text;
 
 /// <summary>
 /// The standard security handler of the encrypted file: 128-bit RC4 keys (/V 2 /R 3) made with
-/// MD5 (Md5Digest) from the passwords, the permissions and the first file identifier. Every string
+/// MD5 from the passwords, the permissions and the first file identifier. Every string
 /// and stream of an object is encrypted with the key of that object (RenderedObjectEntry).
 /// </summary>
 partial class EncryptionSettings
@@ -331,9 +331,16 @@ partial class EncryptionSettings
 		stream.Write(bytes, 0, bytes.Length);
 	}
 
+	/// <summary>
+	/// MD5 of the data. Md5Digest cannot serve here: its three rounds and constants are those of
+	/// MD4 (it gives a448017a... for "abc"), and a reader checks the keys with MD5.
+	/// </summary>
 	private static byte[] Md5(byte[] data)
 	{
-		return new Md5Digest().ComputeHash(data);
+		using (System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create())
+		{
+			return md5.ComputeHash(data);
+		}
 	}
 
 	private static byte[] XorKey(byte[] key, int value)

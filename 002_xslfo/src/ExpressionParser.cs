@@ -77,6 +77,16 @@ partial class ExpressionParser
                         }
                     }
                 }
+                // any other property name, e.g. start-indent in inherited-property-value()
+                bool inName = position > start;
+                for (int i = start; i < position && inName; i++)
+                {
+                    inName = Char.IsLetter(input[i]) || input[i] == '-';
+                }
+                if (inName)
+                {
+                    isDelimiter = false;
+                }
             }
             if (!isDelimiter)
             {

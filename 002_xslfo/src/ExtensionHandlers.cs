@@ -31,18 +31,24 @@ internal abstract class DocumentOptionHandler : FoNodeHandler
 }
 
 /// <summary>
-/// version extension element: logs the version of the formatter.
+/// version extension element: the version number of the formatter (torbera.Versioning), as text
+/// in the current block.
 /// </summary>
-internal class _645 : DocumentOptionHandler
+internal class _645 : FoNodeHandler
 {
 	public override void start(LayoutContext context, GenericMap attrs)
 	{
-		Logger.getLogger().info("version " + torbera.Versioning.Version);
+		TextNode node = new TextNode();
+		node.InitializeFromAttributes(attrs, context);
+		node.SetText(Convert.ToString(torbera.Versioning.Version, Formats.InvariantCulture));
+		context.cyu._1(node);
+		context._1((FlowObject2)node);
 	}
 }
 
 /// <summary>
-/// custom extension element: a custom entry (name, value) of the document information.
+/// custom extension element: a named object of the document (name, value), written as a custom
+/// entry of the document information.
 /// </summary>
 internal class _646 : DocumentOptionHandler
 {
@@ -55,7 +61,7 @@ internal class _646 : DocumentOptionHandler
 			Logger.getLogger().warning(context.ebb() + " a custom element needs a name attribute");
 			return;
 		}
-		context.cyz.AddMetadata(name, value == null ? "" : value);
+		context.cyz.AddNamedObject(name, value == null ? "" : value);
 	}
 }
 
@@ -125,30 +131,21 @@ internal class _649 : FoNodeHandler
 		bool italic = false;
 		if (attrs != null)
 		{
-			title = attrs.getString("name");
-			if (title == null)
-			{
-				title = attrs.getString("title");
-			}
-			destination = attrs.getString("href");
-			if (destination == null)
-			{
-				destination = attrs.getString("internal-destination");
-			}
-			if (destination != null && destination.StartsWith("#"))
-			{
-				destination = destination.Substring(1);
-			}
+			// the names of the property registry: title, internal-destination, open, color,
+			// font-weight and font-style
+			title = attrs.getString("title");
+			destination = attrs.getString("internal-destination");
 			open = "true".Equals(attrs.getString("open"));
 			color = attrs.getString("color");
-			bold = "bold".Equals(attrs.getString("font-weight")) || "true".Equals(attrs.getString("bold"));
-			italic = "italic".Equals(attrs.getString("font-style")) || "true".Equals(attrs.getString("italic"));
+			string weight = attrs.getString("font-weight");
+			bold = "bold".Equals(weight) || "bolder".Equals(weight) || "700".Equals(weight) || "800".Equals(weight) || "900".Equals(weight);
+			italic = "italic".Equals(attrs.getString("font-style")) || "oblique".Equals(attrs.getString("font-style"));
 		}
 		string label = title == null ? "" : title;
 		openLabels.Add(label);
 		if (title == null)
 		{
-			Logger.getLogger().warning(context.ebb() + " a bookmark element has no name attribute");
+			Logger.getLogger().warning(context.ebb() + " a bookmark element has no title attribute");
 			return;
 		}
 		ObjectList path = new ObjectList();
@@ -170,8 +167,7 @@ internal class _649 : FoNodeHandler
 
 /// <summary>
 /// mask extension element: the colour-key mask of the image of the enclosing fo:external-graphic.
-/// Its values attribute lists a minimum and a maximum per colour component, e.g.
-/// values="250 255 250 255 250 255"; pixels inside all ranges are not painted.
+/// Pixels of its color (as #rrggbb or a colour name) are not painted.
 /// </summary>
 internal class _650 : DocumentOptionHandler
 {
@@ -183,46 +179,49 @@ internal class _650 : DocumentOptionHandler
 			Logger.getLogger().warning(context.ebb() + " a mask element must be inside a fo:external-graphic");
 			return;
 		}
-		string values = attrs == null ? null : attrs.getString("values");
-		if (ConfigFlags.IsNullOrEmpty(values))
+		string color = attrs == null ? null : attrs.getString("color");
+		ObjectList rgb = ConfigFlags.IsNullOrEmpty(color) ? new ObjectList() : ColorWriter.GetRgb(color.Trim());
+		if (rgb.Count != 3)
 		{
-			Logger.getLogger().warning(context.ebb() + " a mask element has no values attribute");
+			Logger.getLogger().warning(context.ebb() + " a mask element needs a color attribute");
 			return;
 		}
-		string[] parts = values.Split(new char[] { ' ', ',', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
-		if (parts.Length == 0 || parts.Length % 2 != 0)
+		// [min max] per colour component: the key colour in 0-255
+		int[] ranges = new int[6];
+		for (int i = 0; i < 3; i++)
 		{
-			Logger.getLogger().warning(context.ebb() + " the values of a mask element must be pairs of minimum and maximum");
-			return;
+			ranges[2 * i] = ranges[2 * i + 1] = (int)Math.Round((float)rgb[i] * 255);
 		}
-		int[] ranges = new int[parts.Length];
-		for (int i = 0; i < parts.Length; i++)
+		// the image is cached and shared by every use of its source: the mask goes on a copy
+		ImageNode node = (ImageNode)current;
+		if (node.GetImage() != null)
 		{
-			if (!int.TryParse(parts[i], out ranges[i]))
-			{
-				Logger.getLogger().warning(context.ebb() + " the mask value '" + parts[i] + "' is not a whole number");
-				return;
-			}
+			node.SetImage(node.GetImage().CopyAs(node.GetImage().dgv() + "#mask(" + color + ")"));
 		}
-		((ImageNode)current).SetMask(new _772(ranges));
+		node.SetMask(new _772(ranges));
 	}
 }
 
 /// <summary>
-/// document-base-url extension element: the base URI that relative resources are resolved against.
+/// document-base-url extension element: the base URI that relative resources are resolved
+/// against, given by src (as in fo:external-graphic) and set as DocumentBase.SetXmlBaseUri does.
 /// </summary>
 internal class _651 : DocumentOptionHandler
 {
 	public override void start(LayoutContext context, GenericMap attrs)
 	{
-		string value = attrs == null ? null : attrs.getString("value");
-		if (value == null && attrs != null)
+		string value = attrs == null ? null : attrs.getString("src");
+		if (value != null)
 		{
-			value = attrs.getString("url");
+			value = value.Trim();
+			if (value.StartsWith("url(") && value.EndsWith(")"))
+			{
+				value = value.Substring(4, value.Length - 5).Trim().Trim('\'', '"');
+			}
 		}
 		if (ConfigFlags.IsNullOrEmpty(value))
 		{
-			Logger.getLogger().warning(context.ebb() + " a document-base-url element has no value attribute");
+			Logger.getLogger().warning(context.ebb() + " a document-base-url element has no src attribute");
 			return;
 		}
 		context.cyz.SetXmlBaseUri(value);
@@ -230,8 +229,9 @@ internal class _651 : DocumentOptionHandler
 }
 
 /// <summary>
-/// pdfx extension element: asks for PDF/X output; its attributes are kept in the document
-/// properties under "pdfx" for the writer.
+/// pdfx extension element: asks for PDF/X output (PdfFile writes the output intent, the version and
+/// the trim boxes); its attributes (src and color-profile-name, as on fo:color-profile: the ICC
+/// profile and the print condition) are kept in the document properties under "pdfx" for it.
 /// </summary>
 internal class _652 : DocumentOptionHandler
 {
@@ -242,7 +242,9 @@ internal class _652 : DocumentOptionHandler
 }
 
 /// <summary>
-/// custom-counter extension element: shows the value of a counter (PageNumberArea).
+/// custom-counter extension element: shows the value of the counter named by its counter-name
+/// (PageNumberArea), counting as its counter-pre-increment / counter-post-increment say, from its
+/// counter-initial-value.
 /// </summary>
 internal class _653 : FoNodeHandler
 {
@@ -256,7 +258,8 @@ internal class _653 : FoNodeHandler
 }
 
 /// <summary>
-/// custom-counter-max extension element: shows the final value of a counter (SequenceNumberArea).
+/// custom-counter-max extension element: shows the highest value the counter named by its
+/// counter-name has shown when this is laid out (SequenceNumberArea: the last value displayed).
 /// </summary>
 internal class _654 : FoNodeHandler
 {

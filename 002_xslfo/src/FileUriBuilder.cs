@@ -12,7 +12,7 @@ class FileUriBuilder
     public FileUriBuilder(String value)
     {
         location = value;
-        if (!PathUtil.IsRootedPath(location))
+        if (!PathUtil.IsRootedPath(location) && !PathUtil.IsURI(location))
         {
             location = PathUtil.ResolveFilePath(location);
         }

@@ -1177,14 +1177,14 @@ internal partial class FlowObject2 : ICloneable, IChildFlag {
 		}
 	}
     /// <summary>
-    /// After a page split, only the last fragment keeps the break-after; other fragments report
+    /// After a page split, only the first fragment keeps the break-after; other fragments report
     /// Auto. Values not listed also map to Auto.
     /// </summary>
     public BreakType GetBreakAfterType() {
-        if (HasPageState() && !IsLastInPage()) {
+        if (HasPageState() && !IsFirstInPage()) {
             return BreakType.Auto;
         }
-			xslfo.properties.Property position = @get(137);
+			xslfo.properties.Property position = @get(138);
 			string value = position.getString();
         if ("auto".Equals(value)) {
             return BreakType.Auto;
@@ -1201,13 +1201,13 @@ internal partial class FlowObject2 : ICloneable, IChildFlag {
         return BreakType.Auto;
     }
     /// <summary>
-    /// Only the first fragment of a split keeps the page break before, and only "page" counts here.
+    /// Only the last fragment of a split keeps the page break before, and only "page" counts here.
     /// </summary>
     public bool IsPageBreakBefore() {
-        if (HasPageState() && !IsFirstInPage()) {
+        if (HasPageState() && !IsLastInPage()) {
             return false;
         }
-        if ("page".Equals(@get(138).getString())) {
+        if ("page".Equals(@get(137).getString())) {
             return true;
         }
         return false;
@@ -1721,10 +1721,10 @@ internal partial class FlowObject2 : ICloneable, IChildFlag {
         return false;
     }
     public BreakType GetColumnBreakAfter() {
-        if (HasPageState() && !IsLastInPage()) {
+        if (HasPageState() && !IsFirstInPage()) {
             return BreakType.Auto;
         }
-			xslfo.properties.Property breakSpec = @get(137);
+			xslfo.properties.Property breakSpec = @get(138);
 			string value = breakSpec.getString();
         if ("column".Equals(value)) {
             return BreakType.Column;
@@ -1732,10 +1732,10 @@ internal partial class FlowObject2 : ICloneable, IChildFlag {
         return BreakType.Auto;
     }
     public BreakType GetColumnBreakBefore() {
-        if (HasPageState() && !IsFirstInPage()) {
+        if (HasPageState() && !IsLastInPage()) {
             return BreakType.Auto;
         }
-			xslfo.properties.Property breakSpec = @get(138);
+			xslfo.properties.Property breakSpec = @get(137);
 			string value = breakSpec.getString();
         if ("column".Equals(value)) {
             return BreakType.Column;

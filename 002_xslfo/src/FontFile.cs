@@ -656,9 +656,12 @@ internal partial class FontFile : BinaryDataBuffer
 			}
 			else
 			{
+				// the English style words, or those of the current culture (CultureFontStrings)
 				string s = subfamily == null ? "" : subfamily.ToLower();
-				bold = s.IndexOf("bold") >= 0;
-				italic = s.IndexOf("italic") >= 0 || s.IndexOf("oblique") >= 0;
+				string culture = System.Globalization.CultureInfo.CurrentCulture.TwoLetterISOLanguageName;
+				bold = s.IndexOf("bold") >= 0 || HasWord(s, xslfo.CultureFontStrings.bold[culture]);
+				italic = s.IndexOf("italic") >= 0 || s.IndexOf("oblique") >= 0
+					|| HasWord(s, xslfo.CultureFontStrings.italic[culture]) || HasWord(s, xslfo.CultureFontStrings.oblique[culture]);
 			}
 			return new Object[] { family, bold, italic, index };
 		}
@@ -666,6 +669,11 @@ internal partial class FontFile : BinaryDataBuffer
 		{
 			return null;
 		}
+	}
+
+	private static bool HasWord(string s, object word)
+	{
+		return word != null && s.IndexOf((string)word) >= 0;
 	}
 
 	private FontFile(byte[] nameTable)

@@ -4,8 +4,8 @@ using System.IO;
 using System.Text;
 
 /// <summary>
-/// Subsetting: a font file that keeps the glyph indexes of the original but holds the outlines of
-/// the given glyphs only (and of the glyphs their composites are built from). The tables a PDF
+/// Subsetting: a font file that keeps the glyph indexes of the original but holds the outlines and
+/// metrics of the given glyphs only (and of the glyphs their composites are built from). The tables a PDF
 /// viewer needs for a CIDFontType2 font are kept: head, hhea, hmtx, maxp, loca, glyf, cvt, fpgm,
 /// prep and OS/2.
 /// </summary>
@@ -103,6 +103,15 @@ partial class FontFile
 		}
 		tables["glyf"] = newGlyf.ToArray();
 		tables["loca"] = newLoca;
+		// the metrics of the glyphs left out are cleared too (the last long metric also serves the glyphs after it)
+		byte[] hmtx = (byte[])tables["hmtx"];
+		for (int g = 0; hmtx != null && g < numberOfHMetrics - 1 && g * 4 + 4 <= hmtx.Length; g++)
+		{
+			if (!keep.ContainsKey(g))
+			{
+				Array.Clear(hmtx, g * 4, 4);
+			}
+		}
 		byte[] newHead = (byte[])tables["head"];
 		PutU32(newHead, 8, 0);
 		newHead[50] = 0;

@@ -52,10 +52,14 @@ internal partial class FontSet
 			return null;
 		}
 		OutlineRoot root = new OutlineRoot(rc);
+		// AddItem gives each item the open state of the context: that of the bookmark while it is added
+		bool open = rc.AreBookmarksOpen();
 		foreach (Entry entry in entries)
 		{
+			rc.SetBookmarksOpen(entry.open);
 			root.AddItem(entry.parents, entry.destinationId, entry.title, entry.open, entry.color, entry.bold, entry.italic);
 		}
+		rc.SetBookmarksOpen(open);
 		return root;
 	}
 }

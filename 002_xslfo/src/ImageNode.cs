@@ -1,7 +1,7 @@
 using xslfo.utils;
 using xslfo.properties;
 
-class ImageNode : FixedTextNode, FlowableNode
+partial class ImageNode : FixedTextNode, FlowableNode
 {
     private ImageSource image;
     public ImageNode()

@@ -9,9 +9,10 @@ internal partial class IndexItem : FlowObject2
 }
 
 /// <summary>
-/// fo:page-index: a container read for its properties.
+/// fo:page-index: built as the range handler builds its container (ConditionalContainer): it
+/// accepts text, and its properties pass to the text and index items inside it.
 /// </summary>
-internal partial class IndexPage : FlowObject2
+internal partial class IndexPage : ConditionalContainer
 {
 	public IndexPage()
 	{
@@ -62,8 +63,8 @@ internal partial class TextNode2
 internal static class NodeListUtil
 {
 	/// <summary>
-	/// The citations in page order without those that have no page yet (page below 1) and without
-	/// repeats of the same pages; null when none is left.
+	/// The citations in page order without those that have no page yet (page below 1), merged into
+	/// ranges where they overlap or adjoin; null when none is left.
 	/// </summary>
 	public static ObjectList _1(ObjectList citations)
 	{
@@ -97,9 +98,18 @@ internal static class NodeListUtil
 			return null;
 		}
 		kept.Sort(new CitationOrder());
+		// citations that overlap or follow on without a gap merge into one range
 		ObjectList result = new ObjectList();
+		TextNode2 last = null;
 		foreach (TextNode2 citation in kept)
 		{
+			if (last != null && citation.GetFirstPage() <= last.GetLastPage() + 1)
+			{
+				last = new TextNode2(last.GetFirstPage(), System.Math.Max(last.GetLastPage(), citation.GetLastPage()));
+				result[result.Count - 1] = last;
+				continue;
+			}
+			last = citation;
 			result.Add(citation);
 		}
 		return result;

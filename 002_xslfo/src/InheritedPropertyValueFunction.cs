@@ -53,16 +53,28 @@ internal class InheritedPropertyValueFunction : FunctionToken {
                     ret = new ExpressionToken(0, (UnitType)5, "", 12);
                 } else {
                     FlowObject2 p2 = p1;
+                    // the node that holds the expression: the one specifying the property evaluated
+                    Property evaluated = parser.GetProperty();
+                    short owner = evaluated == null || evaluated.getId() == 0 ? pn : evaluated.getId();
                     // Walks up from the container to the nearest ancestor that specifies the
                     // property itself. Line areas are passed over even if they specify it.
                     while (p2 != null) {
                         if ((p2 is LineArea) || (p2 is LineBlockArea)) {
                             p2 = p2.GetParent();
                         } else {
-                            if (p2.HasSpecifiedProperty(pn)) {
+                            if (p2.HasSpecifiedProperty(owner)) {
                                 break;
                             }
                             p2 = p2.GetParent();
+                        }
+                    }
+                    // inherited copies share the object: go up to the node that set it
+                    for (FlowObject2 up = p2 == null ? null : p2.GetParent(); up != null; up = up.GetParent()) {
+                        if (!(up is LineArea) && !(up is LineBlockArea)) {
+                            if (up.GetPropertyRaw(owner) != p2.GetPropertyRaw(owner)) {
+                                break;
+                            }
+                            p2 = up;
                         }
                     }
                     // If no ancestor specifies the property, the container's own parent is used.

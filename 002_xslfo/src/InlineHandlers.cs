@@ -52,28 +52,31 @@ internal class _116 : FoNodeHandler
 }
 
 /// <summary>
-/// fo:begin-index-range: read for its properties only; the index pages come from the
-/// citations recorded by key (see IndexItemHandler).
+/// fo:begin-index-range: an empty inline (IndexRangeMarker) that marks where the range of its
+/// index-key begins; its id is what the fo:end-index-range names.
 /// </summary>
 internal class _118 : FoNodeHandler
 {
 	public override void start(LayoutContext context, GenericMap attrs)
 	{
-		FlowObject2 range = new FlowObject2();
+		IndexRangeMarker range = new IndexRangeMarker(true);
 		range.InitializeFromAttributes(attrs, context);
+		context.cyu._1(range);
 		context._1(range);
 	}
 }
 
 /// <summary>
-/// fo:end-index-range: read for its properties only, as fo:begin-index-range.
+/// fo:end-index-range: an empty inline (IndexRangeMarker) that ends the range whose
+/// fo:begin-index-range has the id of its ref-id.
 /// </summary>
 internal class _119 : FoNodeHandler
 {
 	public override void start(LayoutContext context, GenericMap attrs)
 	{
-		FlowObject2 range = new FlowObject2();
+		IndexRangeMarker range = new IndexRangeMarker(false);
 		range.InitializeFromAttributes(attrs, context);
+		context.cyu._1(range);
 		context._1(range);
 	}
 }

@@ -5,7 +5,7 @@ using torbera.logging;
 /// Block area whose children are only list items. It stacks them, resolves the space between them,
 /// and handles overflow and page splitting.
 /// </summary>
-internal class ListBlock : Block, IContainerArea, System.ICloneable, IPositionable, IAreaSource {
+internal partial class ListBlock : Block, IContainerArea, System.ICloneable, IPositionable, IAreaSource {
     public override object Clone() {
         ListBlock a = (ListBlock) base.Clone();
         if (listItems != null) {

@@ -47,7 +47,7 @@ public partial class ObjectList : GenericList
 	public void Append(object o) { Add(o); }
 
 	/// <summary>Adds every item of the other list.</summary>
-	public void _1(ObjectList items) { AddRange(items); }
+	public void _1(ObjectList items) { if (items != null) AddRange(items); }
 
 	public object removeFirst() { return RemoveFirst(); }
 	public object _3() { return RemoveFirst(); }

@@ -155,6 +155,10 @@ internal partial class Page : IPdfDocumentObject {
 		box.Add(new PdfNumber(GetWidth() / 1000f));
 		box.Add(new PdfNumber(GetHeight() / 1000f));
 		addEntry(PdfNames.MediaBox, box);
+		if (rc.dtp() != null && rc.dtp().GetProperties()["pdfx"] != null) {
+			// PDF/X (pdfx element): the finished page is the whole page
+			addEntry(PdfNames.TrimBox, box);
+		}
 
 		ResourceDictionary resources = new ResourceDictionary();
 		PdfArray procSet = resources._1();

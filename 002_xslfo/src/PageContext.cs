@@ -216,6 +216,9 @@ internal partial class PageContext
 		}
 		if (open && !IsWaiting(block))
 		{
+			// placed whole while its end is still being read: content read after this is not laid
+			// out (the estimate of its depth was too high for it to be cut here)
+			Logger.getLogger().warning(block.GetLocationText() + " a block was placed on a page before its end was read; content after this point in it may be missing");
 			placedOpenBlocks.Add(block);
 		}
 	}
@@ -498,7 +501,7 @@ internal partial class PageContext
 			}
 		}
 
-		// while the body is laid out, the flow hangs under the body region
+		// while the page is laid out and written, the flow hangs under the body region
 		Flow flow = null;
 		FlowObject2 flowParent = null;
 		if (hadBlocks)
@@ -517,7 +520,7 @@ internal partial class PageContext
 		}
 		try
 		{
-			footnoteLayouter.LayoutFlow(ctx, page, overflow, deferredFootnotes);
+			LayOutPage(ctx, page, overflow, deferredFootnotes);
 		}
 		finally
 		{
@@ -526,11 +529,26 @@ internal partial class PageContext
 				flow.setParent(flowParent);
 			}
 		}
+		pagesInSequence++;
+		currentPage = null;
+		carriedBlocks.AddRange(overflow);
+		carriedFootnotes.AddRange(deferredFootnotes);
+
 		bool placed = !hadBlocks || !body.IsEmpty();
 		if (placed && overflow.Count >= countBefore && GetEstimatedDepth(overflow) >= depthBefore)
 		{
 			placed = false;
 		}
+		return placed;
+	}
+
+	/// <summary>
+	/// Lays out the body (its overflow and deferred footnotes go to the lists), records the
+	/// markers of the page, lays out the static content and hands the page on.
+	/// </summary>
+	private void LayOutPage(LayoutContext ctx, PageLayout page, ObjectList overflow, ObjectList deferredFootnotes)
+	{
+		footnoteLayouter.LayoutFlow(ctx, page, overflow, deferredFootnotes);
 
 		// markers on this page, for the retrieve-markers of the static content
 		MarkerPageRecorder markers = new MarkerPageRecorder(page.GetLogicalPageNumber());
@@ -548,12 +566,6 @@ internal partial class PageContext
 			destination.addLogicalPageImpl(page);
 		}
 		renderContext.dtp().IncrementPageCount();
-		pagesInSequence++;
-		currentPage = null;
-
-		carriedBlocks.AddRange(overflow);
-		carriedFootnotes.AddRange(deferredFootnotes);
-		return placed;
 	}
 
 	private static int GetEstimatedDepth(ObjectList blocks)

@@ -270,6 +270,8 @@ partial class PdfDocument : DocumentBase, IRenderableDocument
 			{
 				XmlDocument stylesheet = new XmlDocument();
 				XmlDocument input = new XmlDocument();
+				// else the blanks of xsl:text are lost
+				stylesheet.PreserveWhitespace = true;
 
 				XslTransform transform = new XslTransform();
 

@@ -137,6 +137,21 @@ internal partial class PdfFile {
 				info.addEntry(new PdfName(pdfKey), new PdfDestination2(info, value));
 			}
 		}
+		// PDF/X (pdfx element): the version and the trapping state
+		bool pdfx = doc != null && doc.GetProperties()["pdfx"] != null;
+		if (pdfx) {
+			info.addEntry(PdfNames.GtsPdfxVersion, new PdfDestination2(info, "PDF/X-3:2002"));
+			info.addEntry(PdfNames.Trapped, PdfNames.False);
+		}
+		// the named objects (custom element) as custom entries
+		if (doc != null) {
+			foreach (DictionaryEntry e in doc.GetRegionAncestor()) {
+				string value = e.Value as string;
+				if (value != null && !info._1(new PdfName((string) e.Key))) {
+					info.addEntry(new PdfName((string) e.Key), new PdfDestination2(info, value));
+				}
+			}
+		}
 		objs.Add(new RenderedObjectEntry(rc, info));
 
 		// catalog
@@ -150,6 +165,27 @@ internal partial class PdfFile {
 			ResourceDictionary nameDict = new ResourceDictionary();
 			nameDict._1(PdfNames.Dests, new ObjectReference(names));
 			catalog.addEntry(PdfNames.Names, nameDict);
+		}
+		if (pdfx) {
+			// the output intent of the print condition
+			ResourceDictionary intent = new ResourceDictionary();
+			intent._1(PdfNames.Type, PdfNames.OutputIntent);
+			intent._1(PdfNames.KeyS, PdfNames.GtsPdfx);
+			// color-profile-name and src as on fo:color-profile: the condition and its ICC profile
+			GenericMap options = (GenericMap) doc.GetProperties()["pdfx"];
+			string condition = options.getString("color-profile-name");
+			intent._1(PdfNames.OutputConditionIdentifier, new PdfDestination2(catalog, condition == null ? "CGATS TR 001" : condition));
+			if (condition != null) intent._1(PdfNames.OutputCondition, new PdfDestination2(catalog, condition));
+			intent._1(PdfNames.RegistryName, new PdfDestination2(catalog, "http://www.color.org"));
+			byte[] profile = ReadProfile(doc, options.getString("src"));
+			if (profile != null) {
+				ProfileStream stream = new ProfileStream(profile);
+				objs.Add(new RenderedObjectEntry(rc, stream));
+				intent._1(PdfNames.DestOutputProfile, new ObjectReference(stream));
+			}
+			PdfArray intents = new PdfArray();
+			intents.Add(intent);
+			catalog.addEntry(PdfNames.OutputIntents, intents);
 		}
 		PdfName pageMode = GetPageMode(doc, outlines != null);
 		if (pageMode != null) catalog.addEntry(PdfNames.PageMode, pageMode);
@@ -178,13 +214,61 @@ internal partial class PdfFile {
 
 		// trailer
 		string id = MakeId(size, xref);
+		EncryptionSettings encryption = rc.dts();
+		if (encryption != null) {
+			id = BitConverter.ToString(encryption.GetFileId()).Replace("-", "");
+		}
 		sb = new StringBuilder();
 		sb.Append("trailer\n<< /Size ").Append(size);
 		sb.Append(" /Root ").Append(catalog.getNumber()).Append(" 0 R");
 		sb.Append(" /Info ").Append(info.getNumber()).Append(" 0 R");
+		if (encryption != null) sb.Append(" /Encrypt ").Append(encryption.GetDictionary());
 		sb.Append(" /ID [<").Append(id).Append("> <").Append(id).Append(">]");
 		sb.Append(" >>\nstartxref\n").Append(xref).Append("\n%%EOF\n");
 		rc.Write(sb.ToString());
+	}
+
+	/**
+	** the bytes of the ICC profile of the pdfx element (a path, absolute or under a base URI), or null
+	**/
+	private static byte[] ReadProfile(DocumentBase doc, string src) {
+		if (src == null) return null;
+		src = src.Trim();
+		if (src.StartsWith("url(") && src.EndsWith(")")) src = src.Substring(4, src.Length - 5).Trim().Trim('\'', '"');
+		ObjectList bases = doc.GetContentList();
+		for (int i = bases.Count; i >= 0; i--) {
+			string path = i == bases.Count ? src : System.IO.Path.Combine((string) bases[i], src);
+			if (path != null && System.IO.File.Exists(path)) return System.IO.File.ReadAllBytes(path);
+		}
+		torbera.logging.Logger.getLogger().warning("the ICC profile '" + src + "' of the pdfx element is not found");
+		return null;
+	}
+
+	/**
+	** an ICC profile stream: /N is the number of components of its colour space (header bytes 16-19)
+	**/
+	private class ProfileStream : IPdfDocumentObject {
+		private byte[] data;
+
+		public ProfileStream(byte[] profile) : base(0) {
+			string space = profile.Length < 20 ? "" : Encoding.ASCII.GetString(profile, 16, 4);
+			addEntry(PdfNames.N, new PdfNumber(space == "CMYK" ? 4 : space == "GRAY" ? 1 : 3));
+			this.data = Compressor.Compress(profile);
+			addEntry(PdfNames.Length, new PdfNumber(this.data.Length));
+			addEntry(PdfNames.Filter, PdfNames.FlateDecode);
+		}
+
+		public override void writeAsPDF(RenderContext rc) {
+			rc.dup(GetOrAssignNumber(rc));
+			rc._7();
+			rc._3();
+			this._1(rc);
+			rc._8();
+			rc.BeginStream();
+			rc.WriteStream(this, this.data);
+			rc.EndStream();
+			rc._6();
+		}
 	}
 
 	/**

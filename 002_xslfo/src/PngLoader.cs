@@ -114,8 +114,8 @@ internal class PngLoader : ImageLoader
         if (unit == 1)
         {
             //its in meters
-            dpiX = (int)(pixelsPerUnitX * 0.0254); //convert to pixels per inch
-            dpiY = (int)(pixelsPerUnitY * 0.0254); //convert to pixels per inch
+            dpiX = (int)Math.Round(pixelsPerUnitX * 0.0254); //convert to pixels per inch
+            dpiY = (int)Math.Round(pixelsPerUnitY * 0.0254); //convert to pixels per inch
         }
         else
         {
@@ -244,6 +244,12 @@ internal class PngLoader : ImageLoader
                     var jpeg = new JpegLoader(data, "");
 
                     var retVal = jpeg.Load(rc, UserAgent.ConvertPNGToJPEG);
+                    // the JPEG encoder may not carry the PNG's resolution over
+                    if (retVal != null && dpiX > 0 && dpiY > 0)
+                    {
+                        retVal._2(png.cyq(), (float)dpiX);
+                        retVal._1(png._6(), (float)dpiY);
+                    }
                     Logger.getLogger().info("PNG was " + oldBufSize + " bytes, JPEG is " + this.data.Length + " bytes");
                     return retVal;
                 }

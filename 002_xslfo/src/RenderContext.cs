@@ -388,6 +388,8 @@ internal partial class RenderContext {
 	public void _1(string reference, int page, bool first) {
 		if (reference == null) return;
 		if (first || this.linkPages[reference] == null) this.linkPages[reference] = page;
+		// the reference is an index-key: the page is a citation of that key
+		AddIndexCitation(reference, new TextNode2(page, page));
 	}
 
 	/** page-number references: reference -> object[] {name, logical page} **/

@@ -56,6 +56,9 @@ internal partial class RenderContext {
 	/// The numbering state that dynamic number inlines read, or null when none is set.
 	/// </summary>
 	public SequenceState GetSequenceState(FlowObject2 node) {
+		if (node != null && node.HasSpecifiedProperty(271)) {
+			return GetCounter(node);
+		}
 		return sequenceState;
 	}
 

@@ -16,6 +16,10 @@ internal partial class RenderedObjectEntry {
 		finally {
 			this.bytes = rc.PopBuffer();
 		}
+		// in an encrypted file its strings and stream data are encrypted with the object's key
+		if (rc.dts() != null) {
+			this.bytes = rc.dts().EncryptObject(this.number, this.bytes);
+		}
 	}
 
 	public int getNumber() {

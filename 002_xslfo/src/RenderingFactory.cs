@@ -229,7 +229,7 @@ internal partial class RenderingFactory : FontProvider
 
 	/// <summary>
 	/// Family name (lower case) to FontSet2 of the TrueType files and collections in the system
-	/// font folder, read once on first use.
+	/// font folders, read once on first use.
 	/// </summary>
 	private static Hashtable GetInstalledFamilies()
 	{
@@ -254,19 +254,24 @@ internal partial class RenderingFactory : FontProvider
 		catch (Exception)
 		{
 		}
-		if (folder == null || folder.Length == 0 || !Directory.Exists(folder))
-		{
-			return installedFamilies;
-		}
 		ArrayList files = new ArrayList();
-		try
+		// the system font folder (under Mono on Unix the user's), then the Unix system folders and their subfolders
+		foreach (string dir in new string[] { folder, "/usr/local/share/fonts", "/usr/share/fonts" })
 		{
-			files.AddRange(Directory.GetFiles(folder, "*.ttf"));
-			files.AddRange(Directory.GetFiles(folder, "*.ttc"));
-		}
-		catch (Exception)
-		{
-			return installedFamilies;
+			if (dir == null || dir.Length == 0 || !Directory.Exists(dir))
+			{
+				continue;
+			}
+			try
+			{
+				ArrayList found = new ArrayList(Directory.GetFiles(dir, "*.ttf", SearchOption.AllDirectories));
+				found.AddRange(Directory.GetFiles(dir, "*.ttc", SearchOption.AllDirectories));
+				found.Sort(StringComparer.Ordinal);
+				files.AddRange(found);
+			}
+			catch (Exception)
+			{
+			}
 		}
 		foreach (string file in files)
 		{

@@ -46,6 +46,7 @@ internal partial class SingleColumnLayout : RegionLayoutCalculator, ILayoutable
 		spacing.Depth = 1;
 		Block previous = null;
 		Block splitRemainder = null;
+		Block cutRest = null;
 		int used = 0;
 		while (flow.Count > 0)
 		{
@@ -83,6 +84,27 @@ internal partial class SingleColumnLayout : RegionLayoutCalculator, ILayoutable
 			}
 
 			PrepareBlock(rc, block, wm);
+			// The rest of a block split on an earlier page has the sizes of that layout. When it
+			// is much deeper than the page, only a part of it some pages deep is laid out here, so
+			// a long block is not laid out again whole on every page; the two parts left over are
+			// joined again below.
+			if (canOverflow && cutRest == null && !breakAfter && block.HasPageState() && limit > 0 && block.area.aq > 3 * limit)
+			{
+				BreakContext cut = new BreakContext();
+				cut.AvailableSpace = 2 * limit;
+				cut.AtTopOfPage = true;
+				cut.IgnoreKeeps = true;
+				cut.FinalPass = false;
+				cut.RenderContext = rc;
+				Block head = block.SplitBlock(cut);
+				if (head != null && !block.isEmpty())
+				{
+					flow.Insert(0, block);
+					cutRest = block;
+					block = head;
+				}
+			}
+
 			spacing.Resolve(previous, block);
 			block.area._10 = spacing.Resolved;
 			RegionLayoutCalculator._1(pc, wm, region, region, block, used, 1);
@@ -135,7 +157,7 @@ internal partial class SingleColumnLayout : RegionLayoutCalculator, ILayoutable
 			children.Add(block);
 			used += extent;
 			previous = block;
-			if (canOverflow && flow.Count > 0 && (breakAfter || BreakTypeHelper.IsPageBreak(block.GetBreakAfterType())))
+			if (canOverflow && flow.Count > 0 && (breakAfter || block.IsPageBreakBefore()))
 			{
 				break;
 			}
@@ -153,7 +175,20 @@ internal partial class SingleColumnLayout : RegionLayoutCalculator, ILayoutable
 			{
 				splitRemainder.getNestedFootnotes(footnotes);
 			}
+			if (cutRest != null)
+			{
+				cutRest.getNestedFootnotes(footnotes);
+			}
 			AddFootnotes(pc.footnoteRegion, footnotes);
+		}
+		// the part of a cut block not placed here joins the rest of the block again
+		if (cutRest != null && flow.Count > 1 && object.ReferenceEquals(flow[1], cutRest))
+		{
+			Block left = (Block)flow[0];
+			if (left.HasSameInstanceId(cutRest) && cutRest.TryPrepend(left))
+			{
+				flow.RemoveAt(0);
+			}
 		}
 		if (overflow != null)
 		{
@@ -188,7 +223,8 @@ internal partial class SingleColumnLayout : RegionLayoutCalculator, ILayoutable
 	{
 		while (block != null)
 		{
-			if (block.IsPageBreakBefore())
+			// GetBreakAfterType reads break-before (138), IsPageBreakBefore break-after (137)
+			if (BreakTypeHelper.IsPageBreak(block.GetBreakAfterType()))
 			{
 				return true;
 			}

@@ -351,7 +351,7 @@ internal class TableArea : Block, IBlockArea, IContainerArea, DepthEstimatedNode
         newInstance.bodies = new ObjectList();
 
         // The width array is copied so that changes to a clone's widths do not reach this table.
-        newInstance.columnWidths = (int[])this.columnWidths.Clone();
+        newInstance.columnWidths = this.columnWidths == null ? null : (int[])this.columnWidths.Clone();
         newInstance.lengthOfTableColumnIndices = this.lengthOfTableColumnIndices;
         TableColumnArea tableColumnClone;
         // "Deep" Cloning of columns as indexes are modified

@@ -848,6 +848,7 @@ internal class TableBody : Block, IBorderedArea, System.ICloneable, IPositionabl
                 if (force_break)
                 {
                     r1 = true;
+                    break;
                 }
             }
             else

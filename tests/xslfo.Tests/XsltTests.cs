@@ -20,7 +20,7 @@ public class XsltTests
 	}
 
 	const string Who = "<xsl:param name=\"who\" select=\"'nobody'\"/>";
-	const string Hello = "<fo:block>hello <xsl:value-of select=\"$who\"/></fo:block>";
+	const string Hello = "<fo:block>hello<xsl:text> </xsl:text><xsl:value-of select=\"$who\"/></fo:block>";
 
 	[Fact]
 	public void ParameterFromTheHashtableReachesItsXslParam()

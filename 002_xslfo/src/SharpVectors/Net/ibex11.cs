@@ -579,6 +579,12 @@ internal partial class PropertyMaker{
 				
 				property.setReadOnly(false);
 			}
+			// "inherit" is kept as it is: ResolveProperty walks up to the parent's value
+			if ("inherit".Equals(value))
+			{
+				property.setSpecifiedInBaseOnly(value);
+				return property;
+			}
 			property.setSpecified(value);
 		}
 		return property;
@@ -897,6 +903,16 @@ internal class DestinationOutlineItem : OutlineItem {
         if (optionFlags != 0)
         {
             addEntry(PdfNames.F, new PdfNumber(optionFlags));
+        }
+        if (color != null)
+        {
+            ObjectList rgb = ColorWriter.GetRgb(color);
+            if (rgb.Count == 3)
+            {
+                PdfArray c = new PdfArray();
+                foreach (float v in rgb) c.Add(new PdfNumber(v));
+                addEntry(new PdfName("C"), c);
+            }
         }
     }
 }
@@ -1403,6 +1419,8 @@ internal class PageNumberAreaFactory : FixedTextNode, FlowableNode {
 	public InlineArea make(float fontSize, RenderContext rc)
 	{
 		InlineArea box = new PageNumberArea(fontSize, rc.dua());
+		// the counter properties (counter-name ...) are not inherited: the area takes them here
+		box.CopyAllProperties(this);
 		return box;
 	}
 }
@@ -1417,6 +1435,9 @@ internal class SequenceNumberAreaFactory : FixedTextNode, FlowableNode {
 	public InlineArea make(float fontSize, RenderContext rc)
 	{
 		InlineArea box = new SequenceNumberArea(fontSize, rc.dua());
+		// the area shows the counter named by its counter-name when it is laid out
+		box.CopyAllProperties(this);
+		box.setHasDynamicContent(true);
 		return box;
 	}
 }

@@ -140,6 +140,11 @@ namespace xslfo.properties
                 case RefersToValue.ParentWidth:
                     return container == null ? 0f : getPercentageOfWidthOfParent(container).value;
                 case RefersToValue.ParentHeight:
+                    if (container != null && container.GetParent() is IFlowOwner)
+                    {
+                        // the height of the region a flow fills, as for widths
+                        return getPercentageOfHeightOfParent(container.GetParent()).value;
+                    }
                     return container == null ? 0f : getPercentageOfHeightOfParent(container).value;
             }
             if (this is FontSizeProperty)
@@ -196,7 +201,17 @@ namespace xslfo.properties
                 case PropertyType.PERCENT_TYPE:
                     {
                         float pct = parseNumber(spec);
-                        float reference = getPercentBaseMps(container);
+                        float reference;
+                        try
+                        {
+                            reference = getPercentBaseMps(container);
+                        }
+                        catch (TORBERAException e)
+                        {
+                            // a property that takes no percentage: logged, and 0 is used
+                            torbera.logging.Logger.getLogger().warning(e.Message);
+                            return 0;
+                        }
                         return (int)Math.Round(reference * pct / 100f);
                     }
                 case PropertyType.EMS_TYPE:

@@ -68,6 +68,13 @@ namespace xslfo.transform
 							context._2();
 						}
 					}
+					else
+					{
+						// the pages are not laid out yet: the text is made when the item is laid out
+						IndexCitationText text = new IndexCitationText(refIndexKey);
+						text.AdoptProperties(fo);
+						context.cyu._1(text);
+					}
 				}
 			}
 			base.end(context);
