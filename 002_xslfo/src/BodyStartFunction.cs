@@ -16,6 +16,12 @@ internal class BodyStartFunction : FunctionToken {
 	public override void evaluate(ExpressionParser parser, System.Collections.Stack operands)
 	{
 		FlowObject2 parent = parser.GetContainer();
+		// An inherited body-start() is evaluated where it was specified: the topmost ancestor that
+		// holds the same property instance. Else a nested list-block would ask its own start-indent.
+		object propId = PropertyRegistry.PropertyIdMap[parser.GetProperty().getName()];
+		while (propId != null && parent != null && parent.GetParent() != null && parent.GetParent().get((short)propId) == parser.GetProperty()) {
+			parent = parent.GetParent();
+		}
 		FlowObject2 par_st = parent;
 		while((par_st != null) && !(par_st is ListBlock)) {
 			par_st = par_st.GetParent();

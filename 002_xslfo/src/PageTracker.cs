@@ -40,6 +40,11 @@ internal partial class PageTracker
 		{
 			rc = renderContext;
 		}
+		// a custom-counter-max on this page or before waits for the final value of its counter
+		if (rc.HoldPage(logicalPage))
+		{
+			return;
+		}
 		Page page = new Page(rc, logicalPage);
 		foreach (RegionArea region in logicalPage.GetRegions())
 		{
@@ -73,6 +78,11 @@ internal partial class PageTracker
 		if (rc == null)
 		{
 			rc = renderContext;
+		}
+		foreach (PageLayout held in rc.TakeHeldPages())
+		{
+			rc.UpdateDeferredAreas();
+			AddLogicalPage(rc, held);
 		}
 		ObjectList objects = GetPageRoot(rc).CompleteRendering(rc);
 		objects.AddRange(pendingObjects);

@@ -51,4 +51,66 @@ internal partial class RenderContext {
 			AddIndexCitation((string) range[0], new TextNode2((int) range[1], page));
 		}
 	}
+
+	/** the areas whose text is made again before held pages are written: custom-counter-max and index items **/
+	private ObjectList deferredAreas = new ObjectList();
+
+	/** whether finished pages are held back: once a custom-counter-max has been laid out **/
+	private bool holdingPages = false;
+
+	/** the pages held back until the counters have their final values **/
+	private ObjectList heldPages = new ObjectList();
+
+	/// <summary>
+	/// A custom-counter-max area has been laid out: its page, and the pages after it, are written
+	/// only at the end of the document, when the counter has its final value.
+	/// </summary>
+	public void AddCounterMax(InlineArea area) {
+		this.deferredAreas.Add(area);
+		this.holdingPages = true;
+	}
+
+	/// <summary>
+	/// An area whose text depends on pages written before it (an index item): made again before
+	/// each held page is written.
+	/// </summary>
+	public void AddDeferredArea(InlineArea area) {
+		this.deferredAreas.Add(area);
+	}
+
+	/// <summary>
+	/// Holds the finished page back (true) while custom-counter-max areas wait for their value.
+	/// </summary>
+	public bool HoldPage(PageLayout page) {
+		if (!this.holdingPages) {
+			return false;
+		}
+		this.heldPages.Add(page);
+		return true;
+	}
+
+	public bool IsHoldingPages() {
+		return this.holdingPages;
+	}
+
+	/// <summary>
+	/// The held pages; pages are no longer held after this.
+	/// </summary>
+	public ObjectList TakeHeldPages() {
+		this.holdingPages = false;
+		ObjectList pages = this.heldPages;
+		this.heldPages = new ObjectList();
+		return pages;
+	}
+
+	/// <summary>
+	/// Makes the text of the deferred areas again: the final values of the counters, the pages
+	/// cited so far.
+	/// </summary>
+	public void UpdateDeferredAreas() {
+		foreach (InlineArea area in this.deferredAreas) {
+			area.updateDynamicContent(this);
+			area.calculateWidth(this, null);
+		}
+	}
 }

@@ -96,9 +96,13 @@ internal partial class SingleColumnLayout : RegionLayoutCalculator, ILayoutable
 				cut.IgnoreKeeps = true;
 				cut.FinalPass = false;
 				cut.RenderContext = rc;
+				bool first = ((FlowObject2)block).IsFirstInPage();
+				bool last = ((FlowObject2)block).IsLastInPage();
 				Block head = block.SplitBlock(cut);
 				if (head != null && !block.isEmpty())
 				{
+					// the cut is no page boundary: the part laid out keeps the edges of the block
+					((FlowObject2)head).SetPageBoundaries(first, last);
 					flow.Insert(0, block);
 					cutRest = block;
 					block = head;

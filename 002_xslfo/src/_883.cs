@@ -5,6 +5,7 @@ internal partial class _883 : AreaWriter
 {
 	public void write(Page page, object obj)
 	{
-		throw new System.NotImplementedException();
+		PositionedArea rule = (PositionedArea)obj;
+		page.AddDrawable(new LineShape(rule.area.at, rule.Left, rule.Top, rule.Right, rule.Bottom, rule.Padding, rule.dk.cul));
 	}
 }

@@ -163,14 +163,15 @@ public class ExtensionTests
 	}
 
 	[Fact]
-	public void CustomCountersNumberByNameAndTheMaximumShowsTheValueReached()
+	public void CustomCountersNumberByNameAndTheMaximumShowsTheFinalValue()
 	{
-		string fig = "<fo:block>Figure <ibex:custom-counter counter-name=\"fig\" counter-pre-increment=\"true\"/></fo:block>";
+		string fig = "<fo:block>Figure <ibex:custom-counter counter-name=\"fig\" counter-pre-increment=\"true\"/> of <ibex:custom-counter-max counter-name=\"fig\"/></fo:block>";
 		string text = PdfTestUtil.Text(PdfTestUtil.Render(Doc("", fig + fig
 			+ "<fo:block>Table <ibex:custom-counter counter-name=\"tab\" counter-initial-value=\"10\" counter-post-increment=\"true\"/></fo:block>"
 			+ "<fo:block>Table <ibex:custom-counter counter-name=\"tab\"/></fo:block>"
-			+ fig + "<fo:block>Figures: <ibex:custom-counter-max counter-name=\"fig\"/></fo:block>")));
-		Assert.Matches(@"Figure 1\s+Figure 2\s+Table 10\s+Table 11\s+Figure 3\s+Figures: 3", text);
+			+ "<fo:block break-before=\"page\" index-key=\"k\">" + fig + "</fo:block>"
+			+ "<fo:block break-before=\"page\">Keys <fo:index-item ref-index-key=\"k\"/></fo:block>")));
+		Assert.Matches(@"Figure 1 of 3\s+Figure 2 of 3\s+Table 10\s+Table 11\s+Figure 3 of 3\s+Keys 2", text);
 	}
 
 	[Fact]

@@ -1435,9 +1435,11 @@ internal class SequenceNumberAreaFactory : FixedTextNode, FlowableNode {
 	public InlineArea make(float fontSize, RenderContext rc)
 	{
 		InlineArea box = new SequenceNumberArea(fontSize, rc.dua());
-		// the area shows the counter named by its counter-name when it is laid out
+		// the area shows the counter named by its counter-name when it is laid out, and its final
+		// value when the document ends (the pages from this one on are held back till then)
 		box.CopyAllProperties(this);
 		box.setHasDynamicContent(true);
+		rc.AddCounterMax(box);
 		return box;
 	}
 }
