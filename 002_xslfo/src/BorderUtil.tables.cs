@@ -34,6 +34,21 @@ partial class BorderUtil
         return row.dk.cuj.width + row.dk._2.width;
     }
 
+    /// <summary>
+    /// Under separate borders, the block-progression border-separation of the table that holds
+    /// node: a row keeps it before its cells, the table once more after its last row. 0 under
+    /// collapsed borders or outside a table.
+    /// </summary>
+    public static int GetRowSeparation(FlowObject2 node)
+    {
+        TableArea table = node.GetListSelfOrAncestor();
+        if (table == null || !IsSeparateBorders(table))
+        {
+            return 0;
+        }
+        return GetBlockBorderSpacing(table);
+    }
+
     public static int dwt(FlowObject2 row)
     {
         return GetCollapsedBorderHeight(row);

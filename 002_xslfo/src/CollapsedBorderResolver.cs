@@ -2,8 +2,8 @@ using System.Collections;
 
 /// <summary>
 /// BorderResolver for the collapsed border model. For each side of each cell the winning border
-/// is chosen among the cell, its row, its row group and the table (on the outer edges) and the
-/// cells and rows beside it: a hidden border wins and leaves none, else the wider border, then the
+/// is chosen among the cell, its row, its row group, its columns and the table (on the outer edges)
+/// and the cells and rows beside it: a hidden border wins and leaves none, else the wider border, then the
 /// style in the order double, solid, dashed, dotted, ridge, outset, groove, inset.
 /// A border between two cells is drawn once, by the cell before or at the start of it; the other
 /// cell gets no border on that side. The row, row group and table borders are moved into the
@@ -144,6 +144,24 @@ internal partial class CollapsedBorderResolver : BorderResolver
 		return (TableCell)((Hashtable)grid[r])[c];
 	}
 
+	/// <summary>
+	/// The fo:table-column of column number c (0-based), or null.
+	/// </summary>
+	private TableColumnArea ColumnAt(int c)
+	{
+		if (fb.GetPageAncestor() != null)
+		{
+			foreach (TableColumnArea column in fb.GetPageAncestor())
+			{
+				if (column.GetExtent() == c)
+				{
+					return column;
+				}
+			}
+		}
+		return null;
+	}
+
 	private BorderCollapseState[] ResolveCell(TableCell cell, int firstRow)
 	{
 		int lastRow = System.Math.Min(rows.Count - 1, firstRow + cell.GetColumnSpan() - 1);
@@ -166,6 +184,14 @@ internal partial class CollapsedBorderResolver : BorderResolver
 		if (firstRow == 0)
 		{
 			before = Winner(before, fb.dk.cuj);
+			for (int c = firstColumn; c <= lastColumn; c++)
+			{
+				TableColumnArea column = ColumnAt(c);
+				if (column != null)
+				{
+					before = Winner(before, column.dk.cuj);
+				}
+			}
 		}
 		bool cellAbove = false;
 		for (int c = firstColumn; c <= lastColumn; c++)
@@ -188,6 +214,14 @@ internal partial class CollapsedBorderResolver : BorderResolver
 		if (lastRow == rows.Count - 1)
 		{
 			after = Winner(after, fb.dk._2);
+			for (int c = firstColumn; c <= lastColumn; c++)
+			{
+				TableColumnArea column = ColumnAt(c);
+				if (column != null)
+				{
+					after = Winner(after, column.dk._2);
+				}
+			}
 		}
 		else
 		{
@@ -211,6 +245,10 @@ internal partial class CollapsedBorderResolver : BorderResolver
 		// start: this cell and, in the first column, its rows, groups and the table; the cell
 		// before it draws the border when there is one.
 		BorderCollapseState start = cell.dk._3;
+		if (ColumnAt(firstColumn) != null)
+		{
+			start = Winner(start, ColumnAt(firstColumn).dk._3);
+		}
 		bool cellBefore = false;
 		for (int r = firstRow; r <= lastRow; r++)
 		{
@@ -232,7 +270,16 @@ internal partial class CollapsedBorderResolver : BorderResolver
 
 		// end: this cell and the cells after it; with none after it, its rows, groups and the
 		// table.
+		// the end of its last column and the start of the next column meet there too
 		BorderCollapseState end = cell.dk._4;
+		if (ColumnAt(lastColumn) != null)
+		{
+			end = Winner(end, ColumnAt(lastColumn).dk._4);
+		}
+		if (ColumnAt(lastColumn + 1) != null)
+		{
+			end = Winner(end, ColumnAt(lastColumn + 1).dk._3);
+		}
 		bool cellAfter = false;
 		for (int r = firstRow; r <= lastRow; r++)
 		{

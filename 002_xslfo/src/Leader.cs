@@ -247,6 +247,8 @@ internal class Leader : InlineArea, IInlineContent, ReducibleBox, IPositionable 
                 lds = 12;
             }
             var widthOf = font.getWidthOf(xslfo.UserAgent.LeaderDot, lds);
+            // leader-pattern-width as a length: each dot takes that much room, if wider than the dot
+            var patternWidth = "use-font-metrics".Equals(@get(150).getSpecified()) ? 0 : @get(150).getMps(this);
             var parent = GetParent();
             // The first dot is placed one dot width after the origin. The loop only adds a dot
             // when a whole dot width still fits before the end.
@@ -270,14 +272,14 @@ internal class Leader : InlineArea, IInlineContent, ReducibleBox, IPositionable 
                 }
                 // The step is the dot width scaled by the user agent spacing factor. A factor of
                 // 1.5 on a 300-wide dot gives a step of 450.
-                position += (int) (dot.area.Width*xslfo.UserAgent.LeaderDotSpacing);
+                position += System.Math.Max((int) (dot.area.Width*xslfo.UserAgent.LeaderDotSpacing), patternWidth);
             }
         }
         return dots;
     }
 
     /// <summary>
-    /// Dashed rule. Positioning matches BuildRule. Dashes are a fixed 4000 units long, separated by
+    /// Dashed (or dotted) rule. Positioning matches BuildRule. Dashes are a fixed 4000 units long, separated by
     /// equal gaps, and a partial dash that would pass the end is dropped.
     /// </summary>
     public ContentAppender GetRegionAncestor() {
@@ -312,7 +314,8 @@ internal class Leader : InlineArea, IInlineContent, ReducibleBox, IPositionable 
 
         var rule = new ContentAppender();
         if ((thickness > 0)) {
-            var dashLength = 4000;
+            // rule-style dotted: dots as long as the rule is thick, as far apart
+            var dashLength = "dotted".Equals(@get(152).getSpecified()) ? thickness : 4000;
             var segmentStart = start;
             var segmentEnd = start;
             segmentEnd.X += (dashLength);

@@ -34,6 +34,15 @@ internal class LeaderHandler : FoNodeHandler
             global::torbera.logging.Logger.getLogger().warning("Found a fo:leader element outside a fo:block element ");
         }
 
+        // the content is left out with the pattern it was for: the element is consumed whole
+        if ("use-content".Equals(patternValue))
+        {
+            context.Reader.MoveToElement();
+            context.Reader.ReadOuterXml();
+            context.ContentConsumed = true;
+            return;
+        }
+
         // register the leader as the current placeholder
         context._1((FlowObject2)leader);
     }

@@ -642,6 +642,12 @@ internal partial class PageContext
 		public void visit(FlowObject2 target)
 		{
 			target.updateContainedMarkers(pageNumber);
+			// a table piece placed on this page keeps the markers of its rows for the
+			// retrieve-table-markers of the pieces that follow
+			if (target is IFootnoteHolder)
+			{
+				((IFootnoteHolder)target).finalCommit();
+			}
 		}
 	}
 }

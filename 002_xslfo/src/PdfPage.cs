@@ -4,7 +4,7 @@ using xslfo.collections;
 /// <summary>
 /// A page that gives itself and its children numbers only when first rendered.
 /// </summary>
-internal class PdfPage : PdfContentObject, IFontUser, IPdfResource {
+internal partial class PdfPage : PdfContentObject, IFontUser, IPdfResource {
   private int majorVersion = 1;
   private int minorVersion = 1;
   private bool writtenToFile;

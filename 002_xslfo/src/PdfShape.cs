@@ -124,6 +124,11 @@ internal partial class PdfShape : IDrawable, IRenderable
 		return fontSize;
 	}
 
+	public FontInfo GetFontInfo()
+	{
+		return fontInfo;
+	}
+
 	public int GetKind()
 	{
 		return kind;

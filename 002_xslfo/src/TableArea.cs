@@ -158,14 +158,15 @@ internal class TableArea : Block, IBlockArea, IContainerArea, DepthEstimatedNode
 
         bool haveSplitHeader = false;
         bool haveSplitFooter = false;
-        int bodyBPD = context.bn - context.bo; // The big picture
+        int bodyBPD = context.bn - context.bo - BorderUtil.GetRowSeparation(this); // The big picture
 
         if (tableHeader != null)
         {
             bodyBPD -= tableHeader.area.aq;
             // assume that subsequent elements on subsequent page will overflow
             // this means we'll generate a header on subsequent pages
-            if (context._4)
+            // A header that retrieves table markers gets a copy of its own for this page.
+            if (context._4 || tableHeader.IsPlacedInFlow())
             {
                 haveSplitHeader = true;
             }
@@ -174,6 +175,10 @@ internal class TableArea : Block, IBlockArea, IContainerArea, DepthEstimatedNode
         if (tableFooter != null && !shouldTableFooterBeInPlaceHolderArea())
         {
             bodyBPD -= tableFooter.area.aq;
+        }
+        if (tableFooter != null && tableFooter.IsPlacedInFlow())
+        {
+            haveSplitFooter = true;
         }
 
         bool haveCell = false;
@@ -642,12 +647,15 @@ internal class TableArea : Block, IBlockArea, IContainerArea, DepthEstimatedNode
     /// <param name="pc"></param>
     public void beforePositioningChildBlocks(RenderContext pc)
     {
+        // A copied header or footer retrieves its markers from this table piece.
         if (tableHeader != null)
         {
+            tableHeader.setParent(this);
             tableHeader.RecalcIfUnlocked(pc);
         }
         if (tableFooter != null)
         {
+            tableFooter.setParent(this);
             tableFooter.RecalcIfUnlocked(pc);
         }
     }
@@ -987,6 +995,8 @@ internal class TableArea : Block, IBlockArea, IContainerArea, DepthEstimatedNode
         {
             area.aq += tableFooter.area.aq;
         }
+        // the separation after the last row
+        area.aq += BorderUtil.GetRowSeparation(this);
         this.ApplyMinimumBlockHeight(rc);
     }
 

@@ -41,7 +41,18 @@ internal abstract class TableHeaderOrFooter : TableBody, System.ICloneable {
 
     public override object Clone()
     {
-        return base.Clone();
+        TableHeaderOrFooter copy = (TableHeaderOrFooter)base.Clone();
+        // The copy's rows are copies too: it takes out its own marker rows, those at the places
+        // of this one's.
+        copy.markerRows = new ObjectList();
+        for (int i = 0; i < GetRowGroup().GetRowCount() && i < copy.GetRowGroup().GetRowCount(); i++)
+        {
+            if (markerRows.Contains(GetRowGroup().GetRow(i)))
+            {
+                copy.markerRows._1(copy.GetRowGroup().GetRow(i));
+            }
+        }
+        return copy;
     }
 
     public bool IsPlacedInFlow()
@@ -168,7 +179,9 @@ internal abstract class TableHeaderOrFooter : TableBody, System.ICloneable {
                     foreach (ExtentTracker tmp in possibleMarkers)
                     {
                         string fname = tmp.@get(168).getSpecified();
-                        if (nro.Equals(fname))
+                        // A header takes, beyond the page scope, only markers already placed on a
+                        // page: the rows that follow it have not ended yet.
+                        if (nro.Equals(fname) && (!(this is TableHeader) || "page".Equals(spos) || tmp.StartsAtOrBefore(rc.dua().dqk())))
                         {
                             foundMarker = tmp;
                         }

@@ -177,7 +177,7 @@ internal partial class TableRow : Block, System.ICloneable, HorizontalContainer,
         }
         // Each cell is stretched to the row height minus the collapsed border height and the row's
         // own block extent. For example, 1000 - 40 - 60 gives 960 for every cell.
-        System.Int32 cellHeight = area.height - borderHeight - this.GetTotalBlockExtent();
+        System.Int32 cellHeight = area.height - borderHeight - this.GetTotalBlockExtent() - BorderUtil.GetRowSeparation(this);
         foreach (TableCell cell in this.cells)
         {
             cell.ExpandDimension(dk.cuh, cellHeight);
@@ -358,7 +358,8 @@ internal partial class TableRow : Block, System.ICloneable, HorizontalContainer,
                 }
             }
             // spannedHeight is the sum of the effective row heights starting at this one
-            BorderUtil.IsCollapsed(this);
+            // Under separate borders the cell starts below the separation of its first row.
+            spannedHeight -= BorderUtil.GetRowSeparation(this);
             System.Int32 adjustment = cell.GetBpdAdjustment();
             System.Int32 cellHeight = cell.area.height - adjustment;
             // For example, a cell 900 high with an adjustment of 100 over rows totalling 700
@@ -568,7 +569,7 @@ internal partial class TableRow : Block, System.ICloneable, HorizontalContainer,
         }
         else
         {
-            area.height = area.height + this.GetTotalBlockExtent();
+            area.height = area.height + this.GetTotalBlockExtent() + BorderUtil.GetRowSeparation(this);
         }
         if (this.cells.Count > 0)
         {

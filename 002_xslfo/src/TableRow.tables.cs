@@ -22,7 +22,7 @@ internal partial class TableRow
 		}
 		foreach (TableCell cell in this.cells)
 		{
-			RegionLayoutCalculator._1(pc, dk.cuh, controllingReferenceArea, (FlowObject2)this, cell, 0, 1);
+			RegionLayoutCalculator._1(pc, dk.cuh, controllingReferenceArea, (FlowObject2)this, cell, BorderUtil.GetRowSeparation(this), 1);
 			if (widths != null && widths.Length > 0)
 			{
 				int first = System.Math.Min(System.Math.Max(0, (int)cell.GetRowIndex()), widths.Length - 1);

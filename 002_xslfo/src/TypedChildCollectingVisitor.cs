@@ -9,7 +9,7 @@ internal class TypedChildCollectingVisitor : AreaVisitor, IFlowVisitor
 
 	public void visit(FlowObject2 target)
 	{
-		if (target is TableRow)
+		if (target is TableRow || target is TableCell)
 		{
 			ObjectList markers = target.GetMarkers();
 			if (markers != null)

@@ -164,6 +164,12 @@ internal partial class _13 {
 		if (shape == null) return null;
 		float w = shape.GetWidth() / 1000f;
 		float h = shape.GetHeight() / 1000f;
+		FontInfo font = shape.GetFontInfo();
+		if (font != null) {
+			// the origin is on the baseline: the box runs from the descender to the ascender
+			float size = shape.GetFontSize() / 1000f;
+			return new float[] { shape.ctc, shape.ctd + font.getDescender() * size, shape.ctc + w, shape.ctd + font.getAscender() * size };
+		}
 		return new float[] { shape.ctc, shape.ctd - h, shape.ctc + w, shape.ctd };
 	}
 }

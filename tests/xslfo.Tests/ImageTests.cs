@@ -209,15 +209,39 @@ public class ImageTests : IDisposable
 	[Fact]
 	public void SvgInInstreamForeignObjectIsDrawnAtTheSizeAsked()
 	{
-		string svg = "<svg xmlns=\"http://www.w3.org/2000/svg\" {0}><rect x=\"0\" y=\"0\" width=\"100\" height=\"50\" fill=\"{1}\"/></svg>";
+		string svg = "<svg xmlns=\"http://www.w3.org/2000/svg\" {0}><rect x=\"0\" y=\"0\" width=\"100\" height=\"50\" {1}/></svg>";
 		byte[] pdf = PdfTestUtil.Render(PdfTestUtil.Doc("<fo:block>a <fo:instream-foreign-object content-width=\"50pt\">"
-			+ string.Format(svg, "width=\"100\" height=\"50\"", "red") + "</fo:instream-foreign-object></fo:block><fo:block>b <fo:instream-foreign-object>"
-			+ string.Format(svg, "width=\"2in\" height=\"1in\" viewBox=\"0 0 100 50\"", "blue") + "</fo:instream-foreign-object></fo:block>"));
+			+ string.Format(svg, "width=\"100\" height=\"50\"", "fill=\"red\"") + "</fo:instream-foreign-object></fo:block><fo:block>b <fo:instream-foreign-object>"
+			+ string.Format(svg, "width=\"2in\" height=\"1in\" viewBox=\"0 0 100 50\"", "fill=\"blue\" opacity=\"0.9\"") + "</fo:instream-foreign-object></fo:block>"));
 		int[] red = ColourBox(pdf, 255, 0, 0);
 		int[] blue = ColourBox(pdf, 0, 0, 255);
 		AssertSize(red, 50, 25);
 		AssertSize(blue, 144, 72);
 		Assert.True(blue[1] >= red[3], "the second line does not make room for the first drawing");
+		// drawn as vector forms: no raster image in the file
+		Assert.Empty(ImageList(pdf));
+	}
+
+	[Fact]
+	public void SvgStrokesTransformsClipsAndAlphaBecomePdfOperators()
+	{
+		byte[] pdf = PdfTestUtil.Render(PdfTestUtil.Doc("<fo:block><fo:instream-foreign-object><svg xmlns=\"http://www.w3.org/2000/svg\" width=\"96\" height=\"96\">"
+			+ "<defs><clipPath id=\"c\"><rect width=\"96\" height=\"48\"/></clipPath></defs>"
+			+ "<g transform=\"translate(48 0)\" clip-path=\"url(#c)\"><rect width=\"48\" height=\"96\" fill=\"lime\"/></g>"
+			+ "<line x1=\"0\" y1=\"90\" x2=\"96\" y2=\"90\" stroke=\"black\" stroke-width=\"4\" stroke-dasharray=\"10 5\" stroke-linecap=\"round\"/>"
+			+ "<circle cx=\"24\" cy=\"24\" r=\"20\" fill=\"blue\" opacity=\"0.5\"/></svg></fo:instream-foreign-object></fo:block>"));
+		// 96px are 72pt: the green half is clipped to the top half and moved right by half the width
+		int[] green = ColourBox(pdf, 0, 255, 0);
+		AssertSize(green, 36, 36);
+		Assert.Equal(36, green[0] - 20);
+		Assert.True(ColourBox(pdf, 0, 0, 0)[1] >= green[3] + 25, "the dashed line at y 90px is not below the green half");
+		string form = PdfTestUtil.Streams(pdf).Single(s => s.Contains(" re W n"));
+		Assert.Contains("1 0 0 1 48 0 cm", form);
+		Assert.Contains("4 w 1 J", form);
+		Assert.Contains("[10 5 ] 0 d", form);
+		Assert.Contains("/ca128 gs", form);
+		Assert.Contains("/ExtGState << /ca128 << /ca 0.502 >> >>", PdfTestUtil.Latin1(pdf));
+		Assert.Empty(ImageList(pdf));
 	}
 
 	[Fact]
