@@ -162,6 +162,16 @@ internal abstract class TableHeaderOrFooter : TableBody, System.ICloneable {
             {
                 possibleMarkers = tgbClone;
             }
+            // Only markers of the retrieved class count, for the first and last positions too.
+            ObjectList namedMarkers = new ObjectList();
+            foreach (ExtentTracker tmp in possibleMarkers)
+            {
+                if (nro.Equals(tmp.@get(168).getSpecified()))
+                {
+                    namedMarkers._1(tmp);
+                }
+            }
+            possibleMarkers = namedMarkers;
             if (possibleMarkers != null && possibleMarkers.dmj() > 0)
             {
                 if ("last-starting-within-table".Equals(pb))

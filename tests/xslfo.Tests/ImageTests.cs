@@ -212,11 +212,16 @@ public class ImageTests : IDisposable
 		string svg = "<svg xmlns=\"http://www.w3.org/2000/svg\" {0}><rect x=\"0\" y=\"0\" width=\"100\" height=\"50\" {1}/></svg>";
 		byte[] pdf = PdfTestUtil.Render(PdfTestUtil.Doc("<fo:block>a <fo:instream-foreign-object content-width=\"50pt\">"
 			+ string.Format(svg, "width=\"100\" height=\"50\"", "fill=\"red\"") + "</fo:instream-foreign-object></fo:block><fo:block>b <fo:instream-foreign-object>"
-			+ string.Format(svg, "width=\"2in\" height=\"1in\" viewBox=\"0 0 100 50\"", "fill=\"blue\" opacity=\"0.9\"") + "</fo:instream-foreign-object></fo:block>"));
+			+ string.Format(svg, "width=\"2in\" height=\"1in\" viewBox=\"0 0 100 50\"", "fill=\"blue\" opacity=\"0.9\"") + "</fo:instream-foreign-object></fo:block><fo:block>c <fo:instream-foreign-object>"
+			+ string.Format(svg, "width=\"100\" height=\"50\"", "fill=\"yellow\"") + "</fo:instream-foreign-object></fo:block><fo:block>d <fo:instream-foreign-object dpi=\"72\">"
+			+ string.Format(svg, "width=\"100\" height=\"50\"", "fill=\"lime\"") + "</fo:instream-foreign-object></fo:block>"));
 		int[] red = ColourBox(pdf, 255, 0, 0);
 		int[] blue = ColourBox(pdf, 0, 0, 255);
 		AssertSize(red, 50, 25);
 		AssertSize(blue, 144, 72);
+		// px are 96 to the inch, or dpi to the inch when the dpi property is given
+		AssertSize(ColourBox(pdf, 255, 255, 0), 75, 37);
+		AssertSize(ColourBox(pdf, 0, 255, 0), 100, 50);
 		Assert.True(blue[1] >= red[3], "the second line does not make room for the first drawing");
 		// drawn as vector forms: no raster image in the file
 		Assert.Empty(ImageList(pdf));

@@ -131,7 +131,8 @@ public class TableTests
 		string body = "";
 		for (int i = 1; i <= 20; i++)
 		{
-			body += Row("<fo:table-cell><fo:marker marker-class-name=\"c\">" + Row(Cell("m" + i)) + "</fo:marker><fo:block>row" + i + "</fo:block></fo:table-cell>");
+			body += Row("<fo:table-cell><fo:marker marker-class-name=\"other\">" + Row(Cell("other")) + "</fo:marker><fo:marker marker-class-name=\"c\">"
+				+ Row(Cell("m" + i)) + "</fo:marker><fo:block>row" + i + "</fo:block></fo:table-cell>");
 		}
 		byte[] pdf = Render("<fo:table><fo:table-column column-width=\"100pt\"/><fo:table-header>" + Row(Cell("HEAD"))
 			+ "<fo:retrieve-table-marker retrieve-class-name=\"c\" retrieve-position-within-table=\"first-starting-within-table\" retrieve-boundary-within-table=\"page\"/>"
@@ -152,6 +153,7 @@ public class TableTests
 			first = last + 1;
 		}
 		Assert.Equal(21, first);
+		Assert.DoesNotContain("other", string.Join("", pages));
 	}
 
 	[Fact]
