@@ -39,13 +39,21 @@ internal partial class BackgroundRenderer
 		int right = Width(BorderRenderer.Side(this.owner, BorderSide.End, this.traits._4));
 		int top = Width(BorderRenderer.Side(this.owner, BorderSide.Before, this.traits.cuj));
 		int bottom = Width(BorderRenderer.Side(this.owner, BorderSide.After, this.traits._2));
-		int w = box.ao - left - right;
-		int h = box.aq - top - bottom;
+		int width = box.ao;
+		int height = box.aq;
+		// an area turned by 90 or 270 degrees has its inline size (ao) down the page
+		if ((int)this.traits.cuh == 90 || (int)this.traits.cuh == 270)
+		{
+			width = box.aq;
+			height = box.ao;
+		}
+		int w = width - left - right;
+		int h = height - top - bottom;
 		if (w <= 0 || h <= 0)
 		{
 			return;
 		}
-		this.append.Append(new BorderRenderer.FilledRect(box._5 + left, box._6 - box.aq + bottom, w, h, color));
+		this.append.Append(new BorderRenderer.FilledRect(box._5 + left, box._6 - height + bottom, w, h, color));
 	}
 
 	public void _1(AreaBox box, bool backgroundOnly)

@@ -591,8 +591,6 @@ internal abstract partial class Block : FlowObject2, IBorderedArea, IAreaNode, D
 		}
 		area.an.X = area.an.X + shift;
 		area.X = area.X + shift;
-		SpaceResolver spacing = new SpaceResolver();
-		positionChildBlocks(pc, referenceArea, this.ResetCachedMetrics(), IsOverflowClipped(), spacing);
 		if (yProperty.isAuto())
 		{
 			area.Y = container.Y;
@@ -602,6 +600,8 @@ internal abstract partial class Block : FlowObject2, IBorderedArea, IAreaNode, D
 			area.Y = container.Y - yProperty.getMps(this);
 		}
 		area.an.Y = area.Y - this.GetSpaceBeforeTotal();
+		SpaceResolver spacing = new SpaceResolver();
+		positionChildBlocks(pc, referenceArea, this.ResetCachedMetrics(), IsOverflowClipped(), spacing);
 		base.RecalcIfUnlocked(pc.RenderContext);
 	}
 

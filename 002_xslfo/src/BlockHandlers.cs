@@ -21,21 +21,13 @@ internal class _110 : BlockElementHandler
 }
 
 /// <summary>
-/// fo:float: the float is attached to its nearest flow by a FlowChildAttacher, so it is laid out
-/// as a block of its own.
+/// fo:float: a FloatBlock, attached to the block it stands in like any block; CompositeBlock
+/// places it (PlaceFloat) and lays the content beside it out again (ApplyFloatIntrusions).
 /// </summary>
 internal class _117 : BlockElementHandler
 {
 	protected override Block makeBlock()
 	{
-		AttachableBlock block = new AttachableBlock();
-		block.SetChildAttacher(new FlowChildAttacher());
-		return block;
-	}
-
-	public override bool attachChildObjectToParent(LayoutContext context, Block block)
-	{
-		AttachableBlock attachable = (AttachableBlock)block;
-		return attachable.GetChildAttacher().attachChildObjectToParent(context, attachable);
+		return new FloatBlock();
 	}
 }

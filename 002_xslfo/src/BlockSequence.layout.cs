@@ -49,8 +49,8 @@ abstract partial class BlockSequence {
 			flow.Prepend(rest);
 			return true;
 		}
-		// IsPageBreakBefore reads break-after (137), GetBreakAfterType break-before (138)
-		return block.IsPageBreakBefore();
+		// break-after (137): page, odd-page or even-page
+		return BreakTypeHelper.IsPageBreak(PageContext.GetPageBreakAfter(block));
 	}
 
 	/// <summary>

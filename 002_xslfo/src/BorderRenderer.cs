@@ -47,6 +47,12 @@ internal partial class BorderRenderer
 		int top = box._6;
 		int w = box.ao;
 		int h = box.aq;
+		// an area turned by 90 or 270 degrees has its inline size (ao) down the page
+		if ((int)this.traits.cuh == 90 || (int)this.traits.cuh == 270)
+		{
+			w = box.aq;
+			h = box.ao;
+		}
 		if (w <= 0 || h <= 0)
 		{
 			return;

@@ -919,6 +919,7 @@ internal partial class CompositeBlock : Block, ContainerNode, ICompositeArea, IT
 					spacing.ApplySpaceAfter(pc.renderContext, newSpacing, block);
 					// Absolutely positioned children use no flow space and never overflow.
 					if (block.isAbsolutelyPositioned()) {
+						block.PositionAbsolutely(pc, refArea);
 						children.Add(child);
 					}
 					else {

@@ -48,11 +48,30 @@ partial class OverflowAwareSequence
 		while (pending.Size() > 0)
 		{
 			Block block = (Block)pending.RemoveFirst();
+			// break-before="column" (GetColumnBreakAfter reads break-before, 138): the block starts
+			// the next column, or the next page after the last column
+			if (previous != null && block.GetColumnBreakAfter() == BreakType.Column)
+			{
+				if (column + 1 >= columnCount)
+				{
+					pending.Prepend(block);
+					pageBreak = true;
+					break;
+				}
+				column++;
+				used = 0;
+				previous = null;
+				reference = SelectColumn(region, multi, column);
+			}
 			block.setParent(this);
 			LayOut(pc, rc, orientation, reference, spacing, previous, block, used);
 			int extent = block.area._10 + block.area.aq;
 			if (used + extent <= limit || block.isAbsolutelyPositioned())
 			{
+				if (block.isAbsolutelyPositioned())
+				{
+					block.PositionAbsolutely(pc, region);
+				}
 				Place(block, column, columns);
 				if (!block.isAbsolutelyPositioned())
 				{
@@ -60,6 +79,19 @@ partial class OverflowAwareSequence
 					previous = block;
 				}
 				deepest = System.Math.Max(deepest, used);
+				// break-after="column" (GetColumnBreakBefore reads break-after, 137)
+				if (pending.Size() > 0 && block.GetColumnBreakBefore() == BreakType.Column)
+				{
+					if (column + 1 >= columnCount)
+					{
+						pageBreak = true;
+						break;
+					}
+					column++;
+					used = 0;
+					previous = null;
+					reference = SelectColumn(region, multi, column);
+				}
 				continue;
 			}
 

@@ -72,6 +72,43 @@ internal partial class PageContext
 	/// </summary>
 	private int pagesInSequence = 0;
 
+	/// <summary>
+	/// the simple-page-master of the current page
+	/// </summary>
+	private string currentMasterName;
+
+	/// <summary>
+	/// the next page is added without content (blank-or-not-blank="blank")
+	/// </summary>
+	private bool nextPageBlank = false;
+
+	/// <summary>
+	/// the page sequence is ending: a page whose flow is all placed is its last page
+	/// </summary>
+	private bool sequenceEnding = false;
+
+	/// <summary>
+	/// force-page-count of the page sequence that is ending
+	/// </summary>
+	private string endingForcePageCount;
+
+	/// <summary>
+	/// OddPage or EvenPage: the next page with content must have an odd or even number (a break
+	/// to an odd or even page); a blank page comes first when it would not
+	/// </summary>
+	private BreakType pageParity = BreakType.Auto;
+
+	/// <summary>
+	/// the pages and the force-page-count of the page sequence ended last
+	/// </summary>
+	private int previousSequencePages = 0;
+	private string previousForcePageCount;
+
+	/// <summary>
+	/// the blank page before a break to an odd or even page is being made
+	/// </summary>
+	private bool makingParityPage = false;
+
 	public PageContext()
 	{
 	}
@@ -122,29 +159,49 @@ internal partial class PageContext
 		{
 			return;
 		}
+		PageSequence previous = lastPageSequence;
 		lastPageSequence = sequence;
 		pagesInSequence = 0;
 		if (sequence.HasSpecifiedProperty(184))
 		{
 			string initial = sequence.@get(184).getSpecified();
 			int number;
+			int first = 0;
 			if ("auto-odd".Equals(initial))
 			{
-				if ((logicalPageNumber + 1) % 2 == 0)
+				first = logicalPageNumber + 1;
+				if (first % 2 == 0)
 				{
-					logicalPageNumber++;
+					first++;
 				}
 			}
 			else if ("auto-even".Equals(initial))
 			{
-				if ((logicalPageNumber + 1) % 2 != 0)
+				first = logicalPageNumber + 1;
+				if (first % 2 != 0)
 				{
-					logicalPageNumber++;
+					first++;
 				}
 			}
 			else if (initial != null && int.TryParse(initial.Trim(), out number))
 			{
-				logicalPageNumber = number - 1;
+				first = number;
+			}
+			// force-page-count="auto" of the sequence before: it ends on an even page when this
+			// one starts on an odd one and the other way round, with a blank page of its own
+			if (first > 0 && previous != null && previousSequencePages > 0 && logicalPageNumber % 2 == first % 2
+				&& (previousForcePageCount == null || "auto".Equals(previousForcePageCount)))
+			{
+				currentPageSequence = previous;
+				nextPageBlank = true;
+				GetOrStartPage();
+				FinishPage(xmlContext);
+				currentPageSequence = sequence;
+				pagesInSequence = 0;
+			}
+			if (first > 0)
+			{
+				logicalPageNumber = first - 1;
 			}
 		}
 	}
@@ -232,20 +289,34 @@ internal partial class PageContext
 		{
 			xmlContext = ctx;
 		}
-		FlushPages(xmlContext);
-		PageSequence sequence = currentPageSequence;
-		// a flow without blocks still makes one page (with its static content)
-		if (pagesInSequence == 0 && sequence != null && sequence.GetFlowCount() > 0)
+		sequenceEnding = true;
+		endingForcePageCount = forcePageCount;
+		try
 		{
-			GetOrStartPage();
-			FinishPage(xmlContext);
+			FlushPages(xmlContext);
+			PageSequence sequence = currentPageSequence;
+			// a flow without blocks still makes one page (with its static content)
+			if (pagesInSequence == 0 && sequence != null && sequence.GetFlowCount() > 0)
+			{
+				GetOrStartPage();
+				FinishPage(xmlContext);
+			}
+			if (pagesInSequence > 0 && NeedsBlankPage(forcePageCount))
+			{
+				nextPageBlank = true;
+				GetOrStartPage();
+				FinishPage(xmlContext);
+			}
 		}
-		if (pagesInSequence > 0 && NeedsBlankPage(forcePageCount))
+		finally
 		{
-			GetOrStartPage();
-			FinishPage(xmlContext);
+			sequenceEnding = false;
+			endingForcePageCount = null;
 		}
+		previousSequencePages = pagesInSequence;
+		previousForcePageCount = forcePageCount;
 		pagesInSequence = 0;
+		pageParity = BreakType.Auto;
 		placedOpenBlocks.Clear();
 	}
 
@@ -289,6 +360,11 @@ internal partial class PageContext
 	/// force-page-count: whether one more (blank) page is needed at the end of the page sequence
 	/// </summary>
 	private bool NeedsBlankPage(string forcePageCount)
+	{
+		return NeedsBlankPage(forcePageCount, pagesInSequence);
+	}
+
+	private bool NeedsBlankPage(string forcePageCount, int pagesInSequence)
 	{
 		if (forcePageCount == null)
 		{
@@ -405,18 +481,36 @@ internal partial class PageContext
 		{
 			throw new TORBERAException("a page is needed outside of a fo:page-sequence");
 		}
+		// a break to an odd (even) page that would come on an even (odd) one: a blank page first
+		BreakType parity = pageParity;
+		pageParity = BreakType.Auto;
+		if ((parity == BreakType.OddPage && (logicalPageNumber + 1) % 2 == 0) || (parity == BreakType.EvenPage && (logicalPageNumber + 1) % 2 != 0))
+		{
+			ObjectList blocks = carriedBlocks;
+			ObjectList footnotes = carriedFootnotes;
+			carriedBlocks = new ObjectList();
+			carriedFootnotes = new ObjectList();
+			nextPageBlank = true;
+			makingParityPage = true;
+			try
+			{
+				StartPage();
+				FinishPage(xmlContext);
+			}
+			finally
+			{
+				makingParityPage = false;
+			}
+			carriedBlocks = blocks;
+			carriedFootnotes = footnotes;
+		}
 		logicalPageNumber++;
 		physicalPageNumber++;
-		string masterName = GetMasterName(sequence, logicalPageNumber % 2 != 0);
-		PageLayout page = new PageLayout(renderContext, logicalPageNumber, physicalPageNumber, false);
-		page.SetPageSequence(sequence);
-		page.LoadPageSequence(masterName);
-		// the regions hang under the content area, which hangs under the page, which hangs under
-		// the page sequence: areas laid out in a region find their page and their region by
-		// walking up their parents
-		page.setParent(sequence);
-		page.GetContentArea().setParent(page);
-		currentPage = page;
+		bool blank = nextPageBlank;
+		nextPageBlank = false;
+		currentMasterName = GetMasterName(sequence, logicalPageNumber % 2 != 0, blank);
+		currentPage = CreatePage(sequence, currentMasterName);
+		PageLayout page = currentPage;
 
 		if (carriedFootnotes.Count > 0)
 		{
@@ -446,13 +540,13 @@ internal partial class PageContext
 	/// the simple-page-master of the next page: the master the page sequence names, or the one its
 	/// page-sequence-master picks for a page with an odd or even number
 	/// </summary>
-	private string GetMasterName(PageSequence sequence, bool odd)
+	private string GetMasterName(PageSequence sequence, bool odd, bool blank)
 	{
 		NamedElement master = sequence.GetCurrentMaster();
 		string name = null;
 		if (master is PageMasterDefinition)
 		{
-			name = ((PageMasterDefinition)master)._1(odd);
+			name = ((PageMasterDefinition)master)._1(odd, blank);
 		}
 		else if (master != null)
 		{
@@ -484,21 +578,9 @@ internal partial class PageContext
 		bool hadBlocks = body != null && !body.IsEmpty();
 		int countBefore = hadBlocks ? body.getTopLevelBlocks().Count : 0;
 		int depthBefore = hadBlocks ? GetEstimatedDepth(body.getTopLevelBlocks()) : 0;
-		// MultiColumnLayout does not ready the blocks nor collect their footnotes itself
-		// (SingleColumnLayout does)
-		if (hadBlocks && body is MultiColumnRegion && body.getColumnCount() > 1)
+		if (hadBlocks)
 		{
-			ObjectList footnotes = new ObjectList();
-			foreach (Block block in body.getTopLevelBlocks())
-			{
-				SingleColumnLayout.PrepareBlock(renderContext, block, body.dk.cuh);
-				block.getNestedFootnotes(footnotes);
-			}
-			// the footnotes of the blocks; FootnoteLayouter keeps those cited on the page
-			if (footnotes.Count > 0)
-			{
-				SingleColumnLayout.AddFootnotes(body.getFootnoteRegion(), footnotes);
-			}
+			PrepareColumns(body);
 		}
 
 		// while the page is laid out and written, the flow hangs under the body region
@@ -520,7 +602,7 @@ internal partial class PageContext
 		}
 		try
 		{
-			LayOutPage(ctx, page, overflow, deferredFootnotes);
+			LayOutPage(ctx, page, overflow, deferredFootnotes, flow, !hadBlocks);
 		}
 		finally
 		{
@@ -533,6 +615,15 @@ internal partial class PageContext
 		currentPage = null;
 		carriedBlocks.AddRange(overflow);
 		carriedFootnotes.AddRange(deferredFootnotes);
+		// a break to an odd or even page: before the first block left, or after the last placed
+		if (carriedBlocks.Count > 0 && IsParityBreak(GetBreakBefore((Block)carriedBlocks[0])))
+		{
+			pageParity = GetBreakBefore((Block)carriedBlocks[0]);
+		}
+		else if (hadBlocks && !body.IsEmpty() && IsParityBreak(GetPageBreakAfter((Block)body.getTopLevelBlocks().Last())))
+		{
+			pageParity = GetPageBreakAfter((Block)body.getTopLevelBlocks().Last());
+		}
 
 		bool placed = !hadBlocks || !body.IsEmpty();
 		if (placed && overflow.Count >= countBefore && GetEstimatedDepth(overflow) >= depthBefore)
@@ -546,12 +637,48 @@ internal partial class PageContext
 	/// Lays out the body (its overflow and deferred footnotes go to the lists), records the
 	/// markers of the page, lays out the static content and hands the page on.
 	/// </summary>
-	private void LayOutPage(LayoutContext ctx, PageLayout page, ObjectList overflow, ObjectList deferredFootnotes)
+	private void LayOutPage(LayoutContext ctx, PageLayout page, ObjectList overflow, ObjectList deferredFootnotes, Flow flow, bool blank)
 	{
 		footnoteLayouter.LayoutFlow(ctx, page, overflow, deferredFootnotes);
 
+		// the last page of the page sequence: its blocks are laid out again on the master a
+		// page-position="last" alternative names for it
+		NamedElement sequenceMaster = page.GetPageSequence() != null ? page.GetPageSequence().GetCurrentMaster() : null;
+		if (sequenceEnding && !makingParityPage && overflow.Count == 0 && deferredFootnotes.Count == 0 && carriedBlocks.Count == 0
+			&& sequenceMaster is PageMasterDefinition && !NeedsBlankPage(endingForcePageCount, pagesInSequence + 1))
+		{
+			string lastName = ((PageMasterDefinition)sequenceMaster).GetLastPageMaster(page.GetLogicalPageNumber() % 2 != 0, blank);
+			if (lastName != null && !lastName.Equals(currentMasterName))
+			{
+				PageLayout last = CreatePage(page.GetPageSequence(), lastName);
+				RegionArea oldBody = page.GetBodyRegionOrNull();
+				RegionArea newBody = last.GetBodyRegionOrNull();
+				if (oldBody != null && newBody != null && !oldBody.IsEmpty())
+				{
+					foreach (Block block in new ObjectList(oldBody.getTopLevelBlocks()))
+					{
+						newBody.AddBlock(block);
+					}
+					// the footnotes carried to this page from the one before
+					if (oldBody.getFootnoteRegion() != null && newBody.getFootnoteRegion() != null)
+					{
+						SingleColumnLayout.AddFootnotes(newBody.getFootnoteRegion(), oldBody.getFootnoteRegion().getTopLevelBlocks());
+					}
+					PrepareColumns(newBody);
+					if (flow != null)
+					{
+						flow.setParent(newBody);
+					}
+				}
+				currentMasterName = lastName;
+				page = last;
+				currentPage = last;
+				footnoteLayouter.LayoutFlow(ctx, page, overflow, deferredFootnotes);
+			}
+		}
+
 		// markers on this page, for the retrieve-markers of the static content
-		MarkerPageRecorder markers = new MarkerPageRecorder(page.GetLogicalPageNumber());
+		MarkerPageRecorder markers = new MarkerPageRecorder(page.GetLogicalPageNumber(), renderContext);
 		foreach (RegionArea region in page.GetRegions())
 		{
 			region.accept(markers);
@@ -566,6 +693,98 @@ internal partial class PageContext
 			destination.addLogicalPageImpl(page);
 		}
 		renderContext.dtp().IncrementPageCount();
+	}
+
+	/// <summary>
+	/// A page for the next page numbers, from the named master.
+	/// </summary>
+	private PageLayout CreatePage(PageSequence sequence, string masterName)
+	{
+		PageLayout page = new PageLayout(renderContext, logicalPageNumber, physicalPageNumber, false);
+		page.SetPageSequence(sequence);
+		page.LoadPageSequence(masterName);
+		// the regions hang under the content area, which hangs under the page, which hangs under
+		// the page sequence: areas laid out in a region find their page and their region by
+		// walking up their parents
+		page.setParent(sequence);
+		page.GetContentArea().setParent(page);
+		return page;
+	}
+
+	/// <summary>
+	/// MultiColumnLayout does not ready the blocks nor collect their footnotes itself
+	/// (SingleColumnLayout does)
+	/// </summary>
+	private void PrepareColumns(RegionArea body)
+	{
+		if (body is MultiColumnRegion && body.getColumnCount() > 1)
+		{
+			ObjectList footnotes = new ObjectList();
+			foreach (Block block in body.getTopLevelBlocks())
+			{
+				SingleColumnLayout.PrepareBlock(renderContext, block, body.dk.cuh);
+				block.getNestedFootnotes(footnotes);
+			}
+			// the footnotes of the blocks; FootnoteLayouter keeps those cited on the page
+			if (footnotes.Count > 0)
+			{
+				SingleColumnLayout.AddFootnotes(body.getFootnoteRegion(), footnotes);
+			}
+		}
+	}
+
+	private static bool IsParityBreak(BreakType type)
+	{
+		return type == BreakType.OddPage || type == BreakType.EvenPage;
+	}
+
+	/// <summary>
+	/// the forced page break before a block or before the child it begins with
+	/// (GetBreakAfterType reads break-before, 138)
+	/// </summary>
+	private static BreakType GetBreakBefore(Block block)
+	{
+		while (block != null)
+		{
+			BreakType type = block.GetBreakAfterType();
+			if (type != BreakType.Auto)
+			{
+				return type;
+			}
+			CompositeBlock composite = block as CompositeBlock;
+			if (composite == null || composite.GetChildren() == null || composite.GetChildren().Count == 0)
+			{
+				return BreakType.Auto;
+			}
+			block = composite.GetChildren()[0] as Block;
+		}
+		return BreakType.Auto;
+	}
+
+	/// <summary>
+	/// break-after (137) as a page break: page, odd-page or even-page. Like IsPageBreakBefore,
+	/// only the last part of a split block has it.
+	/// </summary>
+	internal static BreakType GetPageBreakAfter(Block block)
+	{
+		if (block.HasPageState() && !block.IsLastInPage())
+		{
+			return BreakType.Auto;
+		}
+		string value = block.@get(137).getString();
+		if ("page".Equals(value))
+		{
+			return BreakType.Page;
+		}
+		if ("odd-page".Equals(value))
+		{
+			return BreakType.OddPage;
+		}
+		if ("even-page".Equals(value))
+		{
+			return BreakType.EvenPage;
+		}
+		return BreakType.Auto;
 	}
 
 	private static int GetEstimatedDepth(ObjectList blocks)
@@ -630,18 +849,26 @@ internal partial class PageContext
 	/// <summary>
 	/// Records the logical page number in the markers of the areas placed on a page.
 	/// </summary>
-	private class MarkerPageRecorder : AreaVisitor
+	private class MarkerPageRecorder : ChildrenVisitor
 	{
 		private int pageNumber;
+		private RenderContext renderContext;
 
-		public MarkerPageRecorder(int pageNumber)
+		public MarkerPageRecorder(int pageNumber, RenderContext rc)
 		{
 			this.pageNumber = pageNumber;
+			this.renderContext = rc;
 		}
 
 		public void visit(FlowObject2 target)
 		{
 			target.updateContainedMarkers(pageNumber);
+			// the page of an id is known once its page is laid out: page-number-citations laid
+			// out after this (forward ones when their pages are written) find it
+			if (target.HasSpecifiedProperty(221))
+			{
+				renderContext._1(target.@get(221).getString(), pageNumber);
+			}
 			// a table piece placed on this page keeps the markers of its rows for the
 			// retrieve-table-markers of the pieces that follow
 			if (target is IFootnoteHolder)

@@ -48,12 +48,20 @@ internal partial class PageMasterDefinition : NamedElement
 	/// </summary>
 	public string _1(bool odd)
 	{
+		return _1(odd, false);
+	}
+
+	/// <summary>
+	/// the same, for a page that is blank (blank-or-not-blank) or not
+	/// </summary>
+	public string _1(bool odd, bool blank)
+	{
 		bool first = (pagesNamed == 0);
 		pagesNamed++;
 		while (current < specifiers.Count)
 		{
 			SubSequenceSpecifier specifier = (SubSequenceSpecifier)specifiers[current];
-			string name = specifier.NextMaster(first, odd);
+			string name = specifier.NextMaster(first, odd, blank);
 			if (name != null)
 			{
 				return name;
@@ -66,7 +74,23 @@ internal partial class PageMasterDefinition : NamedElement
 			return null;
 		}
 		Logger.getLogger().warning("fo:page-sequence-master '" + GetName() + "' has run out of page masters, reusing the last one");
-		return ((SubSequenceSpecifier)specifiers[specifiers.Count - 1]).LastMaster(first, odd);
+		return ((SubSequenceSpecifier)specifiers[specifiers.Count - 1]).LastMaster(first, odd, blank);
+	}
+
+	/// <summary>
+	/// The master for the page last named once it is known to be the last page of the page
+	/// sequence: the first alternative of the repeatable-page-master-alternatives in use whose
+	/// conditions hold for a last page; null when no alternatives are in use or none holds.
+	/// </summary>
+	public string GetLastPageMaster(bool odd, bool blank)
+	{
+		int index = current < specifiers.Count ? current : specifiers.Count - 1;
+		RepeatablePageMasterAlternatives alternatives = index < 0 ? null : specifiers[index] as RepeatablePageMasterAlternatives;
+		if (alternatives == null)
+		{
+			return null;
+		}
+		return alternatives.GetLastPageMaster(pagesNamed == 1, odd, blank);
 	}
 }
 
@@ -78,12 +102,12 @@ internal abstract partial class SubSequenceSpecifier : FlowObject2
 	/// <summary>
 	/// the master name of the next page, or null when this specifier is used up
 	/// </summary>
-	public abstract string NextMaster(bool first, bool odd);
+	public abstract string NextMaster(bool first, bool odd, bool blank);
 
 	/// <summary>
 	/// the master name to use when every specifier is used up
 	/// </summary>
-	public abstract string LastMaster(bool first, bool odd);
+	public abstract string LastMaster(bool first, bool odd, bool blank);
 
 	public virtual void Reset()
 	{
@@ -111,7 +135,7 @@ internal partial class SinglePageMasterReference : SubSequenceSpecifier
 {
 	private bool used = false;
 
-	public override string NextMaster(bool first, bool odd)
+	public override string NextMaster(bool first, bool odd, bool blank)
 	{
 		if (used)
 		{
@@ -121,7 +145,7 @@ internal partial class SinglePageMasterReference : SubSequenceSpecifier
 		return @get(186).getString();
 	}
 
-	public override string LastMaster(bool first, bool odd)
+	public override string LastMaster(bool first, bool odd, bool blank)
 	{
 		return @get(186).getString();
 	}
@@ -139,7 +163,7 @@ internal partial class RepeatablePageMasterReference : SubSequenceSpecifier
 {
 	private int count = 0;
 
-	public override string NextMaster(bool first, bool odd)
+	public override string NextMaster(bool first, bool odd, bool blank)
 	{
 		int maximum = GetMaximumRepeats();
 		if (maximum >= 0 && count >= maximum)
@@ -150,7 +174,7 @@ internal partial class RepeatablePageMasterReference : SubSequenceSpecifier
 		return @get(186).getString();
 	}
 
-	public override string LastMaster(bool first, bool odd)
+	public override string LastMaster(bool first, bool odd, bool blank)
 	{
 		return @get(186).getString();
 	}
@@ -175,7 +199,7 @@ internal partial class RepeatablePageMasterAlternatives : SubSequenceSpecifier
 		alternatives.Add(alternative);
 	}
 
-	public override string NextMaster(bool first, bool odd)
+	public override string NextMaster(bool first, bool odd, bool blank)
 	{
 		int maximum = GetMaximumRepeats();
 		if (maximum >= 0 && count >= maximum)
@@ -183,14 +207,14 @@ internal partial class RepeatablePageMasterAlternatives : SubSequenceSpecifier
 			return null;
 		}
 		count++;
-		return LastMaster(first, odd);
+		return LastMaster(first, odd, blank);
 	}
 
-	public override string LastMaster(bool first, bool odd)
+	public override string LastMaster(bool first, bool odd, bool blank)
 	{
 		foreach (ConditionalPageMasterReference alternative in alternatives)
 		{
-			if (alternative.Matches(first, odd))
+			if (alternative.Matches(first, odd, blank, false))
 			{
 				return alternative.@get(186).getString();
 			}
@@ -204,6 +228,18 @@ internal partial class RepeatablePageMasterAlternatives : SubSequenceSpecifier
 		return null;
 	}
 
+	public string GetLastPageMaster(bool first, bool odd, bool blank)
+	{
+		foreach (ConditionalPageMasterReference alternative in alternatives)
+		{
+			if (alternative.Matches(first, odd, blank, true))
+			{
+				return alternative.@get(186).getString();
+			}
+		}
+		return null;
+	}
+
 	public override void Reset()
 	{
 		count = 0;
@@ -212,12 +248,14 @@ internal partial class RepeatablePageMasterAlternatives : SubSequenceSpecifier
 
 /// <summary>
 /// fo:conditional-page-master-reference: a master with page-position, odd-or-even and
-/// blank-or-not-blank conditions. Pages are never blank here and "last" is not known while the
-/// master is chosen, so blank-or-not-blank="blank" and page-position="last" never match.
+/// blank-or-not-blank conditions. A page is blank when the page sequence adds it without content
+/// (force-page-count, a break to an odd or even page). Whether a page is the last is known only
+/// once it is laid out: "last" matches when the page driver asks again for the last page, and
+/// "rest" then no longer does.
 /// </summary>
 internal partial class ConditionalPageMasterReference : FlowObject2
 {
-	public bool Matches(bool first, bool odd)
+	public bool Matches(bool first, bool odd, bool blank, bool last)
 	{
 		string position = @get(191).getString();
 		if (position != null)
@@ -226,11 +264,11 @@ internal partial class ConditionalPageMasterReference : FlowObject2
 			{
 				return false;
 			}
-			if ("rest".Equals(position) && first)
+			if ("rest".Equals(position) && (first || last))
 			{
 				return false;
 			}
-			if ("last".Equals(position))
+			if ("last".Equals(position) && !last)
 			{
 				return false;
 			}
@@ -247,8 +285,12 @@ internal partial class ConditionalPageMasterReference : FlowObject2
 				return false;
 			}
 		}
-		string blank = @get(178).getString();
-		if ("blank".Equals(blank))
+		string blankOrNot = @get(178).getString();
+		if ("blank".Equals(blankOrNot) && !blank)
+		{
+			return false;
+		}
+		if ("not-blank".Equals(blankOrNot) && blank)
 		{
 			return false;
 		}

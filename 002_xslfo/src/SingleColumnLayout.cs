@@ -55,7 +55,7 @@ internal partial class SingleColumnLayout : RegionLayoutCalculator, ILayoutable
 			bool atTop = children.Count == 0;
 
 			// a forced break before a block that is not the first on the page starts a new page
-			if (canOverflow && !atTop && StartsWithPageBreak(block))
+			if (canOverflow && !atTop && (StartsWithPageBreak(block) || block.GetColumnBreakAfter() == BreakType.Column))
 			{
 				flow.Insert(0, block);
 				break;
@@ -115,6 +115,13 @@ internal partial class SingleColumnLayout : RegionLayoutCalculator, ILayoutable
 			SpaceResolver childSpacing = spacing.Fork(block);
 			block.positionChildBlocks(pc, region, block.ResetCachedMetrics(), block.IsOverflowClipped(), childSpacing);
 			spacing.ApplySpaceAfter(rc, childSpacing, block);
+			// an absolutely positioned block takes no room in the flow
+			if (block.isAbsolutelyPositioned())
+			{
+				block.PositionAbsolutely(pc, region);
+				children.Add(block);
+				continue;
+			}
 
 			int extent = block.area._10 + GetExtent(wm, block) + block.area._11;
 			if (canOverflow && used + extent > limit)
@@ -141,11 +148,12 @@ internal partial class SingleColumnLayout : RegionLayoutCalculator, ILayoutable
 				if (!atTop)
 				{
 					flow.Insert(0, block);
-					// blocks kept with the next one go with it to the next page
+					// blocks kept with the next one (or that the next keeps with the previous) go
+					// with it to the next page
 					while (children.Count > 1)
 					{
 						Block last = (Block)children[children.Count - 1];
-						if (!last.keepWithNextWithinPage())
+						if (!last.keepWithNextWithinPage() && !((FlowObject2)flow[0]).KeepWithPreviousOnPageOrColumn())
 						{
 							break;
 						}
@@ -161,7 +169,9 @@ internal partial class SingleColumnLayout : RegionLayoutCalculator, ILayoutable
 			children.Add(block);
 			used += extent;
 			previous = block;
-			if (canOverflow && flow.Count > 0 && (breakAfter || block.IsPageBreakBefore()))
+			// with one column, a break after to the next column (GetColumnBreakBefore reads
+			// break-after, 137) is one to the next page
+			if (canOverflow && flow.Count > 0 && (breakAfter || BreakTypeHelper.IsPageBreak(PageContext.GetPageBreakAfter(block)) || block.GetColumnBreakBefore() == BreakType.Column))
 			{
 				break;
 			}

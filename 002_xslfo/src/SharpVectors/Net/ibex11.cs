@@ -1254,6 +1254,18 @@ internal class IdAreaFactory : FixedTextNode, FlowableNode {
 	{
 		// The new area is bound to the PageLayout returned by rc.dua().
 		InlineArea box = new IdArea(fontSize, rc.dua());
+		// ref-id is not inherited: the area takes it here
+		box.CopyAllProperties(this);
+		System.String refId = box.@get(226).getString();
+		if (refId != null && rc.dus(refId) == 0)
+		{
+			// a forward reference: its page, and the pages after it, wait till the page of the id is known
+			rc.AddCounterMax(box);
+		}
+		else
+		{
+			box.updateDynamicContent(rc);
+		}
 		return box;
 	}
 }
@@ -1291,12 +1303,28 @@ internal class IdArea : InlineArea, ImageArea, IDynamicContent {
             // The value from the render context is written as plain decimal digits: 42 becomes
             // "42".
             int actualAdjust = rc.dus(seqName);
+            // an id not (yet) placed on a page keeps the placeholder
+            if (actualAdjust == 0) return;
 
             String ppn = System.Convert.ToString(actualAdjust);
+		int before = area.ao;
 		ClearChars();
 		for (int i = 0; i < ppn.Length; i++)
 		{
 			this.AddChar(ppn[i]);
+		}
+		// filled in after its line was laid out (a forward reference): the inlines after it on
+		// the line move by the change of its width
+		LineArea line = GetParent() as LineArea;
+		if (line != null && line.getInlineItems() != null && line.getInlineItems().Contains(this))
+		{
+			calculateWidth(rc, null);
+			int delta = area.ao - before;
+			ObjectList items = line.getInlineItems();
+			for (int i = items.IndexOf(this) + 1; i < items.Count && delta != 0; i++)
+			{
+				((FlowObject2)items[i]).area._5 += delta;
+			}
 		}
 	}
         
