@@ -860,6 +860,11 @@ internal class BlockLayoutEngine
 		{
 			TruncateNoWrap(words, width, used, line, word);
 		}
+		else if ("no-wrap".Equals(block.@get(120).getString()))
+		{
+			// visible overflow: a no-wrap line runs on past the edge
+			AddWordToLine(context, line, word);
+		}
 		else
 		{
 			bool atLineStart = false;

@@ -207,6 +207,14 @@ internal partial class InlineArea : DynamicContentNode, ICloneable, IBorderedAre
             }
         }
 
+        // word-spacing (130) widens the spaces in the same way
+        xslfo.properties.Property wordSpacingProperty = @get(130);
+        int wordSpacingValue = 0;
+        if (!wordSpacingProperty.isNormal())
+        {
+            wordSpacingValue = wordSpacingProperty.@get(283).getMps(this);
+        }
+
         xslfo.properties.Property stretch = @get(67);
         bool applyStretch = false;
         float stretchFactor = 1.0f;
@@ -256,6 +264,10 @@ internal partial class InlineArea : DynamicContentNode, ICloneable, IBorderedAre
             if (applySpacing)
             {
                 info._3 = spacingValue;
+            }
+            if (wordSpacingValue != 0 && info.eav())
+            {
+                info._3 = (applySpacing ? spacingValue : 0) + wordSpacingValue;
             }
             if (applyStretch)
             {

@@ -1,3 +1,4 @@
+using System;
 internal class InlineAreaWriter : DestinationWriterBase, AreaWriter
 {
     public static void AttachAnnotation(Page page, InlineArea inline)
@@ -34,7 +35,9 @@ internal class InlineAreaWriter : DestinationWriterBase, AreaWriter
             PropertyWriter._1(page, inline, false);
         }
 
-        if (inline.dk.cul == null || inline.dk.cul.diq())
+        // a word of an inline with a border gets its border too (spaces only the background)
+        bool bordered = !(inline is BreakBox) && inline.GetBorderSet() != null && inline.GetBorderSet().hasAny();
+        if (!bordered && (inline.dk.cul == null || inline.dk.cul.diq()))
         {
             return;
         }
@@ -58,7 +61,7 @@ internal class InlineAreaWriter : DestinationWriterBase, AreaWriter
 
         copy.area.ao += inline.spacing._2;
 
-        PropertyWriter._1(page, copy, true);
+        PropertyWriter._1(page, copy, !bordered);
     }
 
     /// <summary>
@@ -91,9 +94,41 @@ internal class InlineAreaWriter : DestinationWriterBase, AreaWriter
                 page._1(shape);
             }
             inline.AddTextObject(shape);
+            WriteTextDecorations(page, inline);
         }
 
         WriteDestinationIfNeeded(page, inline);
+    }
+
+    /// <summary>
+    /// underline, overline and line-through (properties 124 to 126): a rule of a twentieth of the
+    /// font size in the text colour, below the baseline, at the ascender and through the middle of
+    /// the lower-case letters.
+    /// </summary>
+    protected void WriteTextDecorations(Page page, InlineArea inline)
+    {
+        if (inline.spacing.bno || inline.area.ao <= 0)
+        {
+            return;
+        }
+        int em = (int)(inline.GetFontSize() * 1000f);
+        int thickness = Math.Max(em / 20, 1);
+        ColorValue color = inline.@get(131).getColor(inline);
+        int baseline = inline.area._8;
+        FontInfo font = inline.GetFont();
+        int ascent = font == null ? em * 3 / 4 : (int)(font.getAscender() * inline.GetFontSize());
+        if ("underline".Equals(inline.@get(124).getSpecified()))
+        {
+            page.AddDrawable(new BorderRenderer.FilledRect(inline.area._5, baseline - em / 10 - thickness, inline.area.ao, thickness, color));
+        }
+        if ("overline".Equals(inline.@get(125).getSpecified()))
+        {
+            page.AddDrawable(new BorderRenderer.FilledRect(inline.area._5, baseline + ascent, inline.area.ao, thickness, color));
+        }
+        if ("line-through".Equals(inline.@get(126).getSpecified()))
+        {
+            page.AddDrawable(new BorderRenderer.FilledRect(inline.area._5, baseline + em * 3 / 10 - thickness / 2, inline.area.ao, thickness, color));
+        }
     }
 
     protected void WriteDestinationIfNeeded(Page page, InlineArea inline)

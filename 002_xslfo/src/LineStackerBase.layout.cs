@@ -22,6 +22,8 @@ internal abstract partial class LineStackerBase
 			return 0;
 		}
 		int[] ascents = new int[words.Count];
+		int[] shifts = new int[words.Count];
+		int[] descents = new int[words.Count];
 		int index = 0;
 		foreach (InlineArea word in words)
 		{
@@ -51,20 +53,42 @@ internal abstract partial class LineStackerBase
 				wordAscent = word.area.aq;
 				wordDescent = 0;
 			}
+			// baseline-shift (93) raises (or, negative, lowers) the word and the line grows with it
+			int shift = word.@get(93).getMps(word);
+			shifts[index] = shift;
+			descents[index] = wordDescent;
 			ascents[index++] = wordAscent;
-			if (wordAscent > maxAscent)
+			if (wordAscent + shift > maxAscent)
 			{
-				maxAscent = wordAscent;
+				maxAscent = wordAscent + shift;
 			}
-			if (wordDescent > maxDescent)
+			if (wordDescent - shift > maxDescent)
 			{
-				maxDescent = wordDescent;
+				maxDescent = wordDescent - shift;
 			}
 		}
 		index = 0;
 		foreach (InlineArea word in words)
 		{
-			word.spacing.baselineOffset = halfLeading + maxAscent;
+			// alignment-baseline (92, from vertical-align): the top, bottom or middle of the word
+			// goes to the top, bottom or middle of the line
+			switch (word.ComputeVerticalAlign())
+			{
+				case _295.BeforeEdge:
+				case _295.TextBeforeEdge:
+					word.spacing.baselineOffset = halfLeading + ascents[index];
+					break;
+				case _295.AfterEdge:
+				case _295.TextAfterEdge:
+					word.spacing.baselineOffset = halfLeading + maxAscent + maxDescent - descents[index];
+					break;
+				case _295.Middle:
+					word.spacing.baselineOffset = halfLeading + (maxAscent + maxDescent - ascents[index] - descents[index]) / 2 + ascents[index];
+					break;
+				default:
+					word.spacing.baselineOffset = halfLeading + maxAscent - shifts[index];
+					break;
+			}
 			word.spacing.verticalOffset = ascents[index++];
 		}
 		return maxAscent + maxDescent;

@@ -17,6 +17,13 @@ internal class TextDecorationBox : BreakBox
     public override void dumpPosition()
     {
     }
+    /// <summary>
+    /// A decorated space is written (so the rule runs on under it); any other space writes nothing.
+    /// </summary>
+    public override AreaWriter getWriter()
+    {
+        return shouldCreateTextObject() ? WriterRegistry.cai : base.getWriter();
+    }
     public override bool shouldCreateTextObject()
     {
         if (this.decorationState == 0)
