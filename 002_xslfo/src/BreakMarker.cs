@@ -35,21 +35,6 @@ internal partial class LineBreakMarker : BreakMarker, FlowableNode
 /// A preserved line separator other than a line feed. It breaks the line like a line feed; one
 /// directly followed by a line feed makes a single break.
 /// </summary>
-internal partial class SoftHyphenMarker : BreakMarker, FlowableNode
+internal partial class SoftHyphenMarker : LineBreakMarker
 {
-	public SoftHyphenMarker()
-	{
-	}
-
-	public InlineArea make(float fontSize, RenderContext rc)
-	{
-		SpaceBox area = new SpaceBox(fontSize, rc.dua());
-		area.AddChar(' ');
-		return area;
-	}
-
-	public override bool isLineBreak()
-	{
-		return true;
-	}
 }

@@ -53,4 +53,19 @@ internal partial class IPdfDocumentObject : IPdfIndirectObject {
 		rc._8();
 		rc._6();
 	}
+
+	/// <summary>
+	/// Writes this object as a stream object: its dictionary, then the data.
+	/// </summary>
+	protected void WriteStreamObject(RenderContext rc, byte[] data) {
+		rc.dup(GetOrAssignNumber(rc));
+		rc._7();
+		rc._3();
+		this._1(rc);
+		rc._8();
+		rc.BeginStream();
+		rc.WriteStream(this, data);
+		rc.EndStream();
+		rc._6();
+	}
 }

@@ -263,17 +263,9 @@ internal partial class Page : IPdfDocumentObject {
 		}
 
 		public override void writeAsPDF(RenderContext rc) {
-			rc.dup(GetOrAssignNumber(rc));
 			addEntry(PdfNames.Length, new PdfNumber(this.data.Length));
 			addEntry(PdfNames.Filter, PdfNames.FlateDecode);
-			rc._7();
-			rc._3();
-			this._1(rc);
-			rc._8();
-			rc.BeginStream();
-			rc.WriteStream(this, this.data);
-			rc.EndStream();
-			rc._1("endobj\n");
+			WriteStreamObject(rc, this.data);
 		}
 	}
 }

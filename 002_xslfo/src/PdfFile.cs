@@ -259,15 +259,7 @@ internal partial class PdfFile {
 		}
 
 		public override void writeAsPDF(RenderContext rc) {
-			rc.dup(GetOrAssignNumber(rc));
-			rc._7();
-			rc._3();
-			this._1(rc);
-			rc._8();
-			rc.BeginStream();
-			rc.WriteStream(this, this.data);
-			rc.EndStream();
-			rc._6();
+			WriteStreamObject(rc, this.data);
 		}
 	}
 

@@ -361,24 +361,6 @@ internal partial class PdfFont : PdfObjectBase, IPdfResource
 	}
 
 	/// <summary>
-	/// A value written as it is (small direct dictionaries and arrays).
-	/// </summary>
-	private class RawEntry : IPdfEntry
-	{
-		private string text;
-
-		public RawEntry(string text)
-		{
-			this.text = text;
-		}
-
-		public override void writeAsPDF(RenderContext rc)
-		{
-			rc._1(text);
-		}
-	}
-
-	/// <summary>
 	/// A stream object of the font, compressed: the font file or the ToUnicode map.
 	/// </summary>
 	private class FontStream : PdfObjectBase
@@ -394,15 +376,7 @@ internal partial class PdfFont : PdfObjectBase, IPdfResource
 		{
 			byte[] bytes = _1(this, al);
 			addEntry(PdfNames.Length, new PdfNumber(bytes.Length));
-			rc.dup(GetOrAssignNumber(rc));
-			rc._7();
-			rc._3();
-			_1(rc);
-			rc._8();
-			rc.BeginStream();
-			rc.WriteStream(this, bytes);
-			rc.EndStream();
-			rc._6();
+			WriteStreamObject(rc, bytes);
 		}
 	}
 }
