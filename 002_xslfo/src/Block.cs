@@ -589,9 +589,17 @@ internal abstract partial class Block : FlowObject2, IBorderedArea, IAreaNode, D
 		{
 			shift += xProperty.getMps(this);
 		}
+		else if (!@get(5).isAuto())
+		{
+			shift = container.X + container.Width - @get(5).getMps(this) - area.X - area.Width;
+		}
 		area.an.X = area.an.X + shift;
 		area.X = area.X + shift;
-		if (yProperty.isAuto())
+		if (yProperty.isAuto() && !@get(6).isAuto())
+		{
+			area.Y = container.Y - container.Height + @get(6).getMps(this) + area.Height;
+		}
+		else if (yProperty.isAuto())
 		{
 			area.Y = container.Y;
 		}
@@ -631,7 +639,7 @@ internal abstract partial class Block : FlowObject2, IBorderedArea, IAreaNode, D
 	protected void ApplyMinimumBlockHeight(RenderContext rc)
 	{
 		Property height = null;
-		if (AreaUtils.IsTopToBottom(positioning.Orientation))
+		if (AreaUtils.IsTopToBottom(positioning.Orientation) || this is ReferenceAreaBlock)
 		{
 			if (base.HasSpecifiedProperty((short)97))
 			{

@@ -5,10 +5,18 @@ internal abstract partial class Block
 {
 	/// <summary>
 	/// absolute-position="absolute" or "fixed": the block, laid out where the flow put it, is
-	/// moved to its left and top offsets in the reference area that contains it
+	/// moved to its offsets in the reference area that contains it, or in the page when fixed
 	/// </summary>
 	public void PositionAbsolutely(PageContext2 pc, FlowObject2 referenceArea)
 	{
-		PositionRelativeTo(pc, referenceArea, referenceArea.area);
+		AreaBox container = referenceArea.area;
+		if ("fixed".Equals(@get(3).getSpecified()))
+		{
+			// fixed: the page is the containing area
+			container = new AreaBox();
+			container.Width = pc.Page._1._1;
+			container.Y = container.Height = pc.Page._1._2;
+		}
+		PositionRelativeTo(pc, referenceArea, container);
 	}
 }

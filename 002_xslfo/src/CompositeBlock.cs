@@ -466,11 +466,12 @@ internal partial class CompositeBlock : Block, ContainerNode, ICompositeArea, IT
 	public override void positionChildBlocks(PageContext2 pc, FlowObject2 controllingReferenceArea, int blockProgressionDimensionLimit, bool discardOverflow, SpaceResolver spacing) {
 		bool isBody = this is IBlockArea;
 		bool rtl = AreaUtils.IsRightToLeft(this);
+		bool flipped = isBody && (dk.cuh == Orientation.Rotate180 || dk.cuh == Orientation.Rotate270);
 		SpaceResolver spacingRtl = null;
 		SpaceResolver spacingCopy = null;
 		// For right-to-left content each later pass gets a clone taken before the first pass,
 		// because a pass changes the resolver's state.
-		if (rtl) {
+		if (rtl || flipped) {
 			spacingRtl = (SpaceResolver)spacing.Clone();
 			if (isBody) {
 				spacingCopy = (SpaceResolver)spacing.Clone();
@@ -489,8 +490,8 @@ internal partial class CompositeBlock : Block, ContainerNode, ICompositeArea, IT
 		}
 
 		// Reference areas lay out a third time after the size recalculation so children see the
-		// final extent.
-		if (rtl) {
+		// final extent; so do those turned by 180 or 270, whose children stand from its far side.
+		if (rtl || flipped) {
 			if (isBody) {
 				LayoutChildren(pc, controllingReferenceArea, blockProgressionDimensionLimit, discardOverflow, spacingCopy);
 			}

@@ -323,6 +323,56 @@ public class PageStructureTests
 	}
 
 	[Fact]
+	public void AbsoluteBlockContainerStandsByRightAndBottomAndFixedOneByThePage()
+	{
+		string flow = "<fo:block>flow</fo:block><fo:block-container absolute-position=\"absolute\" right=\"10pt\" bottom=\"10pt\""
+			+ " width=\"80pt\" height=\"20pt\"><fo:block>corner</fo:block></fo:block-container><fo:block-container"
+			+ " absolute-position=\"fixed\" top=\"5pt\" right=\"10pt\" width=\"80pt\" height=\"20pt\"><fo:block>fixed</fo:block></fo:block-container>";
+		byte[] pdf = PdfTestUtil.Render(PdfTestUtil.Doc(flow, "page-width=\"400pt\" page-height=\"600pt\" margin=\"20pt\"")
+			.Replace("<fo:region-body/>", "<fo:region-body margin=\"30pt 40pt 50pt 60pt\"/>"));
+		// the region spans x 80..340 and y 50..530: the box ends 10pt inside its right and bottom edges
+		float[] corner = PdfTestUtil.WordBox(pdf, "corner");
+		Assert.Equal(250f, corner[0], 1);
+		Assert.InRange(corner[1], 500f, 502f);
+		// fixed: 5pt below the top of the page and ending 10pt from its right edge
+		float[] fixedBox = PdfTestUtil.WordBox(pdf, "fixed");
+		Assert.Equal(310f, fixedBox[0], 1);
+		Assert.InRange(fixedBox[1], 5f, 7f);
+	}
+
+	[Fact]
+	public void TurnedBlockContainerKeepsItsSizeWithTheTextInside()
+	{
+		string[] angles = { "90", "180", "270", "-90" };
+		string[] colors = { "#ff0000", "#00ff00", "#0000ff", "#ffff00" };
+		string[] fills = { "1 0 0", "0 1 0", "0 0 1", "1 1 0" };
+		string flow = "";
+		for (int i = 0; i < angles.Length; i++)
+		{
+			flow += "<fo:block-container reference-orientation=\"" + angles[i] + "\" width=\"100pt\" height=\"40pt\" background-color=\""
+				+ colors[i] + "\"><fo:block>T" + i + "</fo:block></fo:block-container>";
+		}
+		byte[] pdf = PdfTestUtil.Render(PdfTestUtil.Doc(flow, "page-width=\"400pt\" page-height=\"600pt\" margin=\"20pt\""));
+		string content = PdfTestUtil.Content(pdf);
+		for (int i = 0; i < angles.Length; i++)
+		{
+			// the background is the 100 x 40 box, standing upright where the axes cross
+			Match m = Regex.Match(content, fills[i] + @" rg ([\d.]+) ([\d.]+) ([\d.]+) ([\d.]+) re f");
+			float[] r = new float[4];
+			for (int k = 0; k < 4; k++)
+			{
+				r[k] = float.Parse(m.Groups[k + 1].Value) / 1000f;
+			}
+			Assert.Equal(angles[i] == "180" ? 100f : 40f, r[2], 1);
+			Assert.Equal(angles[i] == "180" ? 40f : 100f, r[3], 1);
+			// the text stands inside it (the word's y measured down from the top of the page)
+			float[] word = PdfTestUtil.WordBox(pdf, "T" + i);
+			Assert.True(word[0] >= r[0] && word[2] <= r[0] + r[2], angles[i] + ": x");
+			Assert.True(word[1] >= 600f - r[1] - r[3] && word[3] <= 600f - r[1], angles[i] + ": y");
+		}
+	}
+
+	[Fact]
 	public void DeclarationsAndColorProfilePassWithoutOutput()
 	{
 		string fo = PdfTestUtil.Doc("<fo:block>only text</fo:block>").Replace("</fo:layout-master-set>",
