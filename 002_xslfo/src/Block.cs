@@ -490,6 +490,14 @@ internal abstract partial class Block : FlowObject2, IBorderedArea, IAreaNode, D
 		positioning = AreaCopier.Copy(source.positioning);
 		base.SetArea(AreaCopier.Copy(source.area));
 		this.AdoptProperties(source);
+		// the head is the part placed on the earlier page: it records the block's markers there too
+		if (GetMarkers() == null && source.GetMarkers() != null)
+		{
+			foreach (ExtentTracker marker in source.GetMarkers())
+			{
+				AddMarker(marker);
+			}
+		}
 		area.Offset = 0;
 		base.ResetCachedMetrics();
 	}

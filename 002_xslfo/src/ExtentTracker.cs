@@ -4,6 +4,7 @@
 /// </summary>
 internal class ExtentTracker : CompositeBlock, IPositionable {
     private bool isSet;
+    private bool ended;
     private int minimum;
     private int maximum;
     private long stamp;
@@ -38,7 +39,11 @@ internal class ExtentTracker : CompositeBlock, IPositionable {
         return isSet;
     }
 
-    public void Include(int value) {
+    /// <summary>
+    /// ends is false for a split-off head (a copy of the block, which goes on after this value).
+    /// </summary>
+    public void Include(int value, bool ends) {
+        ended = ends;
         if (!isSet) {
             maximum = value;
             minimum = value;
@@ -62,7 +67,7 @@ internal class ExtentTracker : CompositeBlock, IPositionable {
     }
 
     public bool IsMaximum(int value) {
-        var result = isSet && maximum == value;
+        var result = isSet && ended && maximum == value;
         return result;
     }
 

@@ -1695,7 +1695,7 @@ internal partial class FlowObject2 : ICloneable, IChildFlag {
             return;
         }
 			foreach (ExtentTracker marker in markers) {
-            marker.Include(logicalPageNumber);
+            marker.Include(logicalPageNumber, marker.GetParent() == this);
         }
     }
     /// <summary>

@@ -193,6 +193,28 @@ public class PageStructureTests
 	}
 
 	[Fact]
+	public void RetrieveMarkerCountsABlockOnEveryPageItRunsAcross()
+	{
+		string header = "F <fo:retrieve-marker retrieve-class-name=\"s\" retrieve-position=\"first-starting-within-page\"/>"
+			+ " C <fo:retrieve-marker retrieve-class-name=\"s\" retrieve-position=\"first-including-carryover\"/>"
+			+ " L <fo:retrieve-marker retrieve-class-name=\"s\" retrieve-position=\"last-starting-within-page\"/>"
+			+ " E <fo:retrieve-marker retrieve-class-name=\"s\" retrieve-position=\"last-ending-within-page\"/>"
+			+ " P <fo:retrieve-marker retrieve-class-name=\"s\" retrieve-position=\"first-including-carryover\" retrieve-boundary=\"page\"/> .";
+		string words = "";
+		for (int i = 0; i < 100; i++)
+			words += " word" + i;
+		// the block of M1 starts on page 1 after M0's, runs across page 2 and ends on page 3 before M2's
+		string flow = "<fo:block><fo:marker marker-class-name=\"s\">M0</fo:marker>short</fo:block>"
+			+ "<fo:block><fo:marker marker-class-name=\"s\">M1</fo:marker>start" + words + " end</fo:block>"
+			+ "<fo:block><fo:marker marker-class-name=\"s\">M2</fo:marker>last</fo:block>";
+		byte[] pdf = PdfTestUtil.Render(Doc(Master("m"), "master-reference=\"m\"", Header("m", header), flow));
+		Assert.Equal(3, PageCount(pdf));
+		Assert.Matches(@"F\s*M0\s*C\s*M0\s*L\s*M1\s*E\s*M0\s*P\s*M0\s*\.", PageText(pdf, 1));
+		Assert.Matches(@"F\s*M1\s*C\s*M1\s*L\s*M1\s*E\s*M1\s*P\s*M1\s*\.", PageText(pdf, 2));
+		Assert.Matches(@"F\s*M2\s*C\s*M1\s*L\s*M2\s*E\s*M2\s*P\s*M1\s*\.", PageText(pdf, 3));
+	}
+
+	[Fact]
 	public void FootnoteIsPlacedAtTheFootOfItsPageBelowTheSeparator()
 	{
 		bool before = xslfo.UserAgent.UseFootnotes;
