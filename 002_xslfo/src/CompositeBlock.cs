@@ -648,6 +648,10 @@ internal partial class CompositeBlock : Block, ContainerNode, ICompositeArea, IT
 					// Assigns rather than adds, so a float does not grow the height; only the
 					// tallest value seen, float or running total, is kept by the Max below.
 					maxMinsAndCurs = area.blockSize + (curBlock.area.blockSize + curBlock.area.spaceBefore + curBlock.area.spaceAfter);
+					// a float that leaves no room beside it takes its height in the flow
+					if (FloatWidth(curBlock) >= area.an.inlineSize) {
+						area.blockSize = maxMinsAndCurs;
+					}
 				}
 				else {
 					maxMinsAndCurs = area.blockSize + curBlock.area.inlineSize;
@@ -1069,6 +1073,15 @@ internal partial class CompositeBlock : Block, ContainerNode, ICompositeArea, IT
 		}
 	}
 
+	// the width a float takes: its implied width, or its widest block as placed
+	private static int FloatWidth(FloatBlock block) {
+		int width = block.getImpliedIPD();
+		foreach (IAreaNode content in ((CompositeBlock)block).children) {
+			width = Math.Max(width, content.getAreaRO().ao);
+		}
+		return width;
+	}
+
 	// trims the content beside each float and moves the following children down
 	private void ApplyFloatIntrusions(PageContext2 pc, FlowObject2 controllingReferenceArea, int blockProgressionDimensionLimit, bool discardOverflow, SpaceResolver spacing) {
 
@@ -1108,7 +1121,7 @@ internal partial class CompositeBlock : Block, ContainerNode, ICompositeArea, IT
 					}
 				}
 
-				int size = block.getImpliedIPD();
+				int size = FloatWidth(block);
 				int fsize = block.area.blockSize;
 				BreakContext lc = new BreakContext();
 				lc.available = fsize;
@@ -1165,6 +1178,12 @@ internal partial class CompositeBlock : Block, ContainerNode, ICompositeArea, IT
 				bool flag = true;
 				int remainingSize = 0;
 				int i2 = i + 1;
+				// a float that leaves no room beside it: all that follows moves below it
+				if (size >= area.an.inlineSize) {
+					flag = false;
+					remainingSize = -(block.area.spaceBefore + fsize + block.area.spaceAfter);
+					fsize = 0;
+				}
 				// Children beside the float are laid out at the float's width until their sizes
 				// use up the float's block size.
 				while (fsize > 0 && i2 < children.Size()) {

@@ -35,6 +35,29 @@ internal partial class LineArea
 	/// </summary>
 	public void _1(RenderContext rc, int width)
 	{
+		bool last = pageEnd || breakSuppressed;
+		string align = Alignment();
+		int available = width - startOffset;
+		LineAdjuster adjuster = new LineAdjuster();
+		if ("justify".Equals(align))
+		{
+			adjuster.DistributeExtraWidth(rc, available, last, this);
+		}
+		else if ("center".Equals(align))
+		{
+			adjuster.InsertCenteredBlock(rc, available, this);
+		}
+		else if ("right".Equals(align))
+		{
+			adjuster.InsertLeadingBlock(rc, available, this);
+		}
+	}
+
+	/// <summary>
+	/// The alignment of the line: justify, center, left or right.
+	/// </summary>
+	private string Alignment()
+	{
 		string align = @get(116).getSpecified();
 		bool last = pageEnd || breakSuppressed;
 		if (last)
@@ -61,19 +84,48 @@ internal partial class LineArea
 		{
 			align = rightToLeft ? "left" : "right";
 		}
-		int available = width - startOffset;
-		LineAdjuster adjuster = new LineAdjuster();
-		if ("justify".Equals(align))
+		return align;
+	}
+
+	/// <summary>
+	/// An inline of the aligned line changed its width by delta (a forward page-number-citation
+	/// filled in): the inlines move so that the line is aligned again; in a justified line the
+	/// first leader, else the spaces, take up the difference.
+	/// </summary>
+	public void Realign(InlineArea changed, int delta)
+	{
+		string align = Alignment();
+		int offset = "right".Equals(align) ? -delta : "center".Equals(align) ? -delta / 2 : 0;
+		ObjectList stretch = new ObjectList();
+		foreach (InlineArea item in inlineItems)
 		{
-			adjuster.DistributeExtraWidth(rc, available, last, this);
+			if ("justify".Equals(align) && item is Leader)
+			{
+				stretch.Clear();
+				stretch.Add(item);
+				break;
+			}
+			if ("justify".Equals(align) && item is BreakBox)
+			{
+				stretch.Add(item);
+			}
 		}
-		else if ("center".Equals(align))
+		int rest = -delta;
+		int count = stretch.Count;
+		foreach (InlineArea item in inlineItems)
 		{
-			adjuster.InsertCenteredBlock(rc, available, this);
-		}
-		else if ("right".Equals(align))
-		{
-			adjuster.InsertLeadingBlock(rc, available, this);
+			item.area._5 += offset;
+			if (stretch.Contains(item))
+			{
+				int share = rest / count--;
+				rest -= share;
+				item.area.ao += share;
+				offset += share;
+			}
+			if (item == changed)
+			{
+				offset += delta;
+			}
 		}
 	}
 

@@ -80,9 +80,9 @@ internal partial class RegionLayoutCalculator
         {
             a.cav.area.an._3 = a.car.area.an._3 - a.cas - a._2;
             a.cav.area.ao = a.cav.area.an._3 + a._11 + a._12;
-            // An auto width wider than the parent's _3 is cut back by the excess unless properties
-            // 86 or 87 are set on the block.
-            if (AreaUtils._2((FlowObject2)a.cav) && a.cau != null && a.cau.area.an._3 != 0 && a.cav.area.ao > a.cau.area.an._3)
+            // An auto content width wider than the parent's _3 is cut back by the excess unless
+            // properties 86 or 87 are set on the block; padding and borders may lie outside it.
+            if (AreaUtils._2((FlowObject2)a.cav) && a.cau != null && a.cau.area.an._3 != 0 && a.cav.area.an._3 > a.cau.area.an._3)
             {
                 bool d = true;
                 if (a.cav.HasEitherProperty((short)86, (short)87))
@@ -93,7 +93,7 @@ internal partial class RegionLayoutCalculator
                 {
                     // Both ao and an._3 drop by the same excess, so their gap of _11 plus _12 is
                     // kept.
-                    int e = a.cav.area.ao - a.cau.area.an._3;
+                    int e = a.cav.area.an._3 - a.cau.area.an._3;
                     a.cav.area.ao -= e;
                     a.cav.area.an._3 -= e;
                 }

@@ -176,6 +176,18 @@ public class PageStructureTests
 	}
 
 	[Fact]
+	public void ForwardCitationsAreAlignedAgainOnceTheirNumberIsKnown()
+	{
+		string flow = "<fo:block text-align-last=\"justify\">Chapter <fo:leader leader-pattern=\"dots\"/> <fo:page-number-citation ref-id=\"c\"/></fo:block>"
+			+ "<fo:block text-align=\"end\">See <fo:page-number-citation ref-id=\"c\"/> here</fo:block>"
+			+ "<fo:block break-before=\"page\" id=\"c\">Target</fo:block>";
+		byte[] pdf = PdfTestUtil.Render(PdfTestUtil.Doc(flow, "page-width=\"300pt\" page-height=\"300pt\" margin=\"20pt\""));
+		// the number ends at the end edge, the leader taking up the difference; the end-aligned line ends there too
+		Assert.Equal(280f, PdfTestUtil.WordBox(pdf, "2")[2], 1);
+		Assert.Equal(280f, PdfTestUtil.WordBox(pdf, "here")[2], 1);
+	}
+
+	[Fact]
 	public void RetrieveMarkerTakesTheMarkerByPositionAndBoundary()
 	{
 		string header = "F <fo:retrieve-marker retrieve-class-name=\"s\"/> L <fo:retrieve-marker retrieve-class-name=\"s\" retrieve-position=\"last-ending-within-page\"/>"
@@ -293,6 +305,20 @@ public class PageStructureTests
 		Assert.Equal(box[1], beside[1], 1);
 		Assert.InRange(beside[0], 80f, 81f);
 		Assert.Equal(20f, PdfTestUtil.WordBox(pdf, "to")[0], 1);
+	}
+
+	[Fact]
+	public void FloatAsWideAsTheColumnPutsTheLinesAfterItBelowIt()
+	{
+		string flow = "<fo:block>First words of the paragraph go here and on <fo:float float=\"before\"><fo:block border=\"1pt solid black\">FLOATED"
+			+ " box</fo:block></fo:float> the rest of the paragraph follows after the float with more words to fill lines here.</fo:block><fo:block>Next</fo:block>";
+		byte[] pdf = PdfTestUtil.Render(PdfTestUtil.Doc(flow, "page-width=\"300pt\" page-height=\"300pt\" margin=\"20pt\""));
+		// the line after the float starts under its text line and bottom border, at the start edge
+		float[] rest = PdfTestUtil.WordBox(pdf, "rest");
+		Assert.Equal(14.4f + 1f, rest[1] - PdfTestUtil.WordBox(pdf, "FLOATED")[1], 1);
+		Assert.Equal(20f, rest[0], 1);
+		// the paragraph holds the float: the next block follows its last line
+		Assert.Equal(PdfTestUtil.WordBox(pdf, "more")[1] + 14.4f, PdfTestUtil.WordBox(pdf, "Next")[1], 1);
 	}
 
 	[Fact]

@@ -64,16 +64,29 @@ public class PropertyTests
 	[Fact]
 	public void RelativeDirectionsMapByWritingMode()
 	{
-		byte[] pdf = Render("<fo:block text-align=\"end\" padding-end=\"20pt\">LR</fo:block>"
+		byte[] pdf = Render("<fo:block text-align=\"end\" margin=\"0pt\" padding-end=\"20pt\">LR</fo:block>"
 			+ "<fo:block writing-mode=\"rl-tb\"><fo:block padding-start=\"20pt\">RL</fo:block></fo:block>"
 			+ "<fo:block margin-left=\"50pt\" padding-start=\"20pt\" padding-before=\"7pt\">PS</fo:block>");
-		// end is right in lr-tb, start is right in rl-tb: both texts end 20pt before the right edge
+		// end is right in lr-tb: the end-indent the margin gives holds the padding, the text ends 20pt
+		// before the right edge; start is right in rl-tb: without margins the text ends at the right edge
 		Assert.Equal(380f, PdfTestUtil.WordBox(pdf, "LR")[2], 1);
-		Assert.Equal(380f, PdfTestUtil.WordBox(pdf, "RL")[2], 1);
+		Assert.Equal(400f, PdfTestUtil.WordBox(pdf, "RL")[2], 1);
 		float[] rl = PdfTestUtil.WordBox(pdf, "RL");
 		float[] ps = PdfTestUtil.WordBox(pdf, "PS");
 		Assert.Equal(70f, ps[0], 1);
 		Assert.Equal(rl[1] + 12f + 7f, ps[1], 1);
+	}
+
+	[Fact]
+	public void PaddingOfABlockWithoutMarginsLiesOutsideItsContent()
+	{
+		byte[] pdf = PdfTestUtil.Render(PdfTestUtil.Doc("<fo:block padding=\"6pt\" background-color=\"#eeeeee\" text-align=\"end\">PadOnly</fo:block>"
+			+ "<fo:block margin=\"0pt\" padding=\"6pt\" text-align=\"end\">PadMargin</fo:block>", "page-width=\"300pt\" page-height=\"300pt\" margin=\"20pt\""));
+		// indents 0: the content is the region, 20 to 280; the background spans 14 to 286
+		Assert.Equal(280f, PdfTestUtil.WordBox(pdf, "PadOnly")[2], 1);
+		Assert.Matches(@"0.933 0.933 0.933 rg 14000 \d+ 272000 \d+ re f", PdfTestUtil.Content(pdf));
+		// with a margin the indents hold the padding
+		Assert.Equal(274f, PdfTestUtil.WordBox(pdf, "PadMargin")[2], 1);
 	}
 
 	[Fact]

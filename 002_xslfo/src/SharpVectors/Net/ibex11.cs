@@ -1313,18 +1313,13 @@ internal class IdArea : InlineArea, ImageArea, IDynamicContent {
 		{
 			this.AddChar(ppn[i]);
 		}
-		// filled in after its line was laid out (a forward reference): the inlines after it on
-		// the line move by the change of its width
+		// filled in after its line was laid out (a forward reference): the line is aligned again
+		// for the change of its width
 		LineArea line = GetParent() as LineArea;
 		if (line != null && line.getInlineItems() != null && line.getInlineItems().Contains(this))
 		{
 			calculateWidth(rc, null);
-			int delta = area.ao - before;
-			ObjectList items = line.getInlineItems();
-			for (int i = items.IndexOf(this) + 1; i < items.Count && delta != 0; i++)
-			{
-				((FlowObject2)items[i]).area._5 += delta;
-			}
+			line.Realign(this, area.ao - before);
 		}
 	}
         
