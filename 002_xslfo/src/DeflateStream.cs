@@ -13,6 +13,7 @@ internal partial class DeflateStream : Stream
 	private System.IO.Compression.DeflateStream deflater;
 	private Adler32 checksum = new Adler32();
 	private bool closed = false;
+	private bool empty = true;
 
 	public DeflateStream(Stream output)
 	{
@@ -26,6 +27,7 @@ internal partial class DeflateStream : Stream
 	public override void Write(byte[] buffer, int offset, int count)
 	{
 		this.checksum.Update(buffer, offset, count);
+		this.empty = this.empty && count == 0;
 		this.deflater.Write(buffer, offset, count);
 	}
 
@@ -40,6 +42,12 @@ internal partial class DeflateStream : Stream
 		{
 			this.closed = true;
 			this.deflater.Close();
+			if (this.empty)
+			{
+				// the deflater writes no block for no data: an empty final block with fixed codes
+				this.output.WriteByte(0x03);
+				this.output.WriteByte(0x00);
+			}
 			long v = this.checksum.Value;
 			this.output.WriteByte((byte)((v >> 24) & 0xFF));
 			this.output.WriteByte((byte)((v >> 16) & 0xFF));

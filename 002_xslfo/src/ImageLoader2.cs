@@ -68,6 +68,7 @@ internal class ImageLoader2
         WebResponse response = request.GetResponse();
         Stream stream = response.GetResponseStream();
         byte[] data = this.ReadAllBytes(stream);
+        response.Close();
         return data;
     }
 

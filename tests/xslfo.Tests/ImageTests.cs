@@ -185,6 +185,32 @@ public class ImageTests : IDisposable
 	}
 
 	[Fact]
+	public void FourImagesFromOneServerLoadAndAMissingOneWarnsAtOnce()
+	{
+		int timeout = UserAgent.WebRequestTimeout;
+		UserAgent.WebRequestTimeout = 3000;
+		try
+		{
+			using (ImageServer server = new ImageServer(Png(20, 10, 2, 72, null), "user1:secret"))
+			{
+				FODocument doc = new FODocument();
+				doc.setNetworkCredentials(server.Url, "user1", "secret", null);
+				string flow = Graphic(server.Url + "a.png") + Graphic(server.Url + "b.png") + Graphic(server.Url + "c.png")
+					+ Graphic(server.Url + "d.png") + Graphic(server.Url + "missing.png");
+				byte[] pdf = null;
+				string log = PdfTestUtil.CaptureLog(() => pdf = PdfTestUtil.Render(PdfTestUtil.Doc(flow), doc));
+				Assert.Equal(4, Placements(pdf).Count);
+				Assert.Contains("(404)", log);
+				Assert.DoesNotContain("timed out", log);
+			}
+		}
+		finally
+		{
+			UserAgent.WebRequestTimeout = timeout;
+		}
+	}
+
+	[Fact]
 	public void ImageCacheLoadsARepeatedSourceOnceUnlessDisabled()
 	{
 		foreach (bool disabled in new[] { false, true })
@@ -452,7 +478,7 @@ public class ImageTests : IDisposable
 
 	/// <summary>
 	/// An HTTP server on 127.0.0.1 serving one image at every path; with "user:password" it asks
-	/// for basic authentication and answers 401 without it. Records the credentials it was sent.
+	/// for basic authentication and answers 401 without it; 404 for a path with "missing". Records the credentials it was sent.
 	/// </summary>
 	private sealed class ImageServer : IDisposable
 	{
@@ -499,8 +525,15 @@ public class ImageTests : IDisposable
 						context.Response.Close();
 						continue;
 					}
+					if (context.Request.Url.AbsolutePath.Contains("missing"))
+					{
+						context.Response.StatusCode = 404;
+						context.Response.Close();
+						continue;
+					}
 					Interlocked.Increment(ref Requests);
 					context.Response.ContentType = "image/png";
+					context.Response.ContentLength64 = image.Length;
 					context.Response.OutputStream.Write(image, 0, image.Length);
 					context.Response.Close();
 				}

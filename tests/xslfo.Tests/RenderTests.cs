@@ -35,6 +35,15 @@ public class RenderTests
 		Assert.Contains("second page words", pages[1]);
 	}
 
+	[Fact]
+	public void EmptyPageHasAContentStreamThatDecodes()
+	{
+		byte[] pdf = PdfTestUtil.Render(PdfTestUtil.Doc("<fo:block>one</fo:block><fo:block break-before=\"odd-page\">three</fo:block>"));
+		string text = PdfTestUtil.Text(pdf);
+		Assert.DoesNotContain("Error", text);
+		Assert.Equal("", text.Split('\f')[1].Trim());
+	}
+
 	class WatchedStream : MemoryStream
 	{
 		public bool Closed;
