@@ -149,6 +149,7 @@ internal class ImageLoader2
         {
             data = this.ReadAllBytes(stream);
         }
+        response.Close();
         return data;
     }
 
