@@ -35,4 +35,21 @@ internal partial struct BorderCollapseState
 		}
 		return warned;
 	}
+
+	// The fields of a border side (width in millipoints, style, colour) and the short names the
+	// resolvers use.
+	public int width;
+
+	public BorderStyle style;
+
+	public ColorValue color;
+
+	public BorderStyle owner;
+
+	public int cuc { get { return width; } set { width = value; } }
+
+	public bool _1(TableRow row, bool warned)
+	{
+		return ApplySeparateRule(row, warned);
+	}
 }

@@ -4,7 +4,7 @@ using System.Text;
 /**
  * Records the position and identity of a line used as a destination.
  */
-partial class BoxLayout {
+class BoxLayout {
     private int pageNumber = 0;
     private int order = 0;
     private String id;
@@ -80,5 +80,11 @@ partial class BoxLayout {
 
     public LineArea GetLine() {
         return this.line;
+    }
+
+    /// <summary>
+    /// Takes the layout options of the render context. A line destination reads none of them.
+    /// </summary>
+    public void Configure(object options) {
     }
 }

@@ -1,7 +1,7 @@
 /**
  * Registers a line as a named destination on a page.
  */
-partial class BoxPlacement {
+class BoxPlacement {
 
     /** writes the destination for the line
     **/
@@ -28,5 +28,9 @@ partial class BoxPlacement {
         
         PageTracker prx  = page.dtc().dtr();
         prx._1(fpl);
+    }
+
+    public void Place(Page page, BoxLayout fpl) {
+        WriteDestination(page, fpl);
     }
 }

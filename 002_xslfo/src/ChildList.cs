@@ -1,4 +1,4 @@
-	partial class ChildList : IPdfEntry
+	class ChildList : IPdfEntry
 	{
 		public void AddDictionaryEntry(StreamResource bodyF)
 		{
@@ -34,4 +34,15 @@
 			rc._10();
 		}
 		private ObjectList entries = new ObjectList();
+
+	// the short names ContentBlock uses on its Kids array.
+	/** the number of kids **/
+	public int _1() {
+		return (int) getCount();
+	}
+
+	/** adds a kid **/
+	public void _1(ObjectReference kid) {
+		AddArrayEntry(kid);
+	}
 	}

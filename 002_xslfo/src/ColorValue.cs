@@ -4,7 +4,7 @@ using System;
 /// Named or hex colour with a relative lightness level; Darker and Lighter return new values and
 /// leave this one unchanged.
 /// </summary>
-internal partial class ColorValue : ICloneable {
+internal class ColorValue : ICloneable {
     public string Value;
     public short Level = 0;
 
@@ -78,5 +78,12 @@ internal partial class ColorValue : ICloneable {
 
     public override int GetHashCode() {
         return Value.GetHashCode();
+    }
+
+    /// <summary>
+    /// True for the colour "transparent" (IsTransparent).
+    /// </summary>
+    public bool diq() {
+        return IsTransparent();
     }
 }

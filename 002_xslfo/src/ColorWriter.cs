@@ -3,7 +3,7 @@ using xslfo.collections;
 using torbera.logging;
 using System.Text;
 
-partial class ColorWriter
+class ColorWriter
 {
  /// <summary>
  /// Lookup tables of named colours, filled once in the static constructor and only read afterwards.
@@ -591,5 +591,35 @@ partial class ColorWriter
   }
   
   return l;
+ }
+
+ // the colour of an outline item (DestinationOutlineItem).
+ /// <summary>
+ /// The three 0-1 RGB components of a colour given as #rrggbb or by name; none when it is neither.
+ /// </summary>
+ public static ObjectList GetRgb(string color)
+ {
+  return GetRgbComponents(new ColorValue(color));
+ }
+
+ // the public entry of ColorWriter.
+ /// <summary>
+ /// Writes the colour operands and the operator: CMYK operands for the k/K operators, RGB
+ /// operands otherwise.
+ /// </summary>
+ public static void Write(RenderContext rc, ColorValue color, System.Byte[] operatorBytes)
+ {
+  if (color == null || operatorBytes == null)
+  {
+   return;
+  }
+  if (operatorBytes.Length == 1 && (operatorBytes[0] == (byte)'k' || operatorBytes[0] == (byte)'K'))
+  {
+   WriteCmykColor(rc, color, operatorBytes);
+  }
+  else
+  {
+   WriteRgbColor(rc, color, operatorBytes);
+  }
  }
 }

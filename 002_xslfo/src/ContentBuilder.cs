@@ -8,7 +8,7 @@ using System.Text;
 /// <summary>
 /// Pulls nodes from an XmlReader and feeds them to the handler as start, end and character events.
 /// </summary>
-partial class ContentBuilder
+class ContentBuilder
 {
     /**
      * the XML input data
@@ -273,5 +273,26 @@ partial class ContentBuilder
         // The end of the document is signalled only after the whole input is read without an
         // XmlException.
         NotifyEndDocument();
+    }
+
+    // The names the callers use for ContentBuilder's methods.
+    public void start()
+    {
+        Parse();
+    }
+
+    public FoTreeHandler getContentHandler()
+    {
+        return GetHandler();
+    }
+
+    public void _1(LayoutContext context, ContentNode target)
+    {
+        ProcessNode(context, target);
+    }
+
+    public void Build(LayoutContext context, ContentNode target)
+    {
+        ProcessNode(context, target);
     }
 }

@@ -8,7 +8,7 @@ using xslfo.collections;
 /**
  * base of a document being rendered: holds the rendering context, caches, base URIs and document options.
  */
-abstract partial class DocumentBase : FlowObject2 {
+abstract class DocumentBase : FlowObject2 {
 
     
     /** counts how many pages were rendered.
@@ -527,4 +527,36 @@ abstract partial class DocumentBase : FlowObject2 {
 
 
 
+    // The names PdfDocument uses for DocumentBase's methods.
+    public RenderContext GetDocumentContext()
+    {
+        return GetRenderingContext();
+    }
+
+    public void SetBaseURI(string value)
+    {
+        SetXmlBaseUri(value);
+    }
+
+    // A stream's file name gives its folder, as the stack holds folders (images and the resolver
+    // append relative names to them).
+    public void SetBaseURI(string value, bool logme)
+    {
+        AddXmlBaseUri(PathUtil.GetDirectoryPath(value), logme);
+    }
+
+    public void SetCSBaseURI(string value, bool logme)
+    {
+        SetResolvedXslBaseUri(value, logme);
+    }
+
+    public ObjectList GetXmlBaseUris()
+    {
+        return GetContentList();
+    }
+
+    public int GetExpectedPageCount()
+    {
+        return GetPageCount();
+    }
 }

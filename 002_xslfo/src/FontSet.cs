@@ -1,8 +1,12 @@
+using System;
+using System.Collections;
+using xslfo.collections;
+
 /// <summary>
 /// The document's bookmarks (DocumentBase.GetOutlines), fed by the bookmark extension element and
 /// turned into the PDF outline tree by MakeOutlineRoot when the file is written.
 /// </summary>
-internal partial class FontSet
+internal class FontSet
 {
 	/// <summary>
 	/// one bookmark: its path of labels, including its own, and how it is shown
@@ -61,5 +65,109 @@ internal partial class FontSet
 		}
 		rc.SetBookmarksOpen(open);
 		return root;
+	}
+
+	// The font resources of a form XObject (PdfContentObject): the fonts its content uses, written as
+	// its /Font dictionary.
+	private GenericMap fonts = new GenericMap();
+
+	/// <summary>
+	/// Collects the fonts of the content: those it names itself (IFontUser) and every font the
+	/// document has made so far, since the lines a form holds may use any of them.
+	/// </summary>
+	public void _1(RenderContext rc, PdfContentObject content)
+	{
+		if (content is IFontUser)
+		{
+			GenericMap own = new GenericMap();
+			((IFontUser)content).getFonts(rc, own);
+			foreach (DictionaryEntry entry in own)
+			{
+				fonts[entry.Key] = entry.Value;
+			}
+		}
+		PdfPageWriter writer = rc as PdfPageWriter;
+		if (writer != null)
+		{
+			foreach (DictionaryEntry entry in writer._1())
+			{
+				PdfFont font = entry.Value as PdfFont;
+				if (font != null)
+				{
+					fonts[font.GetResourceName().GetValue()] = font;
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// True when there are no fonts.
+	/// </summary>
+	public bool _1()
+	{
+		return fonts.Count == 0;
+	}
+
+	/// <summary>
+	/// The /Font dictionary: resource name -> reference to the font object.
+	/// </summary>
+	public IPdfEntry _1(RenderContext rc)
+	{
+		return new FontDictionary(fonts);
+	}
+
+	/// <summary>
+	/// Queues the fonts not yet written for output.
+	/// </summary>
+	public void ear(RenderContext rc)
+	{
+		ObjectList pending = rc.dtr() == null ? null : rc.dtr().dgc();
+		foreach (DictionaryEntry entry in fonts)
+		{
+			PdfFont font = entry.Value as PdfFont;
+			if (font == null || font.hasBeenWrittenToFile() || pending == null)
+			{
+				continue;
+			}
+			pending.AddRange(font.getRenderedObjects(rc));
+			font.setWrittenToFile(true);
+		}
+	}
+
+	/// <summary>
+	/// The fonts by resource name.
+	/// </summary>
+	public IDictionary eaq()
+	{
+		return fonts;
+	}
+
+	private class FontDictionary : IPdfEntry
+	{
+		private GenericMap fonts;
+
+		public FontDictionary(GenericMap fonts)
+		{
+			this.fonts = fonts;
+		}
+
+		public override void writeAsPDF(RenderContext rc)
+		{
+			rc._7();
+			foreach (DictionaryEntry entry in fonts)
+			{
+				PdfFont font = entry.Value as PdfFont;
+				if (font == null)
+				{
+					continue;
+				}
+				rc._2();
+				font.GetResourceName().writeAsPDF(rc);
+				rc._2();
+				new ObjectReference(font).writeAsPDF(rc);
+			}
+			rc._2();
+			rc._8();
+		}
 	}
 }

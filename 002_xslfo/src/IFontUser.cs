@@ -1,5 +1,11 @@
+using xslfo.collections;
+
 /// <summary>
 /// Marks objects that take part in font collection.
 /// </summary>
-internal partial interface IFontUser {
+internal interface IFontUser {
+	/// <summary>
+	/// Adds the fonts the object uses to the map, resource name -> PdfFont.
+	/// </summary>
+	void getFonts(RenderContext rc, GenericMap putHere);
 }

@@ -3,5 +3,8 @@ using xslfo.collections;
 /// <summary>
 /// Marks objects that can be held as PDF resources.
 /// </summary>
-internal partial interface IPdfResource {
+internal interface IPdfResource {
+	bool hasBeenWrittenToFile();
+	void setWrittenToFile(bool b);
+	void freeSpace();
  }

@@ -1,7 +1,7 @@
 using xslfo.utils;
 using xslfo.properties;
 
-partial class ImageNode : FixedTextNode, FlowableNode
+class ImageNode : FixedTextNode, FlowableNode
 {
     private ImageSource image;
     public ImageNode()
@@ -31,5 +31,11 @@ partial class ImageNode : FixedTextNode, FlowableNode
         } else {
          torbera.logging.Logger.getLogger().warning("failed to set mask, image is null");
         }
+    }
+
+    // the image of the node, for the mask extension element.
+    public ImageSource GetImage()
+    {
+        return image;
     }
 }

@@ -5,7 +5,7 @@ using System;
 /// form it is written to the PDF file, and the name and mask given to it. Intrinsic sizes are in
 /// millipoints: pixels * 72000 / dpi, with 72 dpi when the image gives none.
 /// </summary>
-internal abstract partial class ImageSource
+internal abstract class ImageSource
 {
 	/// <summary>
 	/// How the data is held: PNG image data (Flate with PNG predictors), raw samples, or a JPEG
@@ -281,5 +281,17 @@ internal abstract partial class ImageSource
 	public bool IsIndexed()
 	{
 		return indexed;
+	}
+
+	// A masked copy of an image (mask extension element).
+	/// <summary>
+	/// A copy of the image under its own key, so that a mask given to it leaves the cached image,
+	/// shared by every use of the source, without one.
+	/// </summary>
+	public ImageSource CopyAs(string key)
+	{
+		ImageSource copy = (ImageSource)MemberwiseClone();
+		copy._1(key);
+		return copy;
 	}
 }

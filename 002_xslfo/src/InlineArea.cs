@@ -5,7 +5,7 @@ using System;
 /// A run of laid-out characters with per-character width data. The font, spacing and URL are cached
 /// on the instance.
 /// </summary>
-internal partial class InlineArea : DynamicContentNode, ICloneable, IBorderedArea, IPositionable, IAreaSource
+internal class InlineArea : DynamicContentNode, ICloneable, IBorderedArea, IPositionable, IAreaSource
 {
     private bool suppressBorderPadding = false;
     private int booleanPropertyState = 0;
@@ -881,4 +881,23 @@ internal partial class InlineArea : DynamicContentNode, ICloneable, IBorderedAre
     {
         visitor.visit(this);
     }
+
+	/// <summary>the vertical alignment set by ComputeVerticalAlign</summary>
+	private _295 dz;
+
+	/// <summary>
+	/// Reverses the order of the characters (a right-to-left word in visual order).
+	/// </summary>
+	public void ReverseChars()
+	{
+		if (charInfos != null && charInfos.Count > 1)
+		{
+			charInfos.Reverse();
+		}
+	}
+
+	/// <summary>
+	/// The inter-word spaces this inline offers for justification. A leader sets it to 0.
+	/// </summary>
+	protected int spaceCount;
 }

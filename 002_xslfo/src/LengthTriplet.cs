@@ -3,7 +3,7 @@ using System;
 /// <summary>
 /// Holds a space's minimum, optimum and maximum as integer lengths.
 /// </summary>
-partial class LengthTriplet {
+class LengthTriplet {
 	private int minimum;    private int optimum;    private int maximum;
 	public int GetMinimum() {
 		return minimum;
@@ -50,5 +50,12 @@ partial class LengthTriplet {
 		if (optimum > maximum) {
 			maximum = optimum;
 		}
+	}
+
+	/// <summary>
+	/// The optimum (GetOptimum).
+	/// </summary>
+	public int _3() {
+		return GetOptimum();
 	}
 }

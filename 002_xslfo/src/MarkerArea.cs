@@ -1,7 +1,7 @@
 /// <summary>
 /// Holds a marker's number, text and the logical page it falls on; the page is 0 until set.
 /// </summary>
-internal partial class MarkerArea : CompositeBlock, IMarker, IPositionable {
+internal class MarkerArea : CompositeBlock, IMarker, IPositionable {
   private int number;
   private string text;
   private int logicalPage;
@@ -45,4 +45,7 @@ internal partial class MarkerArea : CompositeBlock, IMarker, IPositionable {
   public override AreaWriter getWriter() {
     return WriterProvider._1();
   }
+
+	/// <summary>the kind of element the record was made for</summary>
+	public ElementType acw;
 }

@@ -1,4 +1,4 @@
-partial class MultiColumnRegion : SingleColumnRegion {
+class MultiColumnRegion : SingleColumnRegion {
     
     private SubRegionArea shadowArea;
     private int columnCount;
@@ -84,4 +84,12 @@ partial class MultiColumnRegion : SingleColumnRegion {
         }
         return shadowArea;
     }
+
+	/// <summary>
+	/// sets the column gap (ShouldKeepTogether)
+	/// </summary>
+	public void _1(int colGap)
+	{
+		ShouldKeepTogether(colGap);
+	}
 }

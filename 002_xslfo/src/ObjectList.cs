@@ -3,7 +3,7 @@ using torbera.collections;
 /// <summary>
 /// The list most of the formatter uses: torbera's GenericList with the names its callers know.
 /// </summary>
-public partial class ObjectList : GenericList
+public class ObjectList : GenericList
 {
 	public ObjectList()
 	{
@@ -69,4 +69,19 @@ public partial class ObjectList : GenericList
 	public ObjectList dmk() { return new ObjectList(this); }
 
 	public override object Clone() { return new ObjectList(this); }
+
+	// The layout side of ObjectList.
+	/// <summary>
+	/// Lets the visitor walk every item that is an area source, in order.
+	/// </summary>
+	internal void accept(AreaVisitor visitor)
+	{
+		foreach (object item in this)
+		{
+			if (item is IAreaSource)
+			{
+				((IAreaSource)item).accept(visitor);
+			}
+		}
+	}
 }

@@ -1,6 +1,6 @@
 using System;
 
-partial class PageSequence : FlowObject2
+class PageSequence : FlowObject2
 {
     /**
     ** the page master referenced by this page sequence.
@@ -178,4 +178,10 @@ partial class PageSequence : FlowObject2
 	}
 
 	
+
+    // The name the page driver uses for finding a static content by flow-name.
+    public StaticContent _1(string name)
+    {
+        return ReportUnknownAttribute(name);
+    }
 }

@@ -9,7 +9,7 @@ using xslfo.collections;
 using System.Collections;
 using System.Security.Policy;
 
-partial class PdfDocument : DocumentBase, IRenderableDocument
+class PdfDocument : DocumentBase, IRenderableDocument
 {
 	/**
 	 * maps lower-cased image names to the image bytes registered through the API
@@ -587,5 +587,14 @@ partial class PdfDocument : DocumentBase, IRenderableDocument
 				pdfDocumentCreator,
 				pdfPageNumberFormat);
 		}
+	}
+
+	// The names the handlers use for PdfDocument's methods.
+	/// <summary>
+	/// a finished top-level block goes to layout
+	/// </summary>
+	public void _1(LayoutContext context, Block block)
+	{
+		ApplyPageSettings(context, block);
 	}
 }

@@ -57,4 +57,25 @@ abstract partial class PdfGraphicBase : IRenderable, RenderBase
         // Starts in the default orientation until SetOrientation is called.
         zb = Orientation.zn;
     }
+
+    // The orientation and image properties of a placed graphic.
+    /// <summary>
+    /// The reference orientation the graphic is drawn in.
+    /// </summary>
+    protected Orientation zb;
+
+    /// <summary>
+    /// The properties of the image source, kept for the writer.
+    /// </summary>
+    protected object imageProperties;
+
+    public void SetImageProperties(object properties)
+    {
+        this.imageProperties = properties;
+    }
+
+    public object GetImageProperties()
+    {
+        return this.imageProperties;
+    }
 }

@@ -1,10 +1,11 @@
 using System.Collections;
 using xslfo.collections;
+using System.IO;
 
 /// <summary>
 /// A page that gives itself and its children numbers only when first rendered.
 /// </summary>
-internal partial class PdfPage : PdfContentObject, IFontUser, IPdfResource {
+internal class PdfPage : PdfContentObject, IFontUser, IPdfResource {
   private int majorVersion = 1;
   private int minorVersion = 1;
   private bool writtenToFile;
@@ -84,4 +85,12 @@ internal partial class PdfPage : PdfContentObject, IFontUser, IPdfResource {
     Resources = null;
     base.freeSpace();
   }
+
+	/// <summary>
+	/// The content stream of the page as a form, as it goes into the file.
+	/// </summary>
+	public void SetContent(byte[] bytes)
+	{
+		al = new MemoryStream(bytes);
+	}
 }

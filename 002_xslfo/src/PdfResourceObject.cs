@@ -6,7 +6,7 @@ using xslfo.collections;
 
 // This is the base for all PDF objects which are stored in files
 
-internal abstract partial class PdfResourceObject : PdfObjectBase {
+internal abstract class PdfResourceObject : PdfObjectBase {
   private string name;
   private PdfName identifier;
   /// <summary>
@@ -41,4 +41,10 @@ internal abstract partial class PdfResourceObject : PdfObjectBase {
     return identifier;
   }
 
+  /// <summary>
+  /// The resource name the content streams use (same as GetIdentifier).
+  /// </summary>
+  public PdfName djv() {
+    return GetIdentifier();
+  }
 }

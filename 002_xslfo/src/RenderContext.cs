@@ -4,6 +4,9 @@ using System.Text;
 using xslfo;
 using xslfo.collections;
 using xslfo.utils.security;
+using System.Drawing;
+using Svg;
+using torbera.logging;
 
 /**
  * the rendering context: writes the bytes of the PDF file, numbers its objects and holds the
@@ -12,7 +15,7 @@ using xslfo.utils.security;
  * Bytes go to the innermost open buffer (see PushBuffer), else to the destination stream. Only
  * bytes written to the destination stream count towards the file position used by the xref table.
  */
-internal partial class RenderContext {
+internal class RenderContext {
 
 	private static readonly byte[] spaceBytes = Formats._1(" ");
 	private static readonly byte[] newlineBytes = Formats._1("\n");
@@ -445,5 +448,469 @@ internal partial class RenderContext {
 
 	public BackgroundRenderer _1(FlowObject2 area, AreaBox box, Traits traits, ContentAppender append, ObjectList images) {
 		return CreateBackgroundRenderer(area, box, traits, append, images);
+	}
+
+	// The named counters of the custom-counter extension elements.
+	/** counters by counter-name **/
+	private GenericMap counters = new GenericMap();
+
+	/// <summary>
+	/// The counter named by the node's counter-name, set to its counter-initial-value (0 when
+	/// none) when first used or when the node gives one; the node's counter-pre-increment and
+	/// counter-post-increment ("true") say when it counts.
+	/// </summary>
+	public SequenceState GetCounter(FlowObject2 node) {
+		string name = node.@get(271).getString();
+		SequenceState state = (SequenceState) counters[name];
+		if (state == null || node.HasSpecifiedProperty(274)) {
+			state = new SequenceState();
+			int initial = 0;
+			if (node.HasSpecifiedProperty(274)) {
+				int.TryParse(node.@get(274).getString(), out initial);
+			}
+			state.CurrentValue = initial;
+			counters[name] = state;
+		}
+		state.IsPreIncrement = "true".Equals(node.@get(273).getString());
+		state.IsPostIncrement = "true".Equals(node.@get(272).getString());
+		return state;
+	}
+
+	/** open index ranges: id of the fo:begin-index-range -> { index-key, first page } **/
+	private GenericMap indexRanges = new GenericMap();
+
+	/// <summary>
+	/// A fo:begin-index-range (begin) or fo:end-index-range written on a page: the end gives its
+	/// index-key a citation of the pages from the begin (its ref-id) to this page.
+	/// </summary>
+	public void AddIndexRangePoint(FlowObject2 marker, bool begin, int page) {
+		if (begin) {
+			string id = marker.@get(221).getSpecified();
+			string key = marker.@get(222).getSpecified();
+			if (!ConfigFlags.IsNullOrEmpty(id) && !ConfigFlags.IsNullOrEmpty(key)) {
+				this.indexRanges[id] = new object[] { key, page };
+			}
+			return;
+		}
+		object[] range = (object[]) this.indexRanges[marker.@get(226).getSpecified()];
+		if (range != null) {
+			AddIndexCitation((string) range[0], new TextNode2((int) range[1], page));
+		}
+	}
+
+	/** the areas whose text is made again before held pages are written: custom-counter-max and index items **/
+	private ObjectList deferredAreas = new ObjectList();
+
+	/** whether finished pages are held back: once a custom-counter-max has been laid out **/
+	private bool holdingPages = false;
+
+	/** the pages held back until the counters have their final values **/
+	private ObjectList heldPages = new ObjectList();
+
+	/// <summary>
+	/// A custom-counter-max area has been laid out: its page, and the pages after it, are written
+	/// only at the end of the document, when the counter has its final value.
+	/// </summary>
+	public void AddCounterMax(InlineArea area) {
+		this.deferredAreas.Add(area);
+		this.holdingPages = true;
+	}
+
+	/// <summary>
+	/// An area whose text depends on pages written before it (an index item): made again before
+	/// each held page is written.
+	/// </summary>
+	public void AddDeferredArea(InlineArea area) {
+		this.deferredAreas.Add(area);
+	}
+
+	/// <summary>
+	/// Holds the finished page back (true) while custom-counter-max areas wait for their value.
+	/// </summary>
+	public bool HoldPage(PageLayout page) {
+		if (!this.holdingPages) {
+			return false;
+		}
+		this.heldPages.Add(page);
+		return true;
+	}
+
+	public bool IsHoldingPages() {
+		return this.holdingPages;
+	}
+
+	/// <summary>
+	/// The held pages; pages are no longer held after this.
+	/// </summary>
+	public ObjectList TakeHeldPages() {
+		this.holdingPages = false;
+		ObjectList pages = this.heldPages;
+		this.heldPages = new ObjectList();
+		return pages;
+	}
+
+	/// <summary>
+	/// Makes the text of the deferred areas again: the final values of the counters, the pages
+	/// cited so far.
+	/// </summary>
+	public void UpdateDeferredAreas() {
+		foreach (InlineArea area in this.deferredAreas) {
+			area.updateDynamicContent(this);
+			area.calculateWidth(this, null);
+		}
+	}
+
+	// The layout side of the render context: the line breaker and its helpers, and the numbering
+	// state of dynamic inlines.
+	private LineBreakClassifier lineBreakClassifier = new LineBreakClassifier();
+	private KerningContext kerningContext = new KerningContext();
+	private BlockLayoutEngine layoutEngine = new BlockLayoutEngine();
+	private SequenceState sequenceState;
+	/// <summary>lines holding images are written like any other line</summary>
+	private bool imageLayoutDisabled = true;
+
+	/// <summary>
+	/// A new, empty list for the line breaker to collect the words of a line set in.
+	/// </summary>
+	public ObjectList dva() {
+		return new ObjectList();
+	}
+
+	public LineBreakClassifier duc() {
+		return lineBreakClassifier;
+	}
+
+	public KerningContext dul() {
+		return kerningContext;
+	}
+
+	public BlockLayoutEngine getLayoutEngine() {
+		return layoutEngine;
+	}
+
+	/// <summary>
+	/// No post-layout handler is registered for line sets.
+	/// </summary>
+	public AreaHandler getHandler(LineBlockArea lineSet) {
+		return null;
+	}
+
+	/// <summary>
+	/// No page layout manager is registered for reference areas.
+	/// </summary>
+	public PageLayoutManager GetPageLayoutManager(CompositeBlock block) {
+		return null;
+	}
+
+	public bool IsImageLayoutDisabled() {
+		return imageLayoutDisabled;
+	}
+
+	public void SetImageLayoutDisabled(bool value) {
+		imageLayoutDisabled = value;
+	}
+
+	/// <summary>
+	/// The numbering state that dynamic number inlines read, or null when none is set.
+	/// </summary>
+	public SequenceState GetSequenceState(FlowObject2 node) {
+		if (node != null && node.HasSpecifiedProperty(271)) {
+			return GetCounter(node);
+		}
+		return sequenceState;
+	}
+
+	public SequenceState _1(FlowObject2 node) {
+		return GetSequenceState(node);
+	}
+
+	public void SetSequenceState(SequenceState state) {
+		sequenceState = state;
+	}
+
+	// the page side of the render context: the page being laid out and the page tracker.
+	/** writes the finished pages (set by LogicalPageHandler) **/
+	private PageTracker pageTracker;
+
+	/**
+	** the page being laid out, null between pages
+	**/
+	public PageLayout dua() {
+		return dtt().GetCurrentPage();
+	}
+
+	public PageTracker dtr() {
+		return this.pageTracker;
+	}
+
+	public void SetPageTracker(PageTracker tracker) {
+		this.pageTracker = tracker;
+	}
+
+	// Fonts and images of the rendering context.
+	/// <summary>
+	/// The font provider of the document.
+	/// </summary>
+	public FontProvider dtw()
+	{
+		return dtp().InitializeNodeId();
+	}
+
+	public FontProvider getFontManager()
+	{
+		return dtw();
+	}
+
+	/// <summary>
+	/// The image of the SVG markup of an fo:instream-foreign-object; null when it cannot be made.
+	/// The Svg package draws it through PdfSvgRenderer into the content of a form XObject, a vector
+	/// image whose intrinsic size is the SVG's own width and height (or viewBox) in points: its px
+	/// at dpi per inch when dpi is given, else at the package's own resolution (96, as CSS has it).
+	/// </summary>
+	public ImageSource _1(string id, string svg, int dpi)
+	{
+		try
+		{
+			SvgDocument doc = SvgDocument.FromSvg<SvgDocument>(svg);
+			if (dpi > 0)
+			{
+				doc.Ppi = dpi;
+			}
+			SizeF size = doc.GetDimensions();
+			// drawn through a renderer of its own, the root's viewport must not be in percent
+			doc.Width = new SvgUnit(SvgUnitType.Pixel, size.Width);
+			doc.Height = new SvgUnit(SvgUnitType.Pixel, size.Height);
+			int width = Math.Max(1, (int)Math.Round(size.Width * 72000f / doc.Ppi));
+			int height = Math.Max(1, (int)Math.Round(size.Height * 72000f / doc.Ppi));
+			PdfSvgRenderer.FoldOpacity(doc, 1f);
+			string content;
+			PdfSvgRenderer renderer = new PdfSvgRenderer(this, id, doc.Ppi);
+			using (renderer)
+			{
+				doc.Draw(renderer);
+				content = renderer.GetContent();
+			}
+			// the form's unit is the point, y down from the top-left corner (its matrix flips it), so
+			// that ExternalImageWriter's placement puts that corner at the top-left of the image area
+			float w = width / 1000f;
+			float h = height / 1000f;
+			content = "0 0 " + PdfNumberWriter.Format(w, 3) + " " + PdfNumberWriter.Format(h, 3) + " re W n\n"
+				+ PdfNumberWriter.Format(w / size.Width, 6) + " 0 0 " + PdfNumberWriter.Format(h / size.Height, 6) + " 0 0 cm\n"
+				+ content;
+			PdfPage form = new PdfPage();
+			form.AddArrayEntry(PdfNames.Matrix, new float[] { 1, 0, 0, -1, 0, 1 });
+			form.addEntry(PdfNames.Filter, PdfNames.FlateDecode);
+			form.SetContent(Compressor.Compress(System.Text.Encoding.ASCII.GetBytes(content)));
+			ResourceSet resources = new ResourceSet();
+			if (!renderer.GetXObjects().IsEmpty())
+			{
+				resources.Add(PdfNames.XObject, renderer.GetXObjects());
+			}
+			if (!renderer.GetStates().IsEmpty())
+			{
+				resources.Add(PdfNames.ExtGState, renderer.GetStates());
+			}
+			form.SetResources(resources);
+			foreach (PdfImageObject image in renderer.GetImages())
+			{
+				form.AddRenderedChild(image);
+			}
+			return new SvgFormImage(form, width, height);
+		}
+		catch (Exception e)
+		{
+			Logger.getLogger().warning("cannot draw the SVG of instream-foreign-object '" + id + "': " + e.Message);
+			return null;
+		}
+	}
+
+    // Shorthand handlers kept per render context.
+    private ShorthandPropertyHandler[] shorthandHandlers = new ShorthandPropertyHandler[PropertyRegistry.PropertyConstructors.Length];
+
+    /// <summary>
+    /// The handler for shorthand id, built from the registry on first use and then reused. Null
+    /// when the id has no handler.
+    /// </summary>
+    public ShorthandPropertyHandler duq(int id)
+    {
+        if (id < 0 || id >= shorthandHandlers.Length)
+        {
+            return null;
+        }
+        if (shorthandHandlers[id] == null)
+        {
+            System.Reflection.ConstructorInfo constructor = PropertyRegistry.PropertyConstructors[id];
+            if (constructor == null)
+            {
+                return null;
+            }
+            shorthandHandlers[id] = constructor.Invoke(new object[0]) as ShorthandPropertyHandler;
+        }
+        return shorthandHandlers[id];
+    }
+
+    // the services of the render context that the parse pipeline uses: the page driver, the page
+    // destination, the hand-off of finished top-level blocks, markers and index citations.
+    /** the page driver, made on first use **/
+    private PageContext pageContext;
+
+    /** where finished pages go (see ResourceManager.getDestination) **/
+    private LogicalPageHandlerBase pageDestination;
+
+    /** the last top-level block handed to layout, and the parse context it came with **/
+    private Block currentBlock;
+    private LayoutContext layoutContext;
+
+    /** fo:marker elements by class name **/
+    private LayoutContext.MarkerTable markerTable = new LayoutContext.MarkerTable();
+
+    /** page-number citations by index key (ObjectList of TextNode2) **/
+    private GenericMap indexCitations = new GenericMap();
+
+    public PageContext dtt() {
+        if (this.pageContext == null) {
+            this.pageContext = new PageContext();
+        }
+        return this.pageContext;
+    }
+
+    public PageContext GetPageContext() {
+        return dtt();
+    }
+
+    /**
+     * sets the destination of finished pages
+     */
+    public void _1(LogicalPageHandlerBase destination) {
+        this.pageDestination = destination;
+    }
+
+    public LogicalPageHandlerBase GetPageDestination() {
+        return this.pageDestination;
+    }
+
+    /**
+     * a top-level block is complete; SetLayoutContext follows and hands it to the page driver
+     */
+    public void SetCurrentBlock(Block block) {
+        this.currentBlock = block;
+    }
+
+    public Block GetCurrentBlock() {
+        return this.currentBlock;
+    }
+
+    /**
+     * records the parse context of the current block and hands the block to the page driver
+     */
+    public void SetLayoutContext(LayoutContext context) {
+        this.layoutContext = context;
+        if (this.currentBlock != null) {
+            Block block = this.currentBlock;
+            this.currentBlock = null;
+            dtt().addBlock(context, block);
+        }
+    }
+
+    public LayoutContext GetLayoutContext() {
+        return this.layoutContext;
+    }
+
+    public LayoutContext.MarkerTable GetMarkers() {
+        return this.markerTable;
+    }
+
+    /**
+     * Finds the marker that a fo:retrieve-marker on the given logical page shows. A marker's page
+     * range is recorded by ExtentTracker.Include when it is laid out; pageSequenceId is the node id
+     * of the current page sequence (ExtentTracker.GetStamp). Returns null when none qualifies.
+     */
+    public ExtentTracker _1(string className, string position, int page, string boundary, long pageSequenceId) {
+        if (className == null) {
+            return null;
+        }
+        ObjectList markers = this.markerTable.Get(className);
+        if (markers == null || markers.Count == 0) {
+            return null;
+        }
+        bool samePageSequence = "page-sequence".Equals(boundary);
+        bool samePage = "page".Equals(boundary);
+        bool last = "last-starting-within-page".Equals(position) || "last-ending-within-page".Equals(position);
+
+        ExtentTracker found = null;
+        // markers on this page
+        foreach (ExtentTracker marker in markers) {
+            if (samePageSequence && marker.GetStamp() != pageSequenceId) {
+                continue;
+            }
+            bool matches;
+            if ("first-starting-within-page".Equals(position) || "last-starting-within-page".Equals(position)) {
+                matches = marker.IsMinimum(page);
+            }
+            else if ("last-ending-within-page".Equals(position)) {
+                matches = marker.IsMaximum(page);
+            }
+            else {
+                // first-including-carryover
+                matches = marker.IsWithin(page);
+            }
+            if (matches) {
+                found = marker;
+                if (!last) {
+                    return found;
+                }
+            }
+        }
+        if (found != null || samePage) {
+            return found;
+        }
+        // otherwise the last marker that started on an earlier page
+        foreach (ExtentTracker marker in markers) {
+            if (samePageSequence && marker.GetStamp() != pageSequenceId) {
+                continue;
+            }
+            if (marker.StartsAtOrBefore(page - 1)) {
+                found = marker;
+            }
+        }
+        return found;
+    }
+
+    /**
+     * the page-number citations recorded for an index key (ObjectList of TextNode2), or null
+     */
+    public ObjectList dut(string key) {
+        if (key == null) {
+            return null;
+        }
+        return (ObjectList)this.indexCitations[key];
+    }
+
+    /**
+     * records a page-number citation for an index key (the layout calls this when an element with
+     * that index-key is placed)
+     */
+    public void AddIndexCitation(string key, TextNode2 citation) {
+        if (key == null || citation == null) {
+            return;
+        }
+        ObjectList list = (ObjectList)this.indexCitations[key];
+        if (list == null) {
+            list = new ObjectList();
+            this.indexCitations[key] = list;
+        }
+        list.Add(citation);
+    }
+
+	// The table border resolvers: dum() for the separate border model, dun() for the collapsed one.
+	// A new resolver is made for every table.
+	public BorderResolver dum()
+	{
+		return new TableBorderResolver();
+	}
+
+	public BorderResolver dun()
+	{
+		return new CollapsedBorderResolver();
 	}
 }

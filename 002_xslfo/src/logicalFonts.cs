@@ -9,7 +9,7 @@ internal partial class FontSet2 {
 /// One font face and its flags. The constructor that takes a logical font marks the entry as built
 /// in. Both constructors set the same generic name.
 /// </summary>
-internal partial class FontEntry {
+internal class FontEntry {
     public string family;
     public string genericName;
     public string displayName;
@@ -28,4 +28,11 @@ internal partial class FontEntry {
         this.logicalFont = logicalFont;
         genericName = "[builtin]";
     }
+
+	// The file a TrueType face is read from; its metrics are made when the face is first used.
+	public string fileName;
+	/// <summary>
+	/// The index of the face in a font collection (.ttc); 0 for a single font file.
+	/// </summary>
+	public int fileIndex;
 }

@@ -6,6 +6,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using torbera.logging;
 using xslfo;
+using System.Globalization;
 
 // UserAgent and the logger are static: tests run one at a time.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -14,7 +15,7 @@ using xslfo;
 /// Renders FO text through FODocument and reads the PDF back: its text and info through poppler-utils
 /// (pdftotext, pdfinfo), its raw objects and content streams directly.
 /// </summary>
-static partial class PdfTestUtil
+static class PdfTestUtil
 {
 	public const string FoNs = "http://www.w3.org/1999/XSL/Format";
 
@@ -120,5 +121,25 @@ static partial class PdfTestUtil
 			result.Add(Latin1(data));
 		}
 		return result;
+	}
+
+	/// <summary>The box of the first word equal to word, from pdftotext -bbox: xMin, yMin, xMax, yMax
+	/// (y measured down from the top of the page).</summary>
+	public static float[] WordBox(byte[] pdf, string word)
+	{
+		Match m = Regex.Match(Text(pdf, "-bbox"), "<word xMin=\"([\\d.-]+)\" yMin=\"([\\d.-]+)\" xMax=\"([\\d.-]+)\" yMax=\"([\\d.-]+)\">" + Regex.Escape(word) + "</word>");
+		Xunit.Assert.True(m.Success, "no word " + word);
+		float[] box = new float[4];
+		for (int i = 0; i < 4; i++)
+		{
+			box[i] = float.Parse(m.Groups[i + 1].Value, CultureInfo.InvariantCulture);
+		}
+		return box;
+	}
+
+	/// <summary>All decoded content streams of the file in one text.</summary>
+	public static string Content(byte[] pdf)
+	{
+		return string.Join("\n", Streams(pdf));
 	}
 }

@@ -14,7 +14,7 @@ using System.Reflection;
 /// <summary>
 /// Names used in pdf documents. No attempt has been made to support all possible values
 /// </summary>
-internal partial class PdfNames {
+internal class PdfNames {
 	/// A
 	public static readonly PdfName ActionShort = new PdfName("A");
 	/// AA
@@ -447,6 +447,20 @@ internal partial class PdfNames {
 	public static readonly PdfName Order = new PdfName("ORDER");
 	/// YStep
 	public static readonly PdfName YStep = new PdfName("YStep");
+
+	// Short names of PdfNames fields: _N is the N-th declared field.
+	public static PdfName _12 { get { return BBox; } }
+	public static PdfName _52 { get { return Font; } }
+	public static PdfName _57 { get { return Form; } }
+	public static PdfName _71 { get { return ImageC; } }
+	public static PdfName _72 { get { return ImageB; } }
+	public static PdfName _73 { get { return ImageI; } }
+	public static PdfName _82 { get { return Length; } }
+	public static PdfName _111 { get { return ProcSet; } }
+	public static PdfName _116 { get { return Resources; } }
+	public static PdfName _125 { get { return Subtype; } }
+	/// D: the destinations array of a name tree entry
+	public static PdfName Destinations { get { return KeyD; } }
 }
 
 class PdfStringValue
@@ -454,7 +468,7 @@ class PdfStringValue
     public String Value = null;
 }
 
-internal partial class PropertyMaker{
+internal class PropertyMaker{
 	
 	private static readonly object[] _emptyPropertyArray = new object[] {};
 	
@@ -695,6 +709,55 @@ internal partial class PropertyMaker{
 		}
 		return result;
 	}
+
+    // Short names of the PropertyMaker entry points used by the FO tree and the registry.
+    /// <summary>
+    /// The shared instance (GetInstance).
+    /// </summary>
+    public static PropertyMaker _1()
+    {
+        return GetInstance();
+    }
+
+    /// <summary>
+    /// A new property set to the value (CreateSpecifiedProperty).
+    /// </summary>
+    public xslfo.properties.Property _1(RenderContext context, int propertyId, string value)
+    {
+        return CreateSpecifiedProperty(context, propertyId, value);
+    }
+
+    /// <summary>
+    /// Expands a shorthand onto its owner (ApplyRealProperties).
+    /// </summary>
+    public void _1(RenderContext context, FlowObject2 owner, int propertyId, string value)
+    {
+        ApplyRealProperties(context, owner, propertyId, value);
+    }
+
+    /// <summary>
+    /// The initial value: the shared read-only instance when there is one (CreateLoggedProperty).
+    /// </summary>
+    public xslfo.properties.Property _2(int propertyId)
+    {
+        return CreateLoggedProperty(propertyId);
+    }
+
+    /// <summary>
+    /// Always a fresh instance, to be modified (CreateNewProperty).
+    /// </summary>
+    public xslfo.properties.Property _3(int propertyId)
+    {
+        return CreateNewProperty(propertyId);
+    }
+
+    /// <summary>
+    /// A fresh instance, made to become a shared default (InstantiateProperty).
+    /// </summary>
+    public xslfo.properties.Property _4(int propertyId)
+    {
+        return InstantiateProperty(propertyId);
+    }
 }
 
 /// Used to represent a Reference in PDF document. I.e. an object which is located in the file by reference.

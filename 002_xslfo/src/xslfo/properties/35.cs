@@ -761,6 +761,9 @@ internal abstract partial class BaselineShiftProperty2 : ContainerLengthProperty
     {
         return baselineShift;
     }
+
+    // The keyword the baseline shift was given as.
+    private BaselineShiftKind baselineShift = BaselineShiftKind.Baseline;
 }
 /// <summary>
 /// FO property attribute for forced breaks

@@ -1,5 +1,0 @@
-internal partial interface IPdfResource {
-	bool hasBeenWrittenToFile();
-	void setWrittenToFile(bool b);
-	void freeSpace();
-}
