@@ -45,7 +45,7 @@ internal class DestinationWriterBase
                 int pageNumber = page.dte().GetLogicalPageNumber();
 
                 RenderContext context = page.dtc();
-                context._1(name, pageNumber);
+                context._1(name, pageNumber, page.dte().GetPageSequence().get(174).getString());
 
                 if (!(page._1(name)))
                 {

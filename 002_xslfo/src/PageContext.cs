@@ -678,7 +678,7 @@ internal partial class PageContext
 		}
 
 		// markers on this page, for the retrieve-markers of the static content
-		MarkerPageRecorder markers = new MarkerPageRecorder(page.GetLogicalPageNumber(), renderContext);
+		MarkerPageRecorder markers = new MarkerPageRecorder(page.GetLogicalPageNumber(), page.GetPageSequence().get(174).getString(), renderContext);
 		foreach (RegionArea region in page.GetRegions())
 		{
 			region.accept(markers);
@@ -852,11 +852,13 @@ internal partial class PageContext
 	private class MarkerPageRecorder : ChildrenVisitor
 	{
 		private int pageNumber;
+		private string format;
 		private RenderContext renderContext;
 
-		public MarkerPageRecorder(int pageNumber, RenderContext rc)
+		public MarkerPageRecorder(int pageNumber, string format, RenderContext rc)
 		{
 			this.pageNumber = pageNumber;
+			this.format = format;
 			this.renderContext = rc;
 		}
 
@@ -867,7 +869,14 @@ internal partial class PageContext
 			// out after this (forward ones when their pages are written) find it
 			if (target.HasSpecifiedProperty(221))
 			{
-				renderContext._1(target.@get(221).getString(), pageNumber);
+				renderContext._1(target.@get(221).getString(), pageNumber, format);
+			}
+			// the leaders of a line take the start edge of its reference area while the line
+			// still reaches it: a page held back for forward citations is written after its flow
+			// has left it
+			if (target is LineArea)
+			{
+				((LineArea)target).applyAreaOffset(target.GetReferenceAncestor());
 			}
 			// a table piece placed on this page keeps the markers of its rows for the
 			// retrieve-table-markers of the pieces that follow

@@ -56,6 +56,9 @@ internal class RenderContext {
 	/** named destinations: id -> logical page number **/
 	private GenericMap destinationPages = new GenericMap();
 
+	/** named destinations: id -> format of its page's page-sequence **/
+	private GenericMap destinationFormats = new GenericMap();
+
 	/** links registered on pages: reference -> first logical page number **/
 	private GenericMap linkPages = new GenericMap();
 
@@ -366,13 +369,19 @@ internal class RenderContext {
 	// ---------------------------------------------------------------------------------------
 
 	/**
-	** registers a named destination (an id) on a logical page; the first page seen is kept.
+	** registers a named destination (an id) on a logical page numbered in a format; the first
+	** page seen is kept.
 	**/
-	public void _1(string name, int page) {
+	public void _1(string name, int page, string format) {
 		if (name == null) return;
 		if (this.destinationPages[name] == null) {
 			this.destinationPages[name] = page;
+			this.destinationFormats[name] = format;
 		}
+	}
+
+	public string GetDestinationFormat(string id) {
+		return id == null ? null : (string) this.destinationFormats[id];
 	}
 
 	/**

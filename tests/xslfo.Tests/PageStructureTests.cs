@@ -188,6 +188,35 @@ public class PageStructureTests
 	}
 
 	[Fact]
+	public void CitationsShowTheNumberInTheFormatOfTheCitedPagesSequence()
+	{
+		string roman = "<fo:page-sequence master-reference=\"m\" initial-page-number=\"101\" format=\"I\">"
+			+ Header("m", "Page <fo:page-number/> of <fo:page-number-citation ref-id=\"END\"/>")
+			+ "<fo:flow flow-name=\"xsl-region-body\"><fo:block id=\"app\">Appendix</fo:block><fo:block id=\"END\">TheEnd</fo:block></fo:flow></fo:page-sequence></fo:root>";
+		byte[] pdf = PdfTestUtil.Render(Doc(Master("m"), "master-reference=\"m\"", "",
+			"<fo:block id=\"here\">Contents <fo:page-number-citation ref-id=\"app\"/> <fo:page-number-citation ref-id=\"here\"/></fo:block>").Replace("</fo:root>", roman));
+		Assert.Matches(@"Contents\s+CI\s+1\b", PageText(pdf, 1));
+		Assert.Matches(@"Page\s+CI\s+of\s+CI\b", PageText(pdf, 3));
+	}
+
+	[Fact]
+	public void ReferenceAreaLeaderDotsShareOnePhaseOnAPageWithForwardCitations()
+	{
+		string leader = " <fo:leader leader-pattern=\"dots\" leader-pattern-width=\"12pt\" leader-alignment=\"reference-area\"/> ";
+		string flow = "<fo:block text-align-last=\"justify\">One" + leader + "<fo:page-number-citation ref-id=\"c\"/></fo:block>"
+			+ "<fo:block text-align-last=\"justify\">Longer title" + leader + "7</fo:block>"
+			+ "<fo:block break-before=\"page\" id=\"c\">Target</fo:block>";
+		byte[] pdf = PdfTestUtil.Render(PdfTestUtil.Doc(flow, "page-width=\"300pt\" page-height=\"300pt\" margin=\"20pt\""));
+		MatchCollection dots = Regex.Matches(PdfTestUtil.Text(pdf, "-bbox -f 1 -l 1"), "<word xMin=\"([\\d.]+)\" yMin=\"([\\d.]+)\"[^>]*>\\.</word>");
+		float first = float.Parse(dots[0].Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
+		float second = float.Parse(dots[dots.Count - 1].Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
+		Assert.NotEqual(dots[0].Groups[2].Value, dots[dots.Count - 1].Groups[2].Value);
+		float phase = ((second - first) % 12f + 12f) % 12f;
+		Assert.True(phase < 0.1f || phase > 11.9f, "phase " + phase);
+		Assert.Equal(280f, PdfTestUtil.WordBox(pdf, "2")[2], 1);
+	}
+
+	[Fact]
 	public void RetrieveMarkerTakesTheMarkerByPositionAndBoundary()
 	{
 		string header = "F <fo:retrieve-marker retrieve-class-name=\"s\"/> L <fo:retrieve-marker retrieve-class-name=\"s\" retrieve-position=\"last-ending-within-page\"/>"

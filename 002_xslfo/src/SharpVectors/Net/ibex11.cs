@@ -1363,13 +1363,13 @@ internal class IdArea : InlineArea, ImageArea, IDynamicContent {
         System.String seqName = @get(226).getString();
             if (seqName == null) return;
 
-            // The value from the render context is written as plain decimal digits: 42 becomes
-            // "42".
+            // The value from the render context is written in the format of the cited page's
+            // page-sequence, as that page shows it: 101 becomes "CI" under format "I".
             int actualAdjust = rc.dus(seqName);
             // an id not (yet) placed on a page keeps the placeholder
             if (actualAdjust == 0) return;
 
-            String ppn = System.Convert.ToString(actualAdjust);
+            String ppn = NumberedArea.FormatNumber(actualAdjust, rc.GetDestinationFormat(seqName));
 		int before = area.ao;
 		ClearChars();
 		for (int i = 0; i < ppn.Length; i++)
@@ -1455,6 +1455,17 @@ internal abstract class NumberedArea : InlineArea, IDynamicInline {
 				format = p.getString();
 			}
 		}
+		System.String ppn = FormatNumber(pn, format);
+        // write it out as special character
+        ClearChars();
+        for (int i = 0; i < ppn.Length; i++)
+        {
+            base.AddChar(ppn[i]);
+        }
+	}
+
+	internal static System.String FormatNumber(int pn, System.String format)
+	{
 		System.String ppn = "";
 		// Only "i" and "I" select the NumberFormatter output, lowercased for "i". Every other
 		// format, including multi-character ones, writes plain decimal digits, so format "01" with
@@ -1474,12 +1485,7 @@ internal abstract class NumberedArea : InlineArea, IDynamicInline {
 			
 			ppn = ptemp.ToString();
 		}
-        // write it out as special character
-        ClearChars();
-        for (int i = 0; i < ppn.Length; i++)
-        {
-            base.AddChar(ppn[i]);
-        }
+		return ppn;
 	}
 
 	public void ExpandAllBy(int pn)
