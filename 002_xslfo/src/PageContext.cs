@@ -560,6 +560,19 @@ internal partial class PageContext
 	}
 
 	/// <summary>
+	/// The flow whose blocks a body region holds: the nearest Flow above its first block.
+	/// </summary>
+	internal static Flow FlowOf(RegionArea body)
+	{
+		FlowObject2 ancestor = ((FlowObject2)body.getTopLevelBlocks()[0]).GetParent();
+		while (ancestor != null && !(ancestor is Flow))
+		{
+			ancestor = ancestor.GetParent();
+		}
+		return (Flow)ancestor;
+	}
+
+	/// <summary>
 	/// Lays out the current page and hands it to the page destination. The blocks that did not fit
 	/// and the deferred footnotes are kept for the next page. Returns false when the flow made no
 	/// progress: blocks were waiting and none was placed, or what is left is neither fewer blocks
@@ -584,21 +597,12 @@ internal partial class PageContext
 		}
 
 		// while the page is laid out and written, the flow hangs under the body region
-		Flow flow = null;
+		Flow flow = hadBlocks ? FlowOf(body) : null;
 		FlowObject2 flowParent = null;
-		if (hadBlocks)
+		if (flow != null)
 		{
-			FlowObject2 ancestor = ((FlowObject2)body.getTopLevelBlocks()[0]).GetParent();
-			while (ancestor != null && !(ancestor is Flow))
-			{
-				ancestor = ancestor.GetParent();
-			}
-			flow = (Flow)ancestor;
-			if (flow != null)
-			{
-				flowParent = flow.GetParent();
-				flow.setParent(body);
-			}
+			flowParent = flow.GetParent();
+			flow.setParent(body);
 		}
 		try
 		{
@@ -870,13 +874,6 @@ internal partial class PageContext
 			if (target.HasSpecifiedProperty(221))
 			{
 				renderContext._1(target.@get(221).getString(), pageNumber, format);
-			}
-			// the leaders of a line take the start edge of its reference area while the line
-			// still reaches it: a page held back for forward citations is written after its flow
-			// has left it
-			if (target is LineArea)
-			{
-				((LineArea)target).applyAreaOffset(target.GetReferenceAncestor());
 			}
 			// a table piece placed on this page keeps the markers of its rows for the
 			// retrieve-table-markers of the pieces that follow

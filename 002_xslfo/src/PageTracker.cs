@@ -82,7 +82,25 @@ internal partial class PageTracker
 		foreach (PageLayout held in rc.TakeHeldPages())
 		{
 			rc.UpdateDeferredAreas();
-			AddLogicalPage(rc, held);
+			// as when it was laid out, the flow hangs under the body region while the page is written
+			RegionArea body = held.GetBodyRegionOrNull();
+			Flow flow = body != null && !body.IsEmpty() ? PageContext.FlowOf(body) : null;
+			FlowObject2 flowParent = flow != null ? flow.GetParent() : null;
+			if (flow != null)
+			{
+				flow.setParent(body);
+			}
+			try
+			{
+				AddLogicalPage(rc, held);
+			}
+			finally
+			{
+				if (flow != null)
+				{
+					flow.setParent(flowParent);
+				}
+			}
 		}
 		ObjectList objects = GetPageRoot(rc).CompleteRendering(rc);
 		objects.AddRange(pendingObjects);
