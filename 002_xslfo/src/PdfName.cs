@@ -13,19 +13,21 @@ class PdfName : IPdfEntry, System.IComparable {
     }
 
     /// <summary>
-    /// One leading slash is dropped and writeAsPDF adds it back. Characters outside 33..126 or in
-    /// escapedChars become '#' plus unpadded hex: space gives "#20", '#' gives "#23".
+    /// One leading slash is dropped and writeAsPDF adds it back. The name is taken as its UTF-8
+    /// bytes; bytes outside 33..126 or in escapedChars become '#' plus two hex digits: space gives
+    /// "#20", tab "#09", '#' "#23" and U+00E9 "#C3#A9".
     /// </summary>
     public PdfName(string name) {
         if (name.StartsWith("/")) {
             name = name.Substring(1, name.Length - 1);
         }
         System.Text.StringBuilder sb = new System.Text.StringBuilder("");
-        for (int i = 0; i < name.Length; i++) {
-            char ch = name[i];
+        byte[] bytes = System.Text.Encoding.UTF8.GetBytes(name);
+        for (int i = 0; i < bytes.Length; i++) {
+            char ch = (char)bytes[i];
             if (ch < MinPlainChar || ch > MaxPlainChar || escapedChars.IndexOf(ch) > -1) {
                 sb.Append('#');
-                sb.AppendFormat(Formats.InvariantCulture, "{0:X}", (int)ch);
+                sb.AppendFormat(Formats.InvariantCulture, "{0:X2}", (int)ch);
             } else {
                 sb.Append(ch);
             }

@@ -93,4 +93,18 @@ public class RenderTests
 		Assert.InRange(narrowLines, 1, 2);
 		Assert.InRange(wideLines, 5, 7);
 	}
+
+	[Fact]
+	public void PdfNamesWithATabOrNonAsciiCharactersAreWrittenAsUtf8BytesOfTwoHexDigits()
+	{
+		string fo = PdfTestUtil.Doc("<fo:block>x</fo:block>").Replace("<fo:root ", "<fo:root xmlns:ibex=\"urn:extensions\" ")
+			.Replace("<fo:layout-master-set>", "<ibex:custom name=\"A&#9;B\" value=\"tab\"/><ibex:custom name=\"Ωmega\" value=\"omega\"/>"
+				+ "<ibex:custom name=\"Déjà\" value=\"latin\"/><fo:layout-master-set>");
+		byte[] pdf = PdfTestUtil.Render(fo);
+		Assert.Contains("/A#09B (tab)", PdfTestUtil.Latin1(pdf));
+		string info = PdfTestUtil.Run("pdfinfo", "-custom {0}", pdf);
+		Assert.Matches(@"A\tB:\s+tab", info);
+		Assert.Matches(@"Ωmega:\s+omega", info);
+		Assert.Matches(@"Déjà:\s+latin", info);
+	}
 }
