@@ -46,7 +46,7 @@ class ColorWriter
   // Only these three names resolve as CMYK; any other plain name logs a warning and writes
   // nothing.
   cmykColors.Add("black", FormatCmyk(1, 1, 1, 1));
-  cmykColors.Add("red", FormatCmyk(0, 1, 0, 0));
+  cmykColors.Add("red", FormatCmyk(0, 1, 1, 0));
   cmykColors.Add("blue", FormatCmyk(0.7F, 1, 0, 0));
  }
 
@@ -192,7 +192,10 @@ class ColorWriter
      {
       Logger.getLogger().warning(
         "Cannot convert " + p.GetValue() + " to a color CMYK, using red");
-      m = 256;
+      c = 0;
+      m = 1;
+      y = 1;
+      k = 0;
      }
 
      rc._2();
@@ -492,7 +495,10 @@ class ColorWriter
      {
       Logger.getLogger().warning(
         "Cannot convert " + p.GetValue() + " to a color CMYK, using red");
-      m = 256;
+      c = 0;
+      m = 1;
+      y = 1;
+      k = 0;
      }
      
      l.Add(c);

@@ -40,7 +40,7 @@ internal class NamedColors {
 		NamedColors.rgbColors.Add("silver", NamedColors.CreateRgbFromHex("#C0C0C0"));
 		NamedColors.rgbColors.Add("teal", NamedColors.CreateRgbFromHex("#008080"));
 		NamedColors.cmykColors.Add("black", NamedColors.FormatCmyk(1f, 1f, 1f, 1f));
-		NamedColors.cmykColors.Add("red", NamedColors.FormatCmyk(1f, 0f, 0f, 0f));
+		NamedColors.cmykColors.Add("red", NamedColors.FormatCmyk(0f, 1f, 1f, 0f));
 	}
 	private static RgbColor CreateRgb(float red, float green, float blue) {
 		return new RgbColor
@@ -138,7 +138,10 @@ internal class NamedColors {
 					}
 					catch (Exception) {
 						Logger.getLogger().warning("Cannot convert " + color.GetValue() + " to a color CMYK, using red");
-						magenta = 256f;
+						cyan = 0f;
+						magenta = 1f;
+						yellow = 1f;
+						black = 0f;
 					}
 					rc.djh();
 					PdfWriter._2(rc, cyan);
