@@ -56,9 +56,13 @@ internal class ColorValue {
 		return otherColor.value.Equals(this.value) && (int)otherColor.tint == (int)this.tint;
 	}
 	/// <summary>
-	/// The hash uses only the value, so equal colours that differ in tint land in the same bucket.
+	/// The hash uses only the value, so equal colours that differ in tint land in the same bucket;
+	/// "#000000" hashes as "black", which it equals, and a null value hashes to 0.
 	/// </summary>
 	public override int GetHashCode() {
-		return this.value.GetHashCode();
+		if (this.value == null) {
+			return 0;
+		}
+		return ("#000000" == this.value ? "black" : this.value).GetHashCode();
 	}
 }

@@ -77,7 +77,11 @@ internal class ColorValue : ICloneable {
     }
 
     public override int GetHashCode() {
-        return Value.GetHashCode();
+        // black and #000000 are equal, so they hash alike; a null value is allowed by Equals.
+        if (Value == null) {
+            return 0;
+        }
+        return ("#000000".Equals(Value) ? "black" : Value).GetHashCode();
     }
 
     /// <summary>
