@@ -83,7 +83,7 @@ internal abstract class PdfGraphicsWriter
             context.WriteSpace();
             PdfNumberWriter.WriteFloat(context, spacing);
             context.WriteSpace();
-            context.Write(PdfOperators.TextRiseBytes);
+            context.Write(PdfOperators.CharSpacingBytes);
             this.characterSpacing = spacing;
         }
         return;
