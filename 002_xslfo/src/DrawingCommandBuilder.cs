@@ -33,8 +33,9 @@ internal class DrawingCommandBuilder : LayoutObject, IPositionable {
     public DrawingCommandBuilder SetStrokeColor( ColorValue a ) {
     // A repeated colour adds nothing, so only real changes reach the operation list.
     if ( strokeColor == null || ! strokeColor.Equals( a ) ) {
-      // A second colour change wraps in a save, then re-emits the last line end as a point so the
-      // path resumes where it stopped.
+      // A second colour change first strokes the path so far in the old colour (the operator named
+      // SaveStateOperator writes S), then re-emits the last line end as a point so the path
+      // resumes where it stopped.
       if ( strokeColor != null ) {
         operations.Add( PaintOperators.SaveStateOperator );
         int b = operations.Count - 1;
@@ -59,7 +60,8 @@ internal class DrawingCommandBuilder : LayoutObject, IPositionable {
 
     public DrawingCommandBuilder SetFillColor( ColorValue a ) {
     if ( fillColor == null || ! fillColor.Equals( a ) ) {
-      // Same pattern as the stroke colour, but a restore is appended instead of a save.
+      // Same pattern as the stroke colour: the path so far is filled in the old colour (the
+      // operator named RestoreStateOperator writes f) before the new colour is set.
       if ( fillColor != null ) {
         operations.Add( PaintOperators.RestoreStateOperator );
         int b = operations.Count - 1;
@@ -120,12 +122,16 @@ internal class DrawingCommandBuilder : LayoutObject, IPositionable {
     operations.Add( new PointOperation( a, b ) );
     currentX = a;
     currentY = b;
+    TrackY( b );
     return this;
   }
 
     public DrawingCommandBuilder CurveTo( int a, int b, int c, int d ) {
-    // The first two arguments are passed in swapped order to the curve operation.
+    // The operation takes (top, left, width, height) and draws the rectangle left, top, width,
+    // -height, so x = a and y = b are handed over as (b, a); it spans y from b down to b - d.
     operations.Add( new CurveOperation( b, a, c, d ) );
+    TrackY( b );
+    TrackY( b - d );
     return this;
   }
 
@@ -133,6 +139,7 @@ internal class DrawingCommandBuilder : LayoutObject, IPositionable {
     operations.Add( new PointOperation( a._1, a._2 ) );
     currentX = a._1;
     currentY = a._2;
+    TrackY( a._2 );
     return this;
   }
 
@@ -141,6 +148,7 @@ internal class DrawingCommandBuilder : LayoutObject, IPositionable {
     currentX = a;
     currentY = b;
     hasCurrentPoint = true;
+    TrackY( b );
     return this;
   }
 
@@ -164,6 +172,7 @@ internal class DrawingCommandBuilder : LayoutObject, IPositionable {
     currentX = a._1;
     currentY = a._2;
     hasCurrentPoint = true;
+    TrackY( a._2 );
     return this;
   }
 
@@ -200,9 +209,16 @@ internal class DrawingCommandBuilder : LayoutObject, IPositionable {
     return this;
   }
 
+  /// <summary>
+  /// Widens the recorded y span (which starts at the origin, 0) to take in y.
+  /// </summary>
+  private void TrackY( int y ) {
+    minY = Math.Min( minY, y );
+    maxY = Math.Max( maxY, y );
+  }
+
   public override void recalcOwnBPDAfterLockCheck( RenderContext rc ) {
-    // Height is the recorded y span; both bounds start at zero and are not changed here, so this
-    // gives zero.
+    // Height is the y span recorded by the moves, lines and rectangles drawn.
     area.aq = maxY-minY;
   }
 
