@@ -68,25 +68,19 @@ internal abstract class BinaryDataBuffer
         return ret;
     }
     /// <summary>
-    /// Reads at an absolute offset but still advances position by 2, unlike ReadShortAt, which
-    /// leaves position alone.
+    /// Reads at an absolute offset and, like ReadShortAt, leaves position alone.
     /// </summary>
     public ushort ReadUInt16At(int x)
     {
         byte[] tmp = new byte[] { this.data[x + 1], this.data[x] };
         ushort ret = BitConverter.ToUInt16(tmp, 0);
-        this.position += 2;
         return ret;
     }
-    /// <summary>
-    /// Reads the two bytes through BitConverter directly on data, so the value comes out in host
-    /// byte order.
-    /// </summary>
     public short ReadInt16()
     {
         byte b1 = this.data[this.position + 1];
         byte b2 = this.data[this.position];
-        short ret = BitConverter.ToInt16(this.data, this.position);
+        short ret = BitConverter.ToInt16(new byte[] { b1, b2 }, 0);
         this.position += 2;
         return ret;
     }
@@ -225,14 +219,8 @@ internal abstract class BinaryDataBuffer
     /// </summary>
     public void WriteAscii(string aString)
     {
-        try
-        {
-            Encoding.ASCII.GetBytes(aString, 0, aString.Length, data, position);
-            this.position += aString.Length;
-        }
-        catch (Exception e)
-        {
-        }
+        Encoding.ASCII.GetBytes(aString, 0, aString.Length, data, position);
+        this.position += aString.Length;
     }
     /// <summary>
     /// Write to the data object the given string as ASCII. At pos.
