@@ -127,7 +127,7 @@ class BaseUriResolver : XmlUrlResolver
 						bool available = true;
 						try
 						{
-							base.GetEntity((Uri)entry, null, null);
+							((System.IO.Stream)base.GetEntity((Uri)entry, null, null)).Close();
 						}
 						catch (Exception e)
 						{
@@ -156,7 +156,7 @@ class BaseUriResolver : XmlUrlResolver
 					bool available = true;
 					try
 					{
-						base.GetEntity((Uri)entry, null, null);
+						((System.IO.Stream)base.GetEntity((Uri)entry, null, null)).Close();
 					}
 					catch (Exception e)
 					{

@@ -108,6 +108,23 @@ public class XsltTests
 	}
 
 	[Fact]
+	public void FilesFoundThroughTheXmlAndXslBasesAreClosedAfterTheRender()
+	{
+		string dir = WriteFiles();
+		FODocument doc = new FODocument();
+		doc.setBaseURI_XML(dir + "data/");
+		doc.setBaseURI_XSL(dir + "styles/main.xsl");
+		MemoryStream pdf = new MemoryStream();
+		doc.generate(S("<d/>"), new MemoryStream(File.ReadAllBytes(dir + "styles/main.xsl")), pdf, false);
+		AssertResolved(pdf.ToArray());
+		foreach (string file in new[] { "data/other.xml", "styles/parts/imp.xsl", "styles/parts/inc.xsl" })
+		{
+			File.Open(dir + file, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
+		}
+		Directory.Delete(dir, true);
+	}
+
+	[Fact]
 	public void MalformedXmlOrStylesheetIsLoggedAndNothingIsRendered()
 	{
 		MemoryStream badXml = new MemoryStream();
