@@ -110,9 +110,9 @@ class PdfDocument : DocumentBase, IRenderableDocument
 
 		SetBaseURI(xsl_file_name);
 		Stream stream_XML = new FileStream(xsl_file_name, FileMode.Open, FileAccess.Read);
-		Stream stream_pdf = new FileStream(pdf_file_name, FileMode.Create, FileAccess.Write);
 		using (stream_XML)
 		{ 
+			Stream stream_pdf = new FileStream(pdf_file_name, FileMode.Create, FileAccess.Write);
 			using (stream_pdf)
 			{
 				RenderStreams(stream_XML, stream_pdf, true);
@@ -283,7 +283,7 @@ class PdfDocument : DocumentBase, IRenderableDocument
 					{
 						Logger.getLogger().info("[" + entry.Key + "]=[" + entry.Value + "]");
 
-						args.AddParam((string)entry.Key, "", (string)entry.Value);
+						args.AddParam((string)entry.Key, "", entry.Value);
 					}
 				}
 				ObjectList baseURI_XML = GetXmlBaseUris();
@@ -309,6 +309,7 @@ class PdfDocument : DocumentBase, IRenderableDocument
 			catch (XmlException xException)
 			{
 				Logger.getLogger().severe("XSLT Transformation failed " + xException.Message);
+				if (closeStream) stream_PDF.Close();
 				return;
 			}
 			catch (System.Xml.Xsl.XsltCompileException xslException)
@@ -323,11 +324,13 @@ class PdfDocument : DocumentBase, IRenderableDocument
 					ex = ex.InnerException;
 				}
 		
+				if (closeStream) stream_PDF.Close();
 				return;
 			}
 			catch (Exception ex)
 			{
 				Logger.getLogger().severe("XSLT Transformation failed " + ex.Message);		
+				if (closeStream) stream_PDF.Close();
 				return;	
 			}
 		}
@@ -507,7 +510,7 @@ class PdfDocument : DocumentBase, IRenderableDocument
 				{
 					Logger.getLogger().info("[" + entry.Key + "]=[" + entry.Value + "]");
 
-					args.AddParam((string)entry.Key, "", (string)entry.Value);
+					args.AddParam((string)entry.Key, "", entry.Value);
 				}
 			}
 			ObjectList baseURI_XML = GetXmlBaseUris();
@@ -530,6 +533,7 @@ class PdfDocument : DocumentBase, IRenderableDocument
 		catch (XmlException xException)
 		{
 			Logger.getLogger().severe("XSLT Transformation failed " + xException.Message);
+			if (closeStream) stream_PDF.Close();
 			return;
 		}
 		catch (System.Xml.Xsl.XsltCompileException xslException)
@@ -543,11 +547,13 @@ class PdfDocument : DocumentBase, IRenderableDocument
 				Logger.getLogger().severe(ex.GetType().Name + " " + ex.Message);
 				ex = ex.InnerException;
 			}
+			if (closeStream) stream_PDF.Close();
 			return;
 		}
 		catch (Exception ex)
 		{
 			Logger.getLogger().severe("XSLT Transformation failed " + ex.Message);		
+			if (closeStream) stream_PDF.Close();
 			return;
 			
 		}
@@ -568,12 +574,11 @@ class PdfDocument : DocumentBase, IRenderableDocument
 	}
 
 	/**
-   * Add pdfDocumentName and pdfDocumentSubject and pdfDocumentCreator to layoutEngine before running it.
-   * @param pdfDocumentName documentName metadata value
-   * @param pdfDocumentSubject documentSubject metadata value
-   * @param pdfDocumentCreator documentCreator metadata value
-   * @param pdfPageNumberFormat pageNumberFormat to be rendered in statics using (current page), and
-   * (number of pages)
+   * Sets the network credentials used for URLs that start with the prefix (the first argument).
+   * @param pdfDocumentName the URL prefix
+   * @param pdfDocumentSubject the user name
+   * @param pdfDocumentCreator the password
+   * @param pdfPageNumberFormat the domain
    */
 	public void SetDocumentInfo(String pdfDocumentName, String pdfDocumentSubject, String pdfDocumentCreator,
 		String pdfPageNumberFormat)
