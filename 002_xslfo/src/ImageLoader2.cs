@@ -93,6 +93,7 @@ internal class ImageLoader2
             {
                 stream.Position = 0;
                 data = this.ReadAllBytes(stream);
+                stream.Close();
             }
         }
         return data;

@@ -225,6 +225,7 @@ internal class PngLoader : ImageLoader
                                 newBitmap.SetPixel(x, y, bitmap.GetPixel(x, y));
                             }
                         }
+                        img.Dispose();
                         bitmap = newBitmap;
                         img = newBitmap;
                         pf = img.PixelFormat;
@@ -238,6 +239,7 @@ internal class PngLoader : ImageLoader
                     data = null;
                     var ms = new MemoryStream();
                     bitmap.Save(ms, ice, eps);
+                    img.Dispose();
                     this.data = ms.ToArray();
 
                     //Determine colour components..
