@@ -96,7 +96,7 @@ class PathUtil
     public static String GetCurrentDrive()
     {
         String path = GetCurrentDirectoryPath();
-        if (path != null && path.Length > 1)
+        if (path != null && path.Length > 1 && path[1] == ':')
         {
             return path.Substring(0, 2);
         }

@@ -32,9 +32,7 @@ namespace torbera.logging
 		public LogRecord(Level level, String message)
 		{
 
-			// The shared counter is incremented without a lock, so records created on several
-			// threads at once can get the same sequence number.
-			sequence = globalSequence++;
+			sequence = Interlocked.Increment(ref globalSequence) - 1;
 
 			// This is the hash code of the Thread object, not the id of the managed thread.
 			thread = Thread.CurrentThread.GetHashCode();
@@ -56,7 +54,7 @@ namespace torbera.logging
 		 */
 		public LogRecord(Level level, String message, Object[] parameters)
 		{
-			sequence = globalSequence++;
+			sequence = Interlocked.Increment(ref globalSequence) - 1;
 
 			thread = Thread.CurrentThread.GetHashCode();
 			threadName = Thread.CurrentThread.Name;

@@ -861,10 +861,10 @@ internal abstract class LimitedCountProperty : CountProperty
     /// <param name="s"></param>
     public override void setSpecified(String s)
     {
-        // "no-limit" is stored as the count 200000. NoLimit itself is never set here, so IsNoLimit
-        // stays false.
+        // "no-limit" sets NoLimit and is stored as the count 200000.
         if ("no-limit".Equals(s))
         {
+            NoLimit = true;
             base.setSpecified("200000");
             return;
         }
@@ -1440,12 +1440,11 @@ internal struct IntRect
     /// <param name="accu"></param>
     public void RoundToPrecision(int accu)
     {
-        // The integer division truncates before rounding, so accu has no effect and values are
-        // floored to whole thousands toward zero. Example: 2999 becomes 2000.
-        this.Right = ((int)System.Math.Round((double)(this.Right / 1000), accu)) * 1000;
-        this.Left = ((int)System.Math.Round((double)(this.Left / 1000), accu)) * 1000;
-        this.Top = ((int)System.Math.Round((double)(this.Top / 1000), accu)) * 1000;
-        this.Bottom = ((int)System.Math.Round((double)(this.Bottom / 1000), accu)) * 1000;
+        // Example: accu 1 turns 1234 into 1.2 thousand, which is 1200.
+        this.Right = (int)System.Math.Round(System.Math.Round(this.Right / 1000.0, accu) * 1000);
+        this.Left = (int)System.Math.Round(System.Math.Round(this.Left / 1000.0, accu) * 1000);
+        this.Top = (int)System.Math.Round(System.Math.Round(this.Top / 1000.0, accu) * 1000);
+        this.Bottom = (int)System.Math.Round(System.Math.Round(this.Bottom / 1000.0, accu) * 1000);
     }
     /// <summary>
     /// Returns a copy with all coordinates divided by 1000
