@@ -1082,15 +1082,15 @@ internal class BlockLayoutEngine
 		{
 			int count = items.dmj();
 			bool keepWithPrevious = word.KeepWithPreviousOnPageOrColumn();
-			// The scan runs from the end of the line, counting items held by keep-with-next, plus
-			// one more each for keep-with-previous.
+			// The scan runs from the end of the line, keeping the items held by keep-with-next;
+			// an item with keep-with-previous keeps the item before it too, if there is one.
 			for (int i = count - 1 - kept; i >= 0; i--)
 			{
 				InlineArea item = (InlineArea)items._1(i);
 				if (item.HasKeepWithNextBlockOnly())
 				{
-					kept++;
-					if (item.KeepWithPreviousOnPageOrColumn())
+					kept = count - i;
+					if (item.KeepWithPreviousOnPageOrColumn() && i > 0)
 					{
 						kept++;
 					}
@@ -1101,8 +1101,8 @@ internal class BlockLayoutEngine
 				}
 				else
 				{
-					kept++;
-					if (item.KeepWithPreviousOnPageOrColumn())
+					kept = count - i;
+					if (item.KeepWithPreviousOnPageOrColumn() && i > 0)
 					{
 						kept++;
 					}

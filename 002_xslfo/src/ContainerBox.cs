@@ -184,9 +184,9 @@ class ContainerBox : InlineArea, ReducibleBox, System.ICloneable, IPositionable
     /// </summary>
     public void reduceWidthTo(int mps, bool force)
     {
+        double ratio = GetAspectRatio();
         area.ao = mps;
         scaledWidth = mps;
-        double ratio = GetAspectRatio();
         if (ratio == 0)
         {
             ratio = image.dhi();
@@ -203,7 +203,7 @@ class ContainerBox : InlineArea, ReducibleBox, System.ICloneable, IPositionable
 
     public override bool willAnyContentFitIn(int mps)
     {
-        return (mps <= scaledWidth);
+        return (scaledWidth <= mps);
     }
 
     /// <summary>

@@ -35,11 +35,12 @@ internal class LineAdjuster
                 else
                 {
                     LeaderLength length = (LeaderLength)item.get(151);
-                    int savedWidth = line.area.an._3;
-                    line.area.an._3 = availableWidth;
+                    // A percentage maximum is of the line's width, taken as the available width.
+                    int savedWidth = line.area.ao;
+                    line.area.ao = availableWidth;
                     int maximum = length.get(282).getMps(item);
                     ((Leader)item).SetReducedWidth(maximum);
-                    line.area.an._3 = savedWidth;
+                    line.area.ao = savedWidth;
                     if (maximum > item.area.ao)
                     {
                         if (expandableLeaders == null)
@@ -60,7 +61,7 @@ internal class LineAdjuster
             {
                 int room = leader.GetReducedWidth() - leader.area.ao;
                 double share = (double)room / (double)leaderGrowth;
-                int growth = (int)(share * extra);
+                int growth = (int)(share * Math.Min(extra, leaderGrowth));
                 leader.area.ao += growth;
                 given += growth;
             }

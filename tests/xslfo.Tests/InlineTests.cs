@@ -187,4 +187,48 @@ public class InlineTests
 		Assert.InRange(X(bbox, "inside"), rect[0] - 0.5, rect[0] + 0.5);
 		Assert.InRange(300 - Y(bbox, "inside"), rect[1], rect[3] + 1);
 	}
+
+	[Fact]
+	public void JustifiedLeaderGrowsNoFurtherThanItsMaximum()
+	{
+		// the line has room for more than 140pt, but the leader may only grow from 10pt to 30pt
+		string content = Content("<fo:block text-align=\"justify\" text-align-last=\"justify\">a<fo:leader leader-pattern=\"rule\" "
+			+ "leader-length.minimum=\"10pt\" leader-length.optimum=\"10pt\" leader-length.maximum=\"30pt\"/>b</fo:block>");
+		Match rule = Regex.Match(content, @"(\d+) \d+ m (\d+) \d+ l");
+		Assert.True(rule.Success);
+		Assert.Equal(30000, int.Parse(rule.Groups[2].Value) - int.Parse(rule.Groups[1].Value));
+	}
+
+	[Fact]
+	public void WordKeptOnBothSidesAloneOnItsLineStaysThere()
+	{
+		// the long word does not fit after X, which is the only item of its line
+		string text = PdfTestUtil.Text(PdfTestUtil.Render(PdfTestUtil.Doc("<fo:block><fo:inline keep-with-next.within-line=\"always\" "
+			+ "keep-with-previous.within-line=\"always\">X</fo:inline>wwwwwwwwwwwwwwwwwwwwwwwwwwww</fo:block><fo:block>end</fo:block>")), "-raw");
+		Assert.StartsWith("X\nwww", text);
+		Assert.Equal(28, text.Split('w').Length - 1);
+		Assert.Contains("end", text);
+	}
+
+	[Fact]
+	public void ImageNarrowedToItsLineKeepsItsProportions()
+	{
+		// a red PNG of 40 by 20 pixels
+		string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "inline-narrowed.png");
+		System.IO.File.WriteAllBytes(path, System.Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAACgAAAAUCAIAAABwJOjsAAAAJElEQVR4nO3NMQ0AAA"
+			+ "wEofdvupVxCwk7uy3RrGKxWCwWi8WJB336HQ594lo5AAAAAElFTkSuQmCC"));
+		try
+		{
+			// the image takes the body's 160pt, which the text-indent narrows to 110pt
+			string content = Content("<fo:block text-indent=\"50pt\"><fo:external-graphic src=\"" + path + "\" content-width=\"200pt\"/></fo:block>");
+			Match image = Regex.Match(content, @"cm (\d+) 0 0 (\d+) 0 -\d+ cm /\S+ Do");
+			Assert.True(image.Success);
+			Assert.Equal(110000, int.Parse(image.Groups[1].Value));
+			Assert.Equal(55000, int.Parse(image.Groups[2].Value));
+		}
+		finally
+		{
+			System.IO.File.Delete(path);
+		}
+	}
 }
