@@ -173,10 +173,9 @@ internal class ListBlock : Block, IContainerArea, System.ICloneable, IPositionab
                     }
                     break;
                 }
-                // When the limit counts as unlimited, every remaining item is kept without being
-                // positioned, and the previous item is no longer tracked.
-                exceededBlockProgressionDimensionLimit = HasUnlimitedExtent(blockProgressionDimensionLimit);
-                if (!exceededBlockProgressionDimensionLimit) {
+                // When the limit counts as unlimited, the previous item is no longer tracked, so
+                // each later item resolves its space before on its own, as in a composite block.
+                if (!HasUnlimitedExtent(blockProgressionDimensionLimit)) {
                     p2nd_to_last = item;
                 }
             }

@@ -150,8 +150,8 @@ internal class ListItem : Block, System.ICloneable, IPositionable, IAreaSource {
         if (label != null) {
             labelDepth = label.getEstimatedDepth();
         }
-        // Uses the smaller of the two depths.
-        area.EstimatedDepth = System.Math.Min(labelDepth, bodyDepth);
+        // Label and body stand side by side, so the deeper of the two counts.
+        area.EstimatedDepth = System.Math.Max(labelDepth, bodyDepth);
         return area.EstimatedDepth;
     }
 
