@@ -26,11 +26,13 @@ class BoxLayout {
         this.pageNumber = logicalPageNumber;
         this.width = widthMps;
         
-        // The position is copied now. A later SetPosition replaces it without touching the line's
-        // area.
-        this.x = line.area._5;
+        // The position is copied now, from a line if there is one. A later SetPosition replaces it
+        // without touching the line's area.
+        if (this.line != null) {
+            this.x = line.area._5;
 
-        this.y = line.area._6;
+            this.y = line.area._6;
+        }
 
         StringBuilder sb = new StringBuilder();
         

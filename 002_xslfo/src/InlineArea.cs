@@ -134,7 +134,7 @@ internal class InlineArea : DynamicContentNode, ICloneable, IBorderedArea, IPosi
 
     /// <summary>
     /// The float increase is truncated toward zero before it is added; for example, 2.9 adds 2 to
-    /// each character.
+    /// each character that is not white space.
     /// </summary>
     public virtual void expandNonSpacesBy(float increase)
     {
@@ -142,7 +142,10 @@ internal class InlineArea : DynamicContentNode, ICloneable, IBorderedArea, IPosi
         {
             foreach (_1210 info in charInfos)
             {
-                info._5 += (int)(increase);
+                if (!info.eav())
+                {
+                    info._5 += (int)(increase);
+                }
             }
         }
     }

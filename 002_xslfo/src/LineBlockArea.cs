@@ -417,7 +417,9 @@ internal class LineBlockArea : FlowObject2, IAreaNode, DepthEstimatedNode, IClon
 	public void absorbLines(LineBlockArea other)
 	{
 		if (other.allLines != null) {
-			allLines.AddRange(other.allLines);
+			foreach (LineArea line in other.allLines) {
+				addCommittedLine(line);
+			}
 		}
 	}
 
