@@ -336,9 +336,9 @@ internal class BlockLayoutEngine
 				{
 					char character = text[i];
 					// A font that is not Unicode can only hold single-byte codes, so characters
-					// above 256 are mapped first; a result of zero means no equivalent, and the
+					// from 256 up are mapped first; a result of zero means no equivalent, and the
 					// character is kept with a warning.
-					if ((!unicode) && character > 256)
+					if ((!unicode) && character > 255)
 					{
 						char original = character;
 						character = CharacterEncoding._1(character);
@@ -975,9 +975,8 @@ internal class BlockLayoutEngine
 			word.GetPageAncestor();
 			word.recalculateWidth();
 		}
-		// A word truncated to exactly the room left is not added, because the test is strictly
-		// less than.
-		if (word.area.ao < available)
+		// A word truncated to the room left, or less, is added.
+		if (word.area.ao <= available)
 		{
 			line.appendInline(word);
 		}

@@ -233,10 +233,8 @@ internal class Leader : InlineArea, IInlineContent, ReducibleBox, IPositionable 
                 position = pageBody.area.an.X;
             }
         } else if ("none".Equals(alignment)) {
-            var regionBody = GetRegionBody();
-            if (regionBody != null) {
-                position = regionBody.area.an.X;
-            }
+            // No alignment: the dots start at the leader's own start.
+            position = start.X;
         }
         var font = GetFont();
         if (font != null) {

@@ -64,8 +64,8 @@ internal class LineArea : DynamicContentNode, IAreaNode, DepthEstimatedNode, ICl
 		if (inline != null) {
 			inline.setParent(this);
 			inlineItems.Add(inline);
-			// Zero or negative inline widths are not added, so removing such an item later through
-			// removeBreakBoxAt still subtracts its width.
+			// Zero or negative inline widths are not added, and removeBreakBoxAt does not subtract
+			// them either.
 			if (inline.area.ipd > 0) {
 				area.ipd += inline.area.ipd;
 			}
@@ -134,7 +134,7 @@ internal class LineArea : DynamicContentNode, IAreaNode, DepthEstimatedNode, ICl
 	}
 
 	/// <summary>
-	/// Only a BreakBox at the index is removed and its width subtracted; any other item, or an
+	/// Only a BreakBox at the index is removed and its width, if positive, subtracted; any other item, or an
 	/// index past the end, leaves the line unchanged.
 	/// </summary>
 	private void removeBreakBoxAt(int index)
@@ -144,7 +144,9 @@ internal class LineArea : DynamicContentNode, IAreaNode, DepthEstimatedNode, ICl
 		}
 		InlineArea item = (InlineArea)inlineItems[index];
 		if (item is BreakBox) {
-			area.ipd -= item.area.ipd;
+			if (item.area.ipd > 0) {
+				area.ipd -= item.area.ipd;
+			}
 			inlineItems.RemoveAt(index);
 		}
 	}
