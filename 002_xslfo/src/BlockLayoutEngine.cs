@@ -336,9 +336,9 @@ internal class BlockLayoutEngine
 				{
 					char character = text[i];
 					// A font that is not Unicode can only hold single-byte codes, so characters
-					// above 256 are mapped first; a result of zero means no equivalent, and the
+					// from 256 up are mapped first; a result of zero means no equivalent, and the
 					// character is kept with a warning.
-					if ((!unicode) && character > 256)
+					if ((!unicode) && character > 255)
 					{
 						char original = character;
 						character = CharacterEncoding._1(character);
@@ -975,9 +975,8 @@ internal class BlockLayoutEngine
 			word.GetPageAncestor();
 			word.recalculateWidth();
 		}
-		// A word truncated to exactly the room left is not added, because the test is strictly
-		// less than.
-		if (word.area.ao < available)
+		// A word truncated to the room left, or less, is added.
+		if (word.area.ao <= available)
 		{
 			line.appendInline(word);
 		}
@@ -1082,15 +1081,15 @@ internal class BlockLayoutEngine
 		{
 			int count = items.dmj();
 			bool keepWithPrevious = word.KeepWithPreviousOnPageOrColumn();
-			// The scan runs from the end of the line, counting items held by keep-with-next, plus
-			// one more each for keep-with-previous.
+			// The scan runs from the end of the line, keeping the items held by keep-with-next;
+			// an item with keep-with-previous keeps the item before it too, if there is one.
 			for (int i = count - 1 - kept; i >= 0; i--)
 			{
 				InlineArea item = (InlineArea)items._1(i);
 				if (item.HasKeepWithNextBlockOnly())
 				{
-					kept++;
-					if (item.KeepWithPreviousOnPageOrColumn())
+					kept = count - i;
+					if (item.KeepWithPreviousOnPageOrColumn() && i > 0)
 					{
 						kept++;
 					}
@@ -1101,8 +1100,8 @@ internal class BlockLayoutEngine
 				}
 				else
 				{
-					kept++;
-					if (item.KeepWithPreviousOnPageOrColumn())
+					kept = count - i;
+					if (item.KeepWithPreviousOnPageOrColumn() && i > 0)
 					{
 						kept++;
 					}
