@@ -106,7 +106,7 @@ TableBody bodyToAdd=null;
 while(bodies.Count>0){
 bodyToAdd=(TableBody)bodies.first();
 // Stops at the first body that is too deep, so body order is kept. The loop ends with bodyToAdd
-// set to that body, or to the last one moved if all fit.
+// set to that body, or to the last one moved if all fit; only the former is split below.
 if(bodyToAdd.df.aq>available){
 break;
 }
@@ -118,7 +118,7 @@ break;
 tableClone.AddBody((TableBody)bodies.RemoveFirst());
 available-=bodyToAdd.df.aq;
 }
-if(bodyToAdd!=null){
+if(bodyToAdd!=null&&bodies.Count>0){
 // The context is copied, so narrowing the available space here leaves the caller's value
 // unchanged.
 LayoutContext cx=context;

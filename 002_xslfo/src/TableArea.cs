@@ -224,13 +224,11 @@ internal class TableArea : Block, IBlockArea, IContainerArea, DepthEstimatedNode
 
                 // Add the body in a pull operation
                 returnTableArea.AddBody((TableBody)bodies._3());
-                // body still refers to the last body taken, and bodyBPD has already gone down by
-                // its extent.
                 bodyBPD -= body.area.aq;
             }
-            // body is the last front body examined, whether it was moved or stopped the loop. If
-            // the loop never ran, body stays null and no split is tried.
-            if (body != null)
+            // Only a body that stopped the loop is split; when every body was moved, none is left
+            // to split. If the loop never ran, body stays null and no split is tried.
+            if (body != null && bodies.Count > 0)
             {
                 // A portion of a body will fit on this page (we split the body)
                 BreakContext shallowCopyOfContext = new BreakContext(context);

@@ -200,8 +200,9 @@ hitBreak=true;
 break;
 }
 }
-// No break was hit and every row fitted in full, so the next row may be split into what fits.
-if((hitBreak==false)&&(throughSpecCondForAllRows==false)&&(rows.dav()>0)){
+// No break was hit and every row fitted in full, so the next row, if any is left after the pending
+// ones, may be split into what fits.
+if((hitBreak==false)&&(throughSpecCondForAllRows==false)&&(rows.dav()>pending)){
 TableRow tRow=rows._1(pending);
 bool hasToRemove=true;
 if(tRow._1(accumulatedIpd)){

@@ -895,10 +895,10 @@ internal class TableBody : Block, IBorderedArea, System.ICloneable, IPositionabl
                 break;
             }
         }
-        // Nothing forced or partial ended the loop, so the next row is split to fill the space
-        // that is left, unless it must stay together and rows are already placed, or the context
-        // is not at the top of the page.
-        if (! r1 && ! r && rowList.GetRowCount() > 0)
+        // Nothing forced or partial ended the loop, so the next row, if any is left after the
+        // pending ones, is split to fill the space that is left, unless it must stay together and
+        // rows are already placed, or the context is not at the top of the page.
+        if (! r1 && ! r && rowList.GetRowCount() > tableRowsDone)
         {
             TableRow rowToSplit = rowList.GetRow(tableRowsDone);
             bool r1b = true;

@@ -809,10 +809,11 @@ internal class TableRow : Block, System.ICloneable, HorizontalContainer, IPositi
                     TableBody body = (TableBody)headParent;
                     ((FlowObject2)body).RecalcIfUnlocked(context.renderContext);
                     // The space is widened by how much the spanning cell reaches past the body's
-                    // height. This changes cellContext for later cells too.
+                    // height, for this cell only.
                     System.Int32 extra = cell.area.height - body.area.height;
-                    context.availableHeight += extra;
-                    var splitCell = (TableCell)cell.SplitBlock(context);
+                    BreakContext spanContext = new BreakContext(context);
+                    spanContext.availableHeight = context.availableHeight + extra;
+                    var splitCell = (TableCell)cell.SplitBlock(spanContext);
                     if (splitCell == null)
                     {
                         TableCell remainder = new TableCell();

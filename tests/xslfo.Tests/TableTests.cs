@@ -157,6 +157,48 @@ public class TableTests
 	}
 
 	[Fact]
+	public void TableBreaksWhenAllItsBodiesOrAllRemainingKeptRowsFit()
+	{
+		string body = "";
+		for (int i = 1; i <= 12; i++)
+		{
+			body += Row(Cell("r" + i));
+		}
+		// the bodies fit without the footer, which is left out at the break: the last body stays whole,
+		// its background behind all four of its rows
+		byte[] pdf = Render("<fo:table table-omit-footer-at-break=\"true\"><fo:table-column column-width=\"100pt\"/><fo:table-footer>"
+			+ Row(Cell("F1</fo:block><fo:block>F2</fo:block><fo:block>F3")) + "</fo:table-footer><fo:table-body>" + body + "</fo:table-body>"
+			+ "<fo:table-body background-color=\"#ff0000\">" + Row(Cell("b1")) + Row(Cell("b2")) + Row(Cell("b3")) + Row(Cell("b4"))
+			+ "</fo:table-body></fo:table><fo:block>AFTER</fo:block>");
+		Assert.Matches("r12\\s+b1\\s+b2\\s+b3\\s+b4\\s", PdfTestUtil.Text(pdf));
+		Assert.Matches("1 0 0 rg 20000 \\d+ 260000 57600 re f", PdfTestUtil.Content(pdf));
+		// a break inside a kept row makes the body split while all its rows fit and are held back
+		string keep = "<fo:table-row keep-with-next.within-page=\"always\">";
+		string text = PdfTestUtil.Text(Render("<fo:block>BEFORE</fo:block><fo:table><fo:table-column column-width=\"100pt\"/><fo:table-body>"
+			+ keep + "<fo:table-cell><fo:block>x1</fo:block><fo:block break-before=\"page\">y1</fo:block></fo:table-cell></fo:table-row>"
+			+ keep + Cell("x2") + "</fo:table-row></fo:table-body></fo:table><fo:block>AFTER</fo:block>"));
+		Assert.Matches("BEFORE\\s+x1\\s+(.|\\s)*y1\\s+x2\\s+AFTER", text);
+	}
+
+	[Fact]
+	public void CellsSpanningRowsSplitAtThePageEndEachInItsOwnSpace()
+	{
+		string a = "", b = "";
+		for (int i = 1; i <= 25; i++)
+		{
+			a += "<fo:block>a" + i + "</fo:block>";
+			b += "<fo:block>b" + i + "</fo:block>";
+		}
+		string text = PdfTestUtil.Text(Render("<fo:table table-layout=\"fixed\" width=\"240pt\"><fo:table-column column-width=\"80pt\" number-columns-repeated=\"3\"/><fo:table-body>"
+			+ "<fo:table-row><fo:table-cell number-rows-spanned=\"2\">" + a + "</fo:table-cell><fo:table-cell number-rows-spanned=\"2\">" + b + "</fo:table-cell>"
+			+ Cell("c1") + "</fo:table-row>" + Row(Cell("c2", "column-number=\"3\"")) + "</fo:table-body></fo:table>"));
+		string[] pages = text.Split('\f');
+		// both spanning cells break after the same line; none runs past the page end
+		Assert.Matches("a18\\s+b18\\s*$", pages[0]);
+		Assert.Matches("^\\s*a19\\s+b19\\s", pages[1]);
+	}
+
+	[Fact]
 	public void TableCaptionStandsBeforeOrAfterTheTable()
 	{
 		string table = "<fo:table-caption><fo:block>CAPTION</fo:block></fo:table-caption><fo:table><fo:table-column column-width=\"100pt\"/>"
