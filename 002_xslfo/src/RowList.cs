@@ -163,7 +163,7 @@ internal class RowList : ICloneable, IAreaSource {
     if ( count == 0 ) {
       return;
     } else if ( count ==1 ) {
-      RemoveFirst();
+      if ( ReferenceEquals( head.Row, a ) ) RemoveFirst();
     } else {
       RowNode x = head;
       while ( x!=null ) {

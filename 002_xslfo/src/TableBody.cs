@@ -759,7 +759,7 @@ internal class TableBody : Block, IBorderedArea, System.ICloneable, IPositionabl
         {
             for (int counter = 0; counter < rows; counter++)
             {
-                if (counter < rowList.GetRowCount())
+                if (columnIndexOfTableElement < rowList.GetRowCount())
                 {
                     rowList.RemoveAt(columnIndexOfTableElement);
                 }

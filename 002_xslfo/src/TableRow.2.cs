@@ -203,6 +203,8 @@ internal class TableRow :
                 tLine2._2(tLine);
                 tLine2.df = DimensionCopier._1(tLine.df);
                 tLine2.db = DimensionCopier._1(tLine.db);
+                // The empty remainder takes the placed cell's place in this row.
+                cells[num4] = tLine2;
             }
             else
             {
