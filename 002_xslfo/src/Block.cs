@@ -371,6 +371,7 @@ internal abstract partial class Block : FlowObject2, IBorderedArea, IAreaNode, D
 		{
 			Logger.getLogger().warning("object at " + GetLocationText() + " with space before = " + area.SpaceBefore / 1000 + "pts is too big to fit on page, reducing space before to 0");
 			childContext.AtTopOfPage = true;
+			childContext.AvailableSpace += area.SpaceBefore;
 			area.SpaceBefore = 0;
 			fittingPart = getAreaImpl(childContext);
 		}

@@ -61,7 +61,7 @@ abstract class BlockSequence : Block, IBlockArea {
 		return null;
 	}
 	/// <summary>
-	/// Stores the index that StackedBlockSequence later passes as the height limit when placing.
+	/// Stores the height left that formatAndSplit places up to, or up to its own limit when smaller.
 	/// </summary>
 	public void ShouldKeepTogether(int index) {
 		limitIndex = index;
@@ -81,8 +81,8 @@ abstract class BlockSequence : Block, IBlockArea {
 		}
 	}
 	/// <summary>
-	/// Splits a block at forced page breaks. The first piece is returned, and the later pieces are
-	/// added as children.
+	/// Splits a block at forced page breaks. The piece before the first break is added as a child,
+	/// and the rest, which the caller puts back at the front of the flow, is returned.
 	/// </summary>
 	private Block SplitAtPageBreaks(Block block) {
 		Block current = block;
@@ -107,8 +107,8 @@ abstract class BlockSequence : Block, IBlockArea {
 		if (current == null) {
 			return result;
 		}
-		// Keeps splitting the remainder until no break is left or the split returns nothing; every
-		// split yields one more child.
+		// Keeps splitting the piece until no break is left in it or the split returns or leaves
+		// nothing; every split yields one more child.
 		for (;; ) {
 			BreakVisitor visitor = new BreakVisitor();
 			current.accept(visitor);
@@ -131,10 +131,12 @@ abstract class BlockSequence : Block, IBlockArea {
 				rest.SetLaidOut(true);
 			}
 			AddChild(rest);
-			// An empty leftover is not marked laid out.
-			if (!current.isEmpty()) {
-				current.SetLaidOut(true);
+			// A piece cut again at the break it starts or ends with leaves an empty leftover,
+			// which is no piece of its own.
+			if (current.isEmpty()) {
+				break;
 			}
+			current.SetLaidOut(true);
 		}
 		return result;
 	}

@@ -378,8 +378,9 @@ internal partial class CompositeBlock : Block, ContainerNode, ICompositeArea, IT
 				Block block = (Block)child;
 				BreakType propertyWithNestedSubproperties = block.GetBreakAfterType();
 				bool breakPossibleBeforeHere = block.IsPageBreakBefore();
-				// && binds before ||: a break-before counts even at the top of the page, while a
-				// break-after counts only when not at the top.
+				// && binds before ||: a break-after (IsPageBreakBefore reads 137) counts even at the
+				// top of the page, while a break-before (GetBreakAfterType reads 138) counts only
+				// when not at the top.
 				if(breakPossibleBeforeHere || BreakTypeHelper.IsPageBreak(propertyWithNestedSubproperties) && !currentlyAtTopOfPage) {
 					return true;
 				}
@@ -1316,7 +1317,7 @@ internal partial class CompositeBlock : Block, ContainerNode, ICompositeArea, IT
 		// remove the first one from downstream.
 		if (upstream.HasSameInstanceId(downstream) && downstream.TryPrepend(upstream)) {
 			// Merged into downstream, so the upstream copy is dropped rather than prepended too.
-			ctb.children.RemoveLast();
+			ctb.children.Remove(upstream);
 		}
 
 		while (ctb.children.Size() != 0) {
@@ -1437,6 +1438,11 @@ internal partial class CompositeBlock : Block, ContainerNode, ICompositeArea, IT
 			if (mustBreak || depth > remaining) {
 				break;
 			}
+			// Cut at forced breaks only: a child with a forced break inside is cut there below,
+			// not taken whole.
+			if (context.SplitAtBreaks && child is Block && ((Block)child).containsChildrenWithPageBreaks(true)) {
+				break;
+			}
 			bool take = false;
 			if (atTop) {
 				take = true;
@@ -1465,9 +1471,9 @@ internal partial class CompositeBlock : Block, ContainerNode, ICompositeArea, IT
 			return head;
 		}
 		// The first child that did not fit whole is offered a partial split into the remaining
-		// space.
+		// space. When every child left was held back, there is none and they stay in the rest.
 		if (!mustBreak) {
-			child = (IAreaNode)this.children[heldBack];
+			child = heldBack < this.children.Count ? (IAreaNode)this.children[heldBack] : null;
 			bool nothingSplit = true;
 			if (child is Block) {
 				Block block = (Block)child;
@@ -1483,6 +1489,10 @@ internal partial class CompositeBlock : Block, ContainerNode, ICompositeArea, IT
 					}
 					head.add(split);
 					atTop = false;
+					// A child cut at the break-after that ends it leaves nothing for the rest.
+					if (context.SplitAtBreaks && block.isEmpty()) {
+						this.children.Remove(block);
+					}
 				}
 			}
 			else if (child is LineBlockArea) {

@@ -15,8 +15,9 @@ internal class FootnoteOverflowStrategy : FootnoteLayoutStrategy
 		int remaining = available;
 		int placed = 0;
 		int pending = 0;
+		int pendingExtent = 0;
 		// placed counts blocks that may end the page; pending counts blocks kept with the next
-		// one, still waiting for a block that allows a break.
+		// one, still waiting for a block that allows a break, and pendingExtent their extents.
 		while (placed + pending < blocks.Size())
 		{
 			Block block = (Block)blocks[placed + pending];
@@ -38,10 +39,12 @@ internal class FootnoteOverflowStrategy : FootnoteLayoutStrategy
 					placed++;
 					placed += pending;
 					pending = 0;
+					pendingExtent = 0;
 				}
 				else
 				{
 					pending++;
+					pendingExtent += extent;
 				}
 				remaining -= extent;
 			}
@@ -55,8 +58,8 @@ internal class FootnoteOverflowStrategy : FootnoteLayoutStrategy
 				if (available > 0)
 				{
 					// Fails if the page would be left too empty; with 10000 remaining of 40000
-					// available, 25% would be empty.
-					float emptyPercentage = 100f * remaining / available;
+					// available, 25% would be empty. The pending blocks move away too.
+					float emptyPercentage = 100f * (remaining + pendingExtent) / available;
 					if (emptyPercentage > xslfo.UserAgent.FootnoteMaxPercentageOfPageWhichCanBeEmpty)
 					{
 						return false;

@@ -292,9 +292,9 @@ internal partial class LineBlock : BlockArea, IChildContainer, IPrintable, IRend
 			return head;
 		}
 		// The first child that did not fit whole is offered a partial split into the remaining
-		// space.
+		// space. When every child left was held back, there is none and they stay in the rest.
 		if (!mustBreak) {
-			child = (LayoutChild)this.children[heldBack];
+			child = heldBack < this.children.Count ? (LayoutChild)this.children[heldBack] : null;
 			bool nothingSplit = true;
 			if (child is BlockArea) {
 				BlockArea block = (BlockArea)child;

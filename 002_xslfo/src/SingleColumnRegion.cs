@@ -74,7 +74,7 @@ class SingleColumnRegion : RegionArea {
             flags.ApplySpaceAfter(RenderContext, adjusted, bl);
             prev = bl;
             height += bl.area.aq + bl.area._10 + bl.area._11;
-            yOffset += height;
+            yOffset = height;
         }
         
         return height;

@@ -449,6 +449,92 @@ public class PageStructureTests
 		}
 	}
 
+	const string Square = "page-width=\"300pt\" page-height=\"300pt\" margin=\"20pt\"";
+
+	[Fact]
+	public void ForcedBreaksInsideABlockCutItIntoOnePiecePerPage()
+	{
+		// in two columns: each piece of the bordered block is drawn once, with no empty box below it
+		string flow = "<fo:block border=\"2pt solid red\"><fo:block>Alpha</fo:block><fo:block break-before=\"page\">Bravo</fo:block>"
+			+ "<fo:block break-before=\"page\">Charlie</fo:block><fo:block break-before=\"page\">Delta</fo:block></fo:block><fo:block>Echo</fo:block>";
+		byte[] pdf = PdfTestUtil.Render(PdfTestUtil.Doc(flow, Square).Replace("<fo:region-body/>", "<fo:region-body column-count=\"2\"/>"));
+		Assert.Equal(4, PageCount(pdf));
+		Assert.Contains("Bravo", PageText(pdf, 2));
+		Assert.Equal(4 * 4, Regex.Matches(PdfTestUtil.Content(pdf), "1 0 0 rg").Count);
+		// breaks two levels down, and a break-after ending a nested block, which leaves no empty piece
+		flow = "<fo:block><fo:block><fo:block>A1</fo:block><fo:block break-before=\"page\">B2</fo:block><fo:block break-before=\"page\">C3</fo:block>"
+			+ "</fo:block><fo:block border=\"2pt solid red\"><fo:block>D4</fo:block><fo:block break-after=\"page\">E4</fo:block></fo:block><fo:block>F5</fo:block></fo:block>";
+		pdf = PdfTestUtil.Render(PdfTestUtil.Doc(flow, Square));
+		Assert.Equal(4, PageCount(pdf));
+		string[] pages = { "A1", "B2", "C3 D4 E4", "F5" };
+		for (int page = 1; page <= 4; page++)
+		{
+			Assert.Equal(pages[page - 1], Regex.Replace(PageText(pdf, page), @"\s+", " ").Trim());
+		}
+		Assert.Equal(4, Regex.Matches(PdfTestUtil.Content(pdf), "1 0 0 rg").Count);
+	}
+
+	[Fact]
+	public void TallBlockWhoseChildrenAllKeepWithTheNextMovesToTheNextPage()
+	{
+		string flow = "<fo:block space-after=\"100pt\">Top</fo:block><fo:block block-progression-dimension=\"200pt\">"
+			+ "<fo:block keep-with-next.within-page=\"always\">K1</fo:block><fo:block keep-with-next.within-page=\"always\">K2</fo:block>"
+			+ "</fo:block><fo:block>End</fo:block>";
+		byte[] pdf = PdfTestUtil.Render(PdfTestUtil.Doc(flow, Square));
+		Assert.Equal(2, PageCount(pdf));
+		Assert.Equal("Top", PageText(pdf, 1).Trim());
+		Assert.Matches(@"^\s*K1\s+K2\s+End", PageText(pdf, 2));
+	}
+
+	[Fact]
+	public void SpaceBeforeTooBigForThePageTopIsDroppedSoTheBlockSplits()
+	{
+		string text = "";
+		for (int i = 1; i <= 40; i++)
+		{
+			text += " w" + i + " lorem ipsum dolor sit amet";
+		}
+		string flow = "<fo:block space-before=\"250pt\" space-before.conditionality=\"retain\">" + text + "</fo:block>";
+		byte[] pdf = PdfTestUtil.Render(PdfTestUtil.Doc(flow, Square));
+		Assert.Equal(2, PageCount(pdf));
+		Assert.Contains("w40", PageText(pdf, 2));
+	}
+
+	[Fact]
+	public void FootnoteMovesBlocksKeptWithTheNextOnlyWhenThePageIsNotLeftTooEmpty()
+	{
+		bool before = xslfo.UserAgent.UseFootnotes;
+		xslfo.UserAgent.UseFootnotes = true;
+		try
+		{
+			string notes = "", kept = "", text = "";
+			for (int i = 1; i <= 6; i++)
+			{
+				notes += "<fo:block>Note " + i + "</fo:block>";
+			}
+			for (int i = 1; i <= 4; i++)
+			{
+				kept += "<fo:block keep-with-next.within-page=\"always\" space-after=\"5.6pt\">K" + i + "</fo:block>";
+			}
+			for (int i = 1; i <= 12; i++)
+			{
+				text += " word" + i + " lorem ipsum dolor sit amet";
+			}
+			string flow = "<fo:block>Intro<fo:footnote><fo:inline>*</fo:inline><fo:footnote-body>" + notes + "</fo:footnote-body></fo:footnote></fo:block>"
+				+ kept + "<fo:block>" + text + "</fo:block>";
+			byte[] pdf = PdfTestUtil.Render(PdfTestUtil.Doc(flow, Square));
+			// moving K1 to K4 with the paragraph would leave most of the first page empty
+			string page1 = PageText(pdf, 1);
+			Assert.Contains("K4", page1);
+			Assert.Contains("word1 ", page1);
+			Assert.Contains("Note 6", page1);
+		}
+		finally
+		{
+			xslfo.UserAgent.UseFootnotes = before;
+		}
+	}
+
 	[Fact]
 	public void DeclarationsAndColorProfilePassWithoutOutput()
 	{
