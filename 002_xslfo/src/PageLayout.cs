@@ -684,11 +684,11 @@ internal partial class PageLayout : FlowObject2, IDisposable, IAreaSource
 		{
 			if (beforeRegion._4())
 			{
-				startRegion.area._6 = startRegion.area._6 - beforeExtent;
 				b = b - beforeExtent;
 			}
 			if (afterRegion._4())
 			{
+				startRegion.area._6 = startRegion.area._6 - afterExtent;
 				b = b - afterExtent;
 			}
 		}
@@ -753,11 +753,11 @@ internal partial class PageLayout : FlowObject2, IDisposable, IAreaSource
 		{
 			if (beforeRegion._4())
 			{
-				endRegion.area._6 = endRegion.area._6 - beforeExtent;
 				b = b - beforeExtent;
 			}
 			if (afterRegion._4())
 			{
+				endRegion.area._6 = endRegion.area._6 - afterExtent;
 				b = b - afterExtent;
 			}
 		}
@@ -905,11 +905,11 @@ internal partial class PageLayout : FlowObject2, IDisposable, IAreaSource
 		{
 			if (beforeRegion._4())
 			{
-				startRegion.area._5 = startRegion.area._5 + beforeExtent;
 				a = a - beforeExtent;
 			}
 			if (afterRegion._4())
 			{
+				startRegion.area._5 = startRegion.area._5 + afterExtent;
 				a = a - afterExtent;
 			}
 		}
@@ -936,11 +936,11 @@ internal partial class PageLayout : FlowObject2, IDisposable, IAreaSource
 		{
 			if (beforeRegion._4())
 			{
-				endRegion.area._5 = endRegion.area._5 + beforeExtent;
 				b = b - beforeExtent;
 			}
 			if (afterRegion._4())
 			{
+				endRegion.area._5 = endRegion.area._5 + afterExtent;
 				b = b - afterExtent;
 			}
 		}
@@ -971,9 +971,7 @@ internal partial class PageLayout : FlowObject2, IDisposable, IAreaSource
 
 		if (endRegion._4() && endOccupiesAll)
 		{
-			// This moves the top by startExtent even though the branch is guarded by the end
-			// region.
-			beforeRegion.area._6 = beforeRegion.area._6 - startExtent;
+			beforeRegion.area._6 = beforeRegion.area._6 - endExtent;
 			b = b - endExtent;
 		}
 
@@ -1003,7 +1001,7 @@ internal partial class PageLayout : FlowObject2, IDisposable, IAreaSource
 
 		if (endRegion._4() && endOccupiesAll)
 		{
-			afterRegion.area._6 = afterRegion.area._6 - startExtent;
+			afterRegion.area._6 = afterRegion.area._6 - endExtent;
 			b = b - endExtent;
 		}
 
