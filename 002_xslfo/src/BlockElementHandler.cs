@@ -147,15 +147,11 @@ internal abstract class BlockElementHandler : FoNodeHandler
                     {
                         DepthEstimatedNode estimated = (DepthEstimatedNode)topBlock;
                         int depth = estimated.getEstimatedDepth();
-                        if (estimated is Block)
-                        {
-                            Block estimatedBlock = (Block)estimated;
-                            estimatedBlock.SetSuppressBorderPadding(true);
-                        }
                         // EstimatedDepthBeforeRenderingPts is in points and depth in thousandths,
                         // so a setting of 500 renders once the top block passes 500000.
                         if (depth > UserAgent.EstimatedDepthBeforeRenderingPts * 1000)
                         {
+                            ((Block)topBlock).SetSuppressBorderPadding(true);
                             context.cyz._1(context, (Block)topBlock);
                         }
                     }

@@ -1541,7 +1541,7 @@ internal partial class FlowObject2 : ICloneable, IChildFlag {
             return 0;
         }
 			int ret = borderSet.getMaxBorderWidthBefore();
-        if (this.IsLastInPage() && !this.HasBorderAtStart()) {
+        if (this.IsLastInPage() && !this.HasBorderAtEnd()) {
             ret = 0;
         }
         return ret;

@@ -10,7 +10,7 @@ class StackedBlockSequence : BlockSequence {
 		includesAll = true;
 	}
 	public override bool formatAndSplit(PageContext2 pc, RegionArea region, int blockProgressionDimensionLimit, bool discardOverflow, SpaceResolver spacing, ObjectList overflowBlocks, bool rearrangeForSmallerHeight) {
-		int height = limitIndex;
+		int height = Math.Min(limitIndex, blockProgressionDimensionLimit);
 		SequenceLayout.Place(null, overflowBlocks, pc.Page, region, this, children, height, spacing);
 		// True when placement left blocks over for the next region.
 		return overflowBlocks != null && overflowBlocks.Size() > 0;
