@@ -618,15 +618,15 @@ internal class TableArea : Block, IBlockArea, IContainerArea, DepthEstimatedNode
     }
 
     /// <summary>
-    /// If it has *any* bodies
+    /// If it has *any* bodies, or a footer left out at a break and not yet placed
     /// </summary>
     /// <returns>
-    /// Whether no bodies have been added to this table
+    /// Whether no bodies, and no such footer, are left in this table
     /// </returns>
 
     public override bool isEmpty()
     {
-        return (bodies == null || bodies.Count == 0);
+        return (bodies == null || bodies.Count == 0) && (tableFooter == null || !shouldTableFooterBeInPlaceHolderArea());
     }
 
     public bool GetSeparateBorders()

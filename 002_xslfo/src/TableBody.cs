@@ -798,9 +798,14 @@ internal class TableBody : Block, IBorderedArea, System.ICloneable, IPositionabl
             TableRow row = rowList.GetRow(tableRowsDone);
             BreakType bb = row.GetBreakAfterType();
             bool force_break = row.IsPageBreakBefore();
-            // A break after a row ends the page unless the context is at the top of the page.
+            // A break before a row ends the page unless the context is at the top of the page. The
+            // rows held back for it stay on this page, as the break overrides their keeps.
             if (BreakTypeHelper.IsPageBreak(bb) && ! c._2)
             {
+                for (; tableRowsDone > 0; tableRowsDone--)
+                {
+                    tempTable.AddRow(rowList.RemoveFirst());
+                }
                 r1 = true;
                 break;
             }
@@ -808,7 +813,8 @@ internal class TableBody : Block, IBorderedArea, System.ICloneable, IPositionabl
             {
                 bool r1a = false;
                 // At the top of the page, a row is always taken. A row with multi-row cells, or
-                // one that keeps with its next row, only raises the pending count.
+                // one that keeps with its next row, only raises the pending count, unless a page
+                // break is after it or inside it, which overrides the keep.
                 if (c._2)
                 {
                     r1a = true;
@@ -817,7 +823,7 @@ internal class TableBody : Block, IBorderedArea, System.ICloneable, IPositionabl
                 {
                     r1a = false;
                 }
-                else if (! row.keepWithNextWithinPage())
+                else if (! row.keepWithNextWithinPage() || force_break || row.containsChildrenWithPageBreaks(false))
                 {
                     r1a = true;
                 }

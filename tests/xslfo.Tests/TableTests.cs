@@ -199,6 +199,33 @@ public class TableTests
 	}
 
 	[Fact]
+	public void FooterLeftOutAtTheBreakEndsTheTableAndPageBreaksOverrideKeptRows()
+	{
+		string body = "";
+		for (int i = 1; i <= 16; i++)
+		{
+			body += Row(Cell("r" + i));
+		}
+		// every row fits, the footer left out at the break does not: it follows on the next page, once
+		string[] pages = PdfTestUtil.Text(Render("<fo:table table-omit-footer-at-break=\"true\"><fo:table-column column-width=\"100pt\"/><fo:table-footer>"
+			+ Row(Cell("F1</fo:block><fo:block>F2</fo:block><fo:block>F3")) + "</fo:table-footer><fo:table-body>" + body
+			+ "</fo:table-body></fo:table><fo:block>AFTER</fo:block>")).Split('\f');
+		Assert.Matches("r16\\s*$", pages[0]);
+		Assert.Matches("^\\s*F1\\s+F2\\s+F3\\s+AFTER\\s*$", pages[1]);
+		// page breaks inside, after and before rows kept with the next one override the keeps
+		string keep = "<fo:table-row keep-with-next=\"always\"", table = "</fo:block><fo:table><fo:table-column column-width=\"100pt\"/><fo:table-body>";
+		pages = PdfTestUtil.Text(Render("<fo:block>P1" + table + keep + "><fo:table-cell><fo:block>x1</fo:block><fo:block break-before=\"page\">y1</fo:block>"
+			+ "</fo:table-cell></fo:table-row>" + keep + ">" + Cell("x2") + "</fo:table-row>" + Row(Cell("x3")) + "</fo:table-body></fo:table>"
+			+ "<fo:block>P2" + table + keep + " break-after=\"page\">" + Cell("a1") + "</fo:table-row>" + Row(Cell("a2")) + "</fo:table-body></fo:table>"
+			+ "<fo:block>P3" + table + keep + ">" + Cell("b1") + "</fo:table-row><fo:table-row break-before=\"page\">" + Cell("b2")
+			+ "</fo:table-row></fo:table-body></fo:table>")).Split('\f');
+		Assert.Matches("^\\s*P1\\s+x1\\s*$", pages[0]);
+		Assert.Matches("^\\s*y1\\s+x2\\s+x3\\s+P2\\s+a1\\s*$", pages[1]);
+		Assert.Matches("^\\s*a2\\s+P3\\s+b1\\s*$", pages[2]);
+		Assert.Matches("^\\s*b2\\s*$", pages[3]);
+	}
+
+	[Fact]
 	public void TableCaptionStandsBeforeOrAfterTheTable()
 	{
 		string table = "<fo:table-caption><fo:block>CAPTION</fo:block></fo:table-caption><fo:table><fo:table-column column-width=\"100pt\"/>"
