@@ -203,12 +203,14 @@ abstract class BlockSequence : Block, IBlockArea {
 
 	/// <summary>
 	/// Adds the block, cut at its forced page breaks; true when a break ends the sequence after it.
-	/// An empty rest (the break was at the very start of the block) is dropped.
+	/// An empty rest (the block ended with a break-after, its own or its last child's) is dropped.
 	/// </summary>
 	private bool TakeBlock(Block block, ObjectList flow) {
 		Block rest = SplitAtPageBreaks(block);
-		if (rest != null && !rest.isEmpty()) {
-			flow.Prepend(rest);
+		if (rest != null) {
+			if (!rest.isEmpty()) {
+				flow.Prepend(rest);
+			}
 			return true;
 		}
 		// break-after (137): page, odd-page or even-page

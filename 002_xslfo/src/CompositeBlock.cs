@@ -1425,13 +1425,14 @@ internal partial class CompositeBlock : Block, ContainerNode, ICompositeArea, IT
 			if (child is Block) {
 				Block block = (Block)child;
 				depth += block.area._10;
-				// the names of these two are swapped: GetBreakAfterType reads break-before (138)
-				breakBefore = BreakTypeHelper.IsPageBreak(block.GetBreakAfterType());
+				// a break-before on the child or on the child it begins with; the names of these
+				// two are swapped: IsPageBreakBefore reads break-after (137)
+				breakBefore = SingleColumnLayout.StartsWithPageBreak(block);
 				breakAfter = block.IsPageBreakBefore();
 			}
 			// A break-before is honoured only away from the page top, so a page is never left
 			// empty. When the block is cut at its forced breaks only, a break-before on its first
-			// child is one on the block itself, so it does not cut here.
+			// child is one on the block itself, which its parent or the page layout cuts before.
 			if (breakBefore && !atTop && !(context.SplitAtBreaks && heldBack == 0 && head.children.Count == 0)) {
 				mustBreak = true;
 			}

@@ -62,7 +62,8 @@ internal partial class SingleColumnLayout : RegionLayoutCalculator, ILayoutable
 			}
 
 			// forced breaks inside the block: the part before the first break is laid out here,
-			// the block keeps the rest for the next page
+			// the block keeps the rest for the next page; when nothing is left, the block ended
+			// with a break-after (its own or its last child's), which ends the page too
 			bool breakAfter = false;
 			if (canOverflow && block.containsChildrenWithPageBreaks(atTop))
 			{
@@ -77,8 +78,8 @@ internal partial class SingleColumnLayout : RegionLayoutCalculator, ILayoutable
 					if (!block.isEmpty())
 					{
 						flow.Insert(0, block);
-						breakAfter = true;
 					}
+					breakAfter = true;
 					block = head;
 				}
 			}
@@ -233,7 +234,7 @@ internal partial class SingleColumnLayout : RegionLayoutCalculator, ILayoutable
 	/// True when the block starts with a forced page break: its own break-before, or one on the
 	/// child it begins with (the rest of a block cut at a forced break begins with that child).
 	/// </summary>
-	private static bool StartsWithPageBreak(Block block)
+	internal static bool StartsWithPageBreak(Block block)
 	{
 		while (block != null)
 		{

@@ -475,6 +475,33 @@ public class PageStructureTests
 	}
 
 	[Fact]
+	public void ForcedBreaksOnTheEdgeChildrenOfNestedBlocksStillBreakThePage()
+	{
+		// a break-after ending the last block, one or two levels deep, in one and in two columns,
+		// and a break-before starting a nested block that is not its parent's first child
+		string[,] cases = {
+			{ "<fo:block>A</fo:block><fo:block><fo:block break-before=\"page\">B</fo:block><fo:block>C</fo:block></fo:block>"
+				+ "<fo:block><fo:block>D</fo:block><fo:block break-after=\"page\">E</fo:block></fo:block><fo:block>F</fo:block>", "", "A|B C D E|F" },
+			{ "<fo:block>A</fo:block><fo:block><fo:block>D</fo:block><fo:block><fo:block break-after=\"page\">E</fo:block></fo:block></fo:block>"
+				+ "<fo:block>F</fo:block>", "", "A D E|F" },
+			{ "<fo:block>A</fo:block><fo:block><fo:block>D</fo:block><fo:block break-after=\"page\">E</fo:block></fo:block><fo:block>F</fo:block>",
+				" column-count=\"2\"", "A D E|F" },
+			{ "<fo:block>W</fo:block><fo:block><fo:block>X</fo:block><fo:block><fo:block break-before=\"page\">Y</fo:block></fo:block></fo:block>"
+				+ "<fo:block>Z</fo:block>", "", "W X|Y Z" },
+		};
+		for (int i = 0; i < cases.GetLength(0); i++)
+		{
+			byte[] pdf = PdfTestUtil.Render(PdfTestUtil.Doc(cases[i, 0]).Replace("<fo:region-body", "<fo:region-body" + cases[i, 1]));
+			string[] pages = cases[i, 2].Split('|');
+			Assert.Equal(pages.Length, PageCount(pdf));
+			for (int page = 1; page <= pages.Length; page++)
+			{
+				Assert.Equal(pages[page - 1], Regex.Replace(PageText(pdf, page), @"\s+", " ").Trim());
+			}
+		}
+	}
+
+	[Fact]
 	public void TallBlockWhoseChildrenAllKeepWithTheNextMovesToTheNextPage()
 	{
 		string flow = "<fo:block space-after=\"100pt\">Top</fo:block><fo:block block-progression-dimension=\"200pt\">"
