@@ -528,6 +528,27 @@ public class PageStructureTests
 	}
 
 	[Fact]
+	public void BlockSplitAfterItsSpaceBeforeIsDroppedIsDrawnFromThePageTop()
+	{
+		string lines = "", expected = "";
+		for (int i = 1; i <= 30; i++)
+		{
+			lines += "<fo:block>line" + i + "</fo:block>";
+			expected += " line" + i;
+		}
+		byte[] pdf = PdfTestUtil.Render(PdfTestUtil.Doc("<fo:block space-before=\"250pt\" space-before.conditionality=\"retain\">" + lines + "</fo:block>"));
+		// every line once, in order, and inside the page body (20pt to 280pt down)
+		Assert.Equal(expected.Trim(), Regex.Replace(PdfTestUtil.Text(pdf, "-raw"), @"\s+", " ").Trim());
+		MatchCollection words = Regex.Matches(PdfTestUtil.Text(pdf, "-bbox"), "yMin=\"([\\d.]+)\" xMax=\"[\\d.]+\" yMax=\"([\\d.]+)\"");
+		Assert.Equal(30, words.Count);
+		foreach (Match word in words)
+		{
+			Assert.InRange(double.Parse(word.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture), 20, 280);
+			Assert.InRange(double.Parse(word.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture), 20, 280);
+		}
+	}
+
+	[Fact]
 	public void FootnoteMovesBlocksKeptWithTheNextOnlyWhenThePageIsNotLeftTooEmpty()
 	{
 		bool before = xslfo.UserAgent.UseFootnotes;
