@@ -475,6 +475,33 @@ public class PageStructureTests
 	}
 
 	[Fact]
+	public void ForcedBreaksOnTheEdgeChildrenOfNestedBlocksStillBreakThePage()
+	{
+		// a break-after ending the last block, one or two levels deep, in one and in two columns,
+		// and a break-before starting a nested block that is not its parent's first child
+		string[,] cases = {
+			{ "<fo:block>A</fo:block><fo:block><fo:block break-before=\"page\">B</fo:block><fo:block>C</fo:block></fo:block>"
+				+ "<fo:block><fo:block>D</fo:block><fo:block break-after=\"page\">E</fo:block></fo:block><fo:block>F</fo:block>", "", "A|B C D E|F" },
+			{ "<fo:block>A</fo:block><fo:block><fo:block>D</fo:block><fo:block><fo:block break-after=\"page\">E</fo:block></fo:block></fo:block>"
+				+ "<fo:block>F</fo:block>", "", "A D E|F" },
+			{ "<fo:block>A</fo:block><fo:block><fo:block>D</fo:block><fo:block break-after=\"page\">E</fo:block></fo:block><fo:block>F</fo:block>",
+				" column-count=\"2\"", "A D E|F" },
+			{ "<fo:block>W</fo:block><fo:block><fo:block>X</fo:block><fo:block><fo:block break-before=\"page\">Y</fo:block></fo:block></fo:block>"
+				+ "<fo:block>Z</fo:block>", "", "W X|Y Z" },
+		};
+		for (int i = 0; i < cases.GetLength(0); i++)
+		{
+			byte[] pdf = PdfTestUtil.Render(PdfTestUtil.Doc(cases[i, 0]).Replace("<fo:region-body", "<fo:region-body" + cases[i, 1]));
+			string[] pages = cases[i, 2].Split('|');
+			Assert.Equal(pages.Length, PageCount(pdf));
+			for (int page = 1; page <= pages.Length; page++)
+			{
+				Assert.Equal(pages[page - 1], Regex.Replace(PageText(pdf, page), @"\s+", " ").Trim());
+			}
+		}
+	}
+
+	[Fact]
 	public void TallBlockWhoseChildrenAllKeepWithTheNextMovesToTheNextPage()
 	{
 		string flow = "<fo:block space-after=\"100pt\">Top</fo:block><fo:block block-progression-dimension=\"200pt\">"
@@ -498,6 +525,27 @@ public class PageStructureTests
 		byte[] pdf = PdfTestUtil.Render(PdfTestUtil.Doc(flow, Square));
 		Assert.Equal(2, PageCount(pdf));
 		Assert.Contains("w40", PageText(pdf, 2));
+	}
+
+	[Fact]
+	public void BlockSplitAfterItsSpaceBeforeIsDroppedIsDrawnFromThePageTop()
+	{
+		string lines = "", expected = "";
+		for (int i = 1; i <= 30; i++)
+		{
+			lines += "<fo:block>line" + i + "</fo:block>";
+			expected += " line" + i;
+		}
+		byte[] pdf = PdfTestUtil.Render(PdfTestUtil.Doc("<fo:block space-before=\"250pt\" space-before.conditionality=\"retain\">" + lines + "</fo:block>"));
+		// every line once, in order, and inside the page body (20pt to 280pt down)
+		Assert.Equal(expected.Trim(), Regex.Replace(PdfTestUtil.Text(pdf, "-raw"), @"\s+", " ").Trim());
+		MatchCollection words = Regex.Matches(PdfTestUtil.Text(pdf, "-bbox"), "yMin=\"([\\d.]+)\" xMax=\"[\\d.]+\" yMax=\"([\\d.]+)\"");
+		Assert.Equal(30, words.Count);
+		foreach (Match word in words)
+		{
+			Assert.InRange(double.Parse(word.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture), 20, 280);
+			Assert.InRange(double.Parse(word.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture), 20, 280);
+		}
 	}
 
 	[Fact]
