@@ -807,11 +807,12 @@ internal abstract partial class Block : FlowObject2, IBorderedArea, IAreaNode, D
 	}
 
 	/// <summary>
-	/// True only for an unplaced block (negative Y) with no limit.
+	/// True only for an unplaced block (negative Y) with no limit, outside a table header or
+	/// footer: those are never split, so their content is always laid out whole.
 	/// </summary>
 	protected bool HasUnlimitedExtent(int limit)
 	{
-		return area.Y < 0 && limit == int.MaxValue;
+		return area.Y < 0 && limit == int.MaxValue && GetRowSelfOrAncestor() == null;
 	}
 
 	public bool IsOverflowClipped()

@@ -226,6 +226,30 @@ public class TableTests
 	}
 
 	[Fact]
+	public void HeaderAndFooterCellsOfSeveralBlocksStandWholeOnEveryPage()
+	{
+		string body = "";
+		for (int i = 1; i <= 40; i++)
+		{
+			body += Row(Cell("row" + i));
+		}
+		string text = PdfTestUtil.Text(Render("<fo:table><fo:table-column column-width=\"100pt\"/><fo:table-header>"
+			+ Row(Cell("H1</fo:block><fo:block>H2</fo:block><fo:block>H3")) + "</fo:table-header><fo:table-footer>"
+			+ Row(Cell("F1</fo:block><fo:block>F2</fo:block><fo:block>F3")) + "</fo:table-footer><fo:table-body>" + body + "</fo:table-body></fo:table>"));
+		string[] pages = text.Split('\f');
+		Assert.True(pages.Length > 3);
+		// the room kept for the footer is its whole height, so no row runs into it
+		for (int p = 0; p < pages.Length - 1; p++)
+		{
+			Assert.Matches("^\\s*H1\\s+H2\\s+H3\\s+row\\d+\\s(.|\\s)*row\\d+\\s+F1\\s+F2\\s+F3\\s*$", pages[p]);
+		}
+		for (int i = 1; i <= 40; i++)
+		{
+			Assert.Equal(1, Count(text, "row" + i));
+		}
+	}
+
+	[Fact]
 	public void TableCaptionStandsBeforeOrAfterTheTable()
 	{
 		string table = "<fo:table-caption><fo:block>CAPTION</fo:block></fo:table-caption><fo:table><fo:table-column column-width=\"100pt\"/>"
