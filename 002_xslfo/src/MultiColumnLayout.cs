@@ -68,6 +68,8 @@ class MultiColumnLayout : RegionLayoutCalculator, ILayoutable {
             nb2.ShouldKeepTogether(remainingColHeight);
             ObjectList localOverflow = new ObjectList();
             SpaceResolver adjustedFlags = df.Fork(nb2);
+            // The sequence holds the space, so its first blocks do not take it again.
+            adjustedFlags.Carried = beforeAndAfterBorderAndPadding;
             bool thereIsMoreInFlow = flow.dmj() > 0;
             pageBreak = nb2.formatAndSplit(lm, columnRegion, int.MaxValue, false, adjustedFlags, localOverflow, thereIsMoreInFlow);
             df.ApplySpaceAfter(lm._1, adjustedFlags, nb2);
@@ -80,8 +82,14 @@ class MultiColumnLayout : RegionLayoutCalculator, ILayoutable {
                 df.Resolve(null, nb2.getLargestFirstBlockAfterFormatting());
             }
             int beforeAndAfterBorderAndPadding2 = df.Resolved;
+            // At the top of the page, a space that leaves the blocks too little room is handed
+            // back to them, and a block drops it where it does not fit (Block.SplitBlock).
+            if (i == 0 && nb2.GetFirstBlock() != null && nb2.GetFirstBlock().area.aq > remainingColHeight) {
+                beforeAndAfterBorderAndPadding2 = 0;
+            }
             if(beforeAndAfterBorderAndPadding2 != beforeAndAfterBorderAndPadding) {
                 nb2.area._10 = beforeAndAfterBorderAndPadding2;
+                adjustedFlags.Carried = beforeAndAfterBorderAndPadding2;
                 RegionLayoutCalculator._1(lm, columnRegion.dk.cuh, columnRegion, columnRegion, nb2, i, 1);
                 // Keeps the same limit after the new space: with 12 first and 20 now, 388 becomes
                 // 380.

@@ -549,6 +549,26 @@ public class PageStructureTests
 	}
 
 	[Fact]
+	public void RetainedSpaceBeforeAtThePageTopInTwoColumnsIsCountedOnceOrDropped()
+	{
+		string text = "";
+		for (int i = 1; i <= 40; i++)
+		{
+			text += " w" + i + " lorem ipsum dolor sit amet";
+		}
+		foreach (string span in new[] { "none", "all" })
+		{
+			string flow = "<fo:block span=\"" + span + "\" space-before=\"50pt\" space-before.conditionality=\"retain\">" + text + "</fo:block>";
+			byte[] pdf = PdfTestUtil.Render(PdfTestUtil.Doc(flow, Square).Replace("<fo:region-body/>", "<fo:region-body column-count=\"2\"/>"));
+			Assert.Equal(71.65f, PdfTestUtil.WordBox(pdf, "w1")[1], 1);
+			// too big for the page: dropped, every word drawn once, from the page top
+			pdf = PdfTestUtil.Render(PdfTestUtil.Doc(flow.Replace("50pt", "250pt"), Square).Replace("<fo:region-body/>", "<fo:region-body column-count=\"2\"/>"));
+			Assert.Equal(text.Trim(), Regex.Replace(PdfTestUtil.Text(pdf, "-raw"), @"\s+", " ").Trim());
+			Assert.Equal(21.65f, PdfTestUtil.WordBox(pdf, "w1")[1], 1);
+		}
+	}
+
+	[Fact]
 	public void FootnoteMovesBlocksKeptWithTheNextOnlyWhenThePageIsNotLeftTooEmpty()
 	{
 		bool before = xslfo.UserAgent.UseFootnotes;
