@@ -1201,13 +1201,15 @@ internal partial class FlowObject2 : ICloneable, IChildFlag {
         return BreakType.Auto;
     }
     /// <summary>
-    /// Only the last fragment of a split keeps the page break before, and only "page" counts here.
+    /// Only the last fragment of a split keeps its break-after (137) as a page break: page, odd-page
+    /// or even-page.
     /// </summary>
     public bool IsPageBreakBefore() {
         if (HasPageState() && !IsLastInPage()) {
             return false;
         }
-        if ("page".Equals(@get(137).getString())) {
+        string value = @get(137).getString();
+        if ("page".Equals(value) || "odd-page".Equals(value) || "even-page".Equals(value)) {
             return true;
         }
         return false;

@@ -766,16 +766,13 @@ internal partial class PageContext
 	}
 
 	/// <summary>
-	/// break-after (137) as a page break: page, odd-page or even-page. Like IsPageBreakBefore,
-	/// only the last part of a split block has it.
+	/// break-after (137) as a page break: page, odd-page or even-page, on the block or on the
+	/// child it ends with. Like IsPageBreakBefore, only the last part of a split block has one of
+	/// its own; an earlier part cut at a break-after ends with the child that has it.
 	/// </summary>
 	internal static BreakType GetPageBreakAfter(Block block)
 	{
-		if (block.HasPageState() && !block.IsLastInPage())
-		{
-			return BreakType.Auto;
-		}
-		string value = block.@get(137).getString();
+		string value = block.HasPageState() && !block.IsLastInPage() ? "auto" : block.@get(137).getString();
 		if ("page".Equals(value))
 		{
 			return BreakType.Page;
@@ -788,7 +785,13 @@ internal partial class PageContext
 		{
 			return BreakType.EvenPage;
 		}
-		return BreakType.Auto;
+		CompositeBlock composite = block as CompositeBlock;
+		if (composite == null || composite.GetChildren() == null || composite.GetChildren().Count == 0)
+		{
+			return BreakType.Auto;
+		}
+		Block last = composite.GetChildren()[composite.GetChildren().Count - 1] as Block;
+		return last != null ? GetPageBreakAfter(last) : BreakType.Auto;
 	}
 
 	private static int GetEstimatedDepth(ObjectList blocks)
