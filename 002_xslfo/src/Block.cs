@@ -366,8 +366,9 @@ internal abstract partial class Block : FlowObject2, IBorderedArea, IAreaNode, D
 		bool hadPageState = HasPageState();
 		Block fittingPart = getAreaImpl(childContext);
 		// At the top of the page, a space before that is too big is dropped to 0 and the split is
-		// tried again, so layout can go on. A part already placed below the space moves back up
-		// by it, along the block progression (y at 0 and 180 degrees, x at 90 and 270).
+		// tried again, so layout can go on. The part already placed below the space, or this block
+		// when no part is cut from it (the caller then places it whole), moves back up by it,
+		// along the block progression (y at 0 and 180 degrees, x at 90 and 270).
 		if (fittingPart == null && context.AtTopOfPage && area.SpaceBefore > 0)
 		{
 			Logger.getLogger().warning("object at " + GetLocationText() + " with space before = " + area.SpaceBefore / 1000 + "pts is too big to fit on page, reducing space before to 0");
@@ -378,10 +379,7 @@ internal abstract partial class Block : FlowObject2, IBorderedArea, IAreaNode, D
 			fittingPart = getAreaImpl(childContext);
 			int degrees = AreaUtils._1(dk.cuh);
 			int back = degrees == 0 || degrees == 270 ? dropped : -dropped;
-			if (fittingPart != null)
-			{
-				fittingPart.OffsetBy(degrees % 180 == 0 ? 0 : back, degrees % 180 == 0 ? back : 0);
-			}
+			(fittingPart ?? this).OffsetBy(degrees % 180 == 0 ? 0 : back, degrees % 180 == 0 ? back : 0);
 		}
 		if (fittingPart != null)
 		{

@@ -163,8 +163,13 @@ internal partial class SingleColumnLayout : RegionLayoutCalculator, ILayoutable
 					}
 					break;
 				}
-				// nothing fits and the page is empty: the block is placed whole and overflows
-				Logger.getLogger().warning(block.getBlockDescriptionForErrorMessages() + " at " + block.GetLocationText() + " does not fit in region " + region.GetRegionName() + " and cannot be split, it overflows the page");
+				// the page is empty: the block is placed whole, without a space before that
+				// SplitBlock dropped for leaving it no room, and overflows if it still does not fit
+				extent = block.area._10 + GetExtent(wm, block) + block.area._11;
+				if (used + extent > limit)
+				{
+					Logger.getLogger().warning(block.getBlockDescriptionForErrorMessages() + " at " + block.GetLocationText() + " does not fit in region " + region.GetRegionName() + " and cannot be split, it overflows the page");
+				}
 			}
 
 			children.Add(block);

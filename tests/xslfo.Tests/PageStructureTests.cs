@@ -546,6 +546,13 @@ public class PageStructureTests
 			Assert.InRange(double.Parse(word.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture), 20, 280);
 			Assert.InRange(double.Parse(word.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture), 20, 280);
 		}
+		// three lines that widows and orphans keep together are placed whole from the page top,
+		// and the block after them follows on the same page
+		pdf = PdfTestUtil.Render(PdfTestUtil.Doc("<fo:block linefeed-treatment=\"preserve\" space-before=\"250pt\" space-before.conditionality=\"retain\">line1\nline2\nline3</fo:block><fo:block>after</fo:block>"));
+		Assert.Equal("line1 line2 line3 after", Regex.Replace(PdfTestUtil.Text(pdf, "-raw"), @"\s+", " ").Trim());
+		Assert.Equal(21.65f, PdfTestUtil.WordBox(pdf, "line1")[1], 1);
+		Assert.Equal(1, PageCount(pdf));
+		Assert.Equal(64.85f, PdfTestUtil.WordBox(pdf, "after")[1], 1);
 	}
 
 	[Fact]
