@@ -478,7 +478,8 @@ public class PageStructureTests
 	public void ForcedBreaksOnTheEdgeChildrenOfNestedBlocksStillBreakThePage()
 	{
 		// a break-after ending the last block, one or two levels deep, in one and in two columns,
-		// and a break-before starting a nested block that is not its parent's first child
+		// and a break-before starting a nested block that is not its parent's first child; to an
+		// odd or even page, they land on a page of that parity as on a top-level block
 		string[,] cases = {
 			{ "<fo:block>A</fo:block><fo:block><fo:block break-before=\"page\">B</fo:block><fo:block>C</fo:block></fo:block>"
 				+ "<fo:block><fo:block>D</fo:block><fo:block break-after=\"page\">E</fo:block></fo:block><fo:block>F</fo:block>", "", "A|B C D E|F" },
@@ -488,25 +489,6 @@ public class PageStructureTests
 				" column-count=\"2\"", "A D E|F" },
 			{ "<fo:block>W</fo:block><fo:block><fo:block>X</fo:block><fo:block><fo:block break-before=\"page\">Y</fo:block></fo:block></fo:block>"
 				+ "<fo:block>Z</fo:block>", "", "W X|Y Z" },
-		};
-		for (int i = 0; i < cases.GetLength(0); i++)
-		{
-			byte[] pdf = PdfTestUtil.Render(PdfTestUtil.Doc(cases[i, 0]).Replace("<fo:region-body", "<fo:region-body" + cases[i, 1]));
-			string[] pages = cases[i, 2].Split('|');
-			Assert.Equal(pages.Length, PageCount(pdf));
-			for (int page = 1; page <= pages.Length; page++)
-			{
-				Assert.Equal(pages[page - 1], Regex.Replace(PageText(pdf, page), @"\s+", " ").Trim());
-			}
-		}
-	}
-
-	[Fact]
-	public void BreaksToOddAndEvenPagesOnNestedBlocksAddBlankPages()
-	{
-		// a break-after to an odd or even page on a nested block, one or two levels deep, in one and in
-		// two columns, lands on a page of that parity as on a top-level block; so does a break-before
-		string[,] cases = {
 			{ "<fo:block>A</fo:block><fo:block><fo:block break-after=\"odd-page\">B</fo:block><fo:block break-after=\"even-page\">C</fo:block>"
 				+ "<fo:block>D</fo:block></fo:block>", "", "A B||C|D" },
 			{ "<fo:block>A</fo:block><fo:block><fo:block>D</fo:block><fo:block><fo:block break-after=\"odd-page\">E</fo:block></fo:block></fo:block>"
